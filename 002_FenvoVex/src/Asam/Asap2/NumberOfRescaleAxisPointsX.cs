@@ -1,0 +1,17 @@
+namespace FenvoVex.Asam.Asap2
+{
+
+    /// <summary>
+    /// Position and data type of the X rescale pair count.
+    /// </summary>
+    public class NumberOfRescaleAxisPointsX 
+    {
+
+        [System.Xml.Serialization.XmlAttributeAttribute("Datatype")]
+        public DataTypeEnumeration DataType { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public short Position { get; set; }
+
+    }
+}

@@ -1,0 +1,17 @@
+namespace FenvoVex.Asam.Asap2
+{
+
+    /// <summary>
+    /// Position and data type of the Y rescale pair count.
+    /// </summary>
+    public class NumberOfRescaleAxisPointsY
+    {
+
+
+        [System.Xml.Serialization.XmlAttributeAttribute("Datatype")]
+        public DataTypeEnumeration DataType { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public short Position { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace FenvoVex.Asam.Asap2
+{
+    /// <summary>
+    /// Position and data type of the X source address.
+    /// </summary>
+    public class SourceAddressX
+    {
+        [System.Xml.Serialization.XmlAttributeAttribute("Datatype")]
+        public DataTypeEnumeration DataType { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public short Position { get; set; }
+    }
+}

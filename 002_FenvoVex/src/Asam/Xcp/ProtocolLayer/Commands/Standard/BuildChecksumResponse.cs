@@ -1,0 +1,54 @@
+using FenvoVex.Asam.Xcp.TransportLayer;
+using System;
+
+namespace FenvoVex.Asam.Xcp.ProtocolLayer.Commands.Standard
+{
+    /// <summary>
+    /// Byte 1 is the checksum type and byte 4 onward is the value. Packets under 5 bytes are
+    /// rejected here as well.
+    /// </summary>
+    public class BuildChecksumResponse : Response
+    {
+        public BuildChecksumResponse(XcpProtocolClient protocol, IPacket packet)
+            : base(protocol, packet)
+        {
+            if (packet.Length < 5)
+            {
+                throw new ArgumentOutOfRangeException("packet"); 
+            }
+        }
+
+        public ChecksumType ChecksumType
+        {
+            get
+            {
+                return (ChecksumType)(Packet[1]);
+            }
+        }
+
+        public UInt32 Checksum
+        {
+            get
+            {
+                // The width of the value depends on the type: ADD types read only byte 4, CRC-16
+                // types read 2 bytes, and CRC-32 reads 4. An unknown type throws when read.
+                switch (ChecksumType)
+                 {
+                    case ChecksumType.XCP_ADD_11:
+                    case ChecksumType.XCP_ADD_12:
+                    case ChecksumType.XCP_ADD_14:
+                    case ChecksumType.XCP_ADD_22:
+                    case ChecksumType.XCP_ADD_44:
+                        return Packet[4];
+                    case ChecksumType.XCP_CRC_16:
+                    case ChecksumType.XCP_CRC_16_CITT:
+                        return Protocol.ByteOrder.DecodeUInt16(Packet, 4);
+                    case ChecksumType.XCP_CRC_32:
+                        return Protocol.ByteOrder.DecodeUInt32(Packet, 4);
+                     default:
+                         throw new ArgumentOutOfRangeException("ChecksumType");
+                 }
+            }
+        }
+    }
+}

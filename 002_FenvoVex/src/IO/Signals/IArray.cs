@@ -1,0 +1,12 @@
+namespace FenvoVex.IO.Signals
+{
+	using System;
+
+	/// <summary>
+	/// Adds the element type on top of the base signal flags.
+	/// </summary>
+	public interface IArray : ISignal
+	{
+		Type DataType { get; }
+	}
+}

@@ -1,0 +1,44 @@
+using System;
+
+namespace FenvoVex.IO.Signals
+{
+	public class Table<Tx, Ty> : ITable<Tx, Ty>
+	{
+		private readonly IArray<Tx> xAxis;
+		private readonly IArray<Ty> yAxis;
+		private readonly IScalar<Int64> axesLength;
+
+		public bool IsWritable
+		{
+			get
+			{
+				// AxesLength counts toward IsSynced but not toward writable or volatile.
+				return xAxis.IsWritable || yAxis.IsWritable;
+			}
+		}
+
+		public bool IsSynced
+		{
+			get
+			{
+				return xAxis.IsSynced && yAxis.IsSynced && AxesLength.IsSynced;
+			}
+		}
+
+		public bool IsVolatile
+		{
+			get
+			{
+				return xAxis.IsVolatile || yAxis.IsVolatile;
+			}
+		}
+
+		public IScalar<Int64> AxesLength
+		{
+			get
+			{
+				return axesLength;
+			}
+		}
+	}
+}
