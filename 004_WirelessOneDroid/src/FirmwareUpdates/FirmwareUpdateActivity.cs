@@ -8,7 +8,6 @@ using Android.Support.V4.Content;
 using Android.Support.V7.App;
 using Android.Support.V7.Widget;
 using Android.Views;
-using Avid.WirelessOne;
 using Com.Wirelessone.WirelessOneAndroid;
 
 namespace WirelessOneDroid.FirmwareUpdates

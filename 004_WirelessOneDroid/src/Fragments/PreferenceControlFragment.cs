@@ -4,7 +4,7 @@ using Android.Views;
 using Android.Support.V7.Preferences;
 using FenvoVex;
 using WirelessOnePortable;
-using WirelessOnePortable.WirelessOneEnums;
+using static WirelessOnePortable.WirelessOneEnums;
 using Java.Lang;
 using FenvoVex.Logging;
 
@@ -90,10 +90,10 @@ namespace WirelessOneDroid.Fragments
 
         private void SyncSettingsGui()
         {
-            // The enum name is lowercased, for example PressureUnits.PSI gives "psi" and
-            // PressureUnits.Bar gives "bar".
+            // The summary is the enum name lowercased, for example PressureUnits.PSI gives "psi"
+            // and PressureUnits.Bar gives "bar"; the value is the matching entry value.
             this.unitConfiguration.Summary = Device.UnitConfig.UnitsConfiguration.ToString().ToLower();
-            this.unitConfiguration.Value = Device.UnitConfig.UnitsConfiguration.ToString().ToLower();
+            this.unitConfiguration.Value = (Device.UnitConfig.UnitsConfiguration == PressureUnits.PSI ? this.psiString : this.barString).ToString();
             this.unitConfiguration.SetDefaultValue(Device.UnitConfig.UnitsConfiguration.ToString().ToLower());
         }
 

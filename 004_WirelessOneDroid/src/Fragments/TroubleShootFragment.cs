@@ -34,9 +34,9 @@ namespace WirelessOneDroid.Fragments
     /// </summary>
     public string UsageDataString => $"Battery Count: {Device?.UsageData?.BatteryCount}\n" +
                                      $"Ignition Count: {Device?.UsageData?.IgnitionCount}\n" +
-                                     $"Manifold Time: {Device?.UsageData?.ManifoldOnTime.TotalHours:0}:{Device?.UsageData?.ManifoldOnTime:mm\\:ss}\n" +
+                                     $"Manifold Time: {(int?)Device?.UsageData?.ManifoldOnTime.TotalHours}:{Device?.UsageData?.ManifoldOnTime:mm\\:ss}\n" +
                                      $"Valve Cycles: {Device?.UsageData?.ValveCycleCount}\n" +
-                                     $"Compressor Time: {Device?.UsageData?.CompressorRunTime.TotalHours:0}:{Device?.UsageData?.CompressorRunTime:mm\\:ss}\n" +
+                                     $"Compressor Time: {(int?)Device?.UsageData?.CompressorRunTime.TotalHours}:{Device?.UsageData?.CompressorRunTime:mm\\:ss}\n" +
                                      $"Compressor Cycles: {Device?.UsageData?.CompressorCycleCount}";
 
     public override void OnCreate(Bundle savedInstanceState)
