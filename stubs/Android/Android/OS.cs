@@ -168,3 +168,78 @@ namespace Android.OS
         }
     }
 }
+
+namespace Android.OS
+{
+    public interface IInterface : IDisposable
+    {
+        IBinder AsBinder();
+    }
+
+    public interface IBinder : IDisposable
+    {
+        IInterface QueryLocalInterface(string descriptor);
+
+        bool Transact(int code, Parcel data, Parcel reply, int flags);
+    }
+
+    /// <summary>Stand-in: an in-process binder; a local bind hands back the attached interface.</summary>
+    public class Binder : Java.Lang.Object, IBinder
+    {
+        private IInterface owner;
+        private string descriptor;
+
+        public void AttachInterface(IInterface owner, string descriptor)
+        {
+            this.owner = owner;
+            this.descriptor = descriptor;
+        }
+
+        public IInterface QueryLocalInterface(string descriptor) => descriptor == this.descriptor ? this.owner : null;
+
+        public bool Transact(int code, Parcel data, Parcel reply, int flags)
+        {
+            data.Rewind();
+            bool handled = this.OnTransact(code, data, reply, flags);
+            reply?.Rewind();
+            return handled;
+        }
+
+        protected virtual bool OnTransact(int code, Parcel data, Parcel reply, int flags) => false;
+    }
+
+    /// <summary>Stand-in: a parcel is a queue of values read back in the order written.</summary>
+    public sealed class Parcel : Java.Lang.Object
+    {
+        private readonly System.Collections.Generic.List<object> values = new System.Collections.Generic.List<object>();
+        private int position;
+
+        public static Parcel Obtain() => new Parcel();
+
+        public void WriteInterfaceToken(string descriptor) => this.values.Add(descriptor);
+
+        public void EnforceInterface(string descriptor)
+        {
+            if ((string)this.values[this.position++] != descriptor)
+            {
+                throw new Java.Lang.Exception("Binder invocation to an incorrect interface");
+            }
+        }
+
+        public void WriteNoException() => this.values.Add(0);
+
+        public void ReadException() => this.position++;
+
+        public void WriteInt(int value) => this.values.Add(value);
+
+        public int ReadInt() => (int)this.values[this.position++];
+
+        public void WriteString(string value) => this.values.Add(value);
+
+        public string ReadString() => (string)this.values[this.position++];
+
+        public void Recycle() => this.values.Clear();
+
+        internal void Rewind() => this.position = 0;
+    }
+}

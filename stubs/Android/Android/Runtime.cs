@@ -34,3 +34,14 @@ namespace Android.Runtime
         }
     }
 }
+
+namespace Android.Runtime
+{
+    /// <summary>Stand-in: library resource ids already hold their values, so there is nothing to update.</summary>
+    public static class ResourceIdManager
+    {
+        public static void UpdateIdValues()
+        {
+        }
+    }
+}
