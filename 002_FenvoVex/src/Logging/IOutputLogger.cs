@@ -11,6 +11,13 @@ namespace FenvoVex.Logging
 		Warning,
 		Error,
 		Critical,
+		Debug,
+		Console,
+		File,
+		Exception,
+		All,
+		Diagnostic = Information,
+		Diagnostics = Information,
 	}
 
 	public interface IOutputLogger

@@ -16,6 +16,10 @@ namespace FenvoVex.Packages
 		Important = 0x03,
 		Critical = 0x04,
 
-		Unknown = 0x05
+		Unknown = 0x05,
+
+		None = UpToDate,
+		Regular = Normal,
+		Error = Unknown
 	}
 }

@@ -12,6 +12,7 @@ namespace FenvoVex.IO.BLE
         None = 0x00,
         Notifications = 0x01,
         Indications = 0x02,
+        Indicating = Indications,
     }
 
     /// <summary>
@@ -24,6 +25,7 @@ namespace FenvoVex.IO.BLE
         Broadcast = 0x01,
         Read = 0x02,
         WriteNoResponse = 0x04,
+        CanWriteWithoutResponse = WriteNoResponse,
         Write = 0x08,
         Notify = 0x10,
         Indicate = 0x20,

@@ -9,4 +9,11 @@ namespace FenvoVex.IO.Signals
 	{
 		Type DataType { get; }
 	}
+
+	/// <summary>
+	/// An array whose points are of type T.
+	/// </summary>
+	public interface IArray<T> : IArray
+	{
+	}
 }

@@ -7,6 +7,19 @@ namespace FenvoVex.IO.Signals
 		private readonly IArray<Tx> xAxis;
 		private readonly IArray<Ty> yAxis;
 		private readonly IScalar<Int64> axesLength;
+		private readonly String name, description;
+
+		/// <summary>
+		/// Asap2Importer creates tables by reflection with exactly these parameters.
+		/// </summary>
+		public Table(IArray<Tx> xAxis, IArray<Ty> yAxis, IScalar<Int64> axesLength, String name, String description)
+		{
+			this.xAxis = xAxis;
+			this.yAxis = yAxis;
+			this.axesLength = axesLength;
+			this.name = name;
+			this.description = description;
+		}
 
 		public bool IsWritable
 		{

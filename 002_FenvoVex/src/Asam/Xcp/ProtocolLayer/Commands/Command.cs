@@ -6,6 +6,7 @@ using System;
 using System.Threading.Tasks;
 using System.Diagnostics;
 using FenvoVex.Asam.Xcp.ProtocolLayer.Commands.Calibration;
+using FenvoVex.Data;
 
 namespace FenvoVex.Asam.Xcp.ProtocolLayer.Commands
 {

@@ -3,6 +3,7 @@ using System;
 using System.Threading.Tasks;
 using FenvoVex.Asam.Xcp.TransportLayer;
 using FenvoVex.Logging;
+using FenvoVex.Data;
 
 namespace FenvoVex.Asam.Xcp.ProtocolLayer.Commands.Standard
 {

@@ -1,6 +1,7 @@
 using System;
 using FenvoVex.Asam.Xcp.TransportLayer;
 using FenvoVex.IO.Signals;
+using FenvoVex.Data;
 
 namespace FenvoVex.Asam.Xcp.ProtocolLayer.Commands.Standard
 {

@@ -1,5 +1,6 @@
 using FenvoVex.Asam.Xcp.TransportLayer;
 using System;
+using FenvoVex.Data;
 
 namespace FenvoVex.Asam.Xcp.ProtocolLayer.Commands.Standard
 {
