@@ -18,7 +18,8 @@ namespace WirelessOnePortable
         public enum PressureUnits
         {
             Psi,
-            Bar
+            Bar,
+            PSI = Psi
         }
     }
 }
