@@ -24,21 +24,21 @@ namespace SimulatedDevices
 
         private const int TickMilliseconds = 100;
 
-        private static readonly UUID DeviceInfoService = Sig("180a");
-        private static readonly UUID ControlService = Own("6e4a1000");
-        private static readonly UUID BootloaderService = Own("6e4a2000");
-        private static readonly UUID DiagnosticStatus = Own("6e4a1001");
-        private static readonly UUID DiagnosticClear = Own("6e4a1002");
-        private static readonly UUID QueryInterface = Own("6e4a1003");
-        private static readonly UUID McpVersion = Own("6e4a1004");
-        private static readonly UUID Setpoint = Own("6e4a1010");
-        private static readonly UUID Status = Own("6e4a1011");
-        private static readonly UUID Units = Own("6e4a1012");
-        private static readonly UUID[] PresetValues = { Own("6e4a1013"), Own("6e4a1014"), Own("6e4a1015") };
-        private static readonly UUID[] PresetNames = { Own("6e4a1016"), Own("6e4a1017"), Own("6e4a1018") };
-        private static readonly UUID BootloaderStatus = Own("6e4a2001");
-        private static readonly UUID BootloaderData = Own("6e4a2002");
-        private static readonly UUID ClientConfiguration = Sig("2902");
+        private static readonly UUID DeviceInfoServiceUuid = Sig("180a");
+        private static readonly UUID ControlServiceUuid = Own("6e4a1000");
+        private static readonly UUID BootloaderServiceUuid = Own("6e4a2000");
+        private static readonly UUID DiagnosticStatusUuid = Own("6e4a1001");
+        private static readonly UUID DiagnosticClearUuid = Own("6e4a1002");
+        private static readonly UUID QueryInterfaceUuid = Own("6e4a1003");
+        private static readonly UUID McpVersionUuid = Own("6e4a1004");
+        private static readonly UUID SetpointUuid = Own("6e4a1010");
+        private static readonly UUID StatusUuid = Own("6e4a1011");
+        private static readonly UUID UnitsUuid = Own("6e4a1012");
+        private static readonly UUID[] PresetValueUuids = { Own("6e4a1013"), Own("6e4a1014"), Own("6e4a1015") };
+        private static readonly UUID[] PresetNameUuids = { Own("6e4a1016"), Own("6e4a1017"), Own("6e4a1018") };
+        private static readonly UUID BootloaderStatusUuid = Own("6e4a2001");
+        private static readonly UUID BootloaderDataUuid = Own("6e4a2002");
+        private static readonly UUID ClientConfigurationUuid = Sig("2902");
 
         private readonly object sync = new object();
         private readonly Timer timer;
@@ -106,15 +106,15 @@ namespace SimulatedDevices
 
         public override IList<BluetoothGattService> CreateServices()
         {
-            var deviceInfo = Service(DeviceInfoService, new[] { "2a29", "2a24", "2a25", "2a27", "2a26", "2a28" }.Select(Sig).ToArray(), GattProperty.Read);
-            var control = Service(ControlService, new[] { McpVersion }, GattProperty.Read);
-            Add(control, new[] { DiagnosticStatus, Status }, GattProperty.Read | GattProperty.Notify);
-            Add(control, new[] { DiagnosticClear }, GattProperty.Write);
-            Add(control, new[] { QueryInterface }, GattProperty.Read | GattProperty.Write | GattProperty.Notify);
-            Add(control, new[] { Units }, GattProperty.Read | GattProperty.Write | GattProperty.WriteNoResponse);
-            Add(control, new[] { Setpoint }.Concat(PresetValues).Concat(PresetNames).ToArray(), GattProperty.Read | GattProperty.Write | GattProperty.WriteNoResponse | GattProperty.Notify);
-            var bootloader = Service(BootloaderService, new[] { BootloaderStatus }, GattProperty.Read | GattProperty.Write);
-            Add(bootloader, new[] { BootloaderData }, GattProperty.Write | GattProperty.WriteNoResponse | GattProperty.Notify);
+            var deviceInfo = Service(DeviceInfoServiceUuid, new[] { "2a29", "2a24", "2a25", "2a27", "2a26", "2a28" }.Select(Sig).ToArray(), GattProperty.Read);
+            var control = Service(ControlServiceUuid, new[] { McpVersionUuid }, GattProperty.Read);
+            Add(control, new[] { DiagnosticStatusUuid, StatusUuid }, GattProperty.Read | GattProperty.Notify);
+            Add(control, new[] { DiagnosticClearUuid }, GattProperty.Write);
+            Add(control, new[] { QueryInterfaceUuid }, GattProperty.Read | GattProperty.Write | GattProperty.Notify);
+            Add(control, new[] { UnitsUuid }, GattProperty.Read | GattProperty.Write | GattProperty.WriteNoResponse);
+            Add(control, new[] { SetpointUuid }.Concat(PresetValueUuids).Concat(PresetNameUuids).ToArray(), GattProperty.Read | GattProperty.Write | GattProperty.WriteNoResponse | GattProperty.Notify);
+            var bootloader = Service(BootloaderServiceUuid, new[] { BootloaderStatusUuid }, GattProperty.Read | GattProperty.Write);
+            Add(bootloader, new[] { BootloaderDataUuid }, GattProperty.Write | GattProperty.WriteNoResponse | GattProperty.Notify);
             return new List<BluetoothGattService> { deviceInfo, control, bootloader };
         }
 
@@ -132,17 +132,17 @@ namespace SimulatedDevices
                     case "00002a28-0000-1000-8000-00805f9b34fb": return Encoding.UTF8.GetBytes(this.SoftwareRevision);
                 }
 
-                if (characteristic.Equals(McpVersion)) return Padded(this.QueryStrings[0x91], 10);
-                if (characteristic.Equals(DiagnosticStatus)) return (byte[])this.troubleBits.Clone();
-                if (characteristic.Equals(QueryInterface)) return this.queryReply;
-                if (characteristic.Equals(Setpoint)) return this.SetpointValue();
-                if (characteristic.Equals(Status)) return this.StatusValue();
-                if (characteristic.Equals(Units)) return new[] { this.Units };
-                if (characteristic.Equals(BootloaderStatus)) return new byte[] { 0 };
+                if (characteristic.Equals(McpVersionUuid)) return Padded(this.QueryStrings[0x91], 10);
+                if (characteristic.Equals(DiagnosticStatusUuid)) return (byte[])this.troubleBits.Clone();
+                if (characteristic.Equals(QueryInterfaceUuid)) return this.queryReply;
+                if (characteristic.Equals(SetpointUuid)) return this.SetpointValue();
+                if (characteristic.Equals(StatusUuid)) return this.StatusValue();
+                if (characteristic.Equals(UnitsUuid)) return new[] { this.Units };
+                if (characteristic.Equals(BootloaderStatusUuid)) return new byte[] { 0 };
 
-                var preset = Array.IndexOf(PresetValues, characteristic);
+                var preset = Array.IndexOf(PresetValueUuids, characteristic);
                 if (preset >= 0) return U16(this.presetKpa[preset]);
-                preset = Array.IndexOf(PresetNames, characteristic);
+                preset = Array.IndexOf(PresetNameUuids, characteristic);
                 if (preset >= 0) return Padded(this.presetNames[preset], 20);
                 return null;
             }
@@ -150,42 +150,42 @@ namespace SimulatedDevices
 
         public override bool OnWrite(UUID service, UUID characteristic, byte[] value)
         {
-            if (characteristic.Equals(QueryInterface) && value.Length == 1)
+            if (characteristic.Equals(QueryInterfaceUuid) && value.Length == 1)
             {
                 var reply = this.QueryReply(value[0]);
                 if (reply != null)
                 {
                     lock (this.sync) this.queryReply = reply;
-                    this.Notify(ControlService, QueryInterface, reply);
+                    this.Notify(ControlServiceUuid, QueryInterfaceUuid, reply);
                 }
 
                 return true;
             }
 
-            if (characteristic.Equals(DiagnosticClear) && value.Length == 1 && value[0] == 0xFF)
+            if (characteristic.Equals(DiagnosticClearUuid) && value.Length == 1 && value[0] == 0xFF)
             {
                 this.ClearTroubleCodes();
                 return true;
             }
 
-            if (characteristic.Equals(Setpoint) && value.Length == 3)
+            if (characteristic.Equals(SetpointUuid) && value.Length == 3)
             {
                 return this.Change(characteristic, () => { this.SetpointKpa = value[0] | value[1] << 8; this.ActivePreset = value[2]; }, this.SetpointValue);
             }
 
-            if (characteristic.Equals(Units) && value.Length == 1 && value[0] <= 1)
+            if (characteristic.Equals(UnitsUuid) && value.Length == 1 && value[0] <= 1)
             {
                 lock (this.sync) this.Units = value[0];
                 return true;
             }
 
-            var preset = Array.IndexOf(PresetValues, characteristic);
+            var preset = Array.IndexOf(PresetValueUuids, characteristic);
             if (preset >= 0 && value.Length == 2)
             {
                 return this.Change(characteristic, () => this.presetKpa[preset] = value[0] | value[1] << 8, () => U16(this.presetKpa[preset]));
             }
 
-            preset = Array.IndexOf(PresetNames, characteristic);
+            preset = Array.IndexOf(PresetNameUuids, characteristic);
             if (preset >= 0 && value.Length <= 20)
             {
                 return this.Change(characteristic, () => this.presetNames[preset] = Encoding.ASCII.GetString(value).TrimEnd('\0'), () => Padded(this.presetNames[preset], 20));
@@ -218,7 +218,7 @@ namespace SimulatedDevices
                 bits = (byte[])this.troubleBits.Clone();
             }
 
-            this.Notify(ControlService, DiagnosticStatus, bits);
+            this.Notify(ControlServiceUuid, DiagnosticStatusUuid, bits);
         }
 
         public void Dispose()
@@ -255,7 +255,7 @@ namespace SimulatedDevices
                 var characteristic = new BluetoothGattCharacteristic(uuid, properties, GattPermission.Read | GattPermission.Write);
                 if (properties.HasFlag(GattProperty.Notify))
                 {
-                    characteristic.AddDescriptor(new BluetoothGattDescriptor(ClientConfiguration, GattDescriptorPermission.Read | GattDescriptorPermission.Write));
+                    characteristic.AddDescriptor(new BluetoothGattDescriptor(ClientConfigurationUuid, GattDescriptorPermission.Read | GattDescriptorPermission.Write));
                 }
 
                 service.AddCharacteristic(characteristic);
@@ -283,7 +283,7 @@ namespace SimulatedDevices
 
             if (!before.SequenceEqual(after))
             {
-                this.Notify(ControlService, characteristic, after);
+                this.Notify(ControlServiceUuid, characteristic, after);
             }
 
             return true;
@@ -328,7 +328,7 @@ namespace SimulatedDevices
                 bits = (byte[])this.troubleBits.Clone();
             }
 
-            this.Notify(ControlService, DiagnosticStatus, bits);
+            this.Notify(ControlServiceUuid, DiagnosticStatusUuid, bits);
         }
 
         private bool Bit(int bit) => (this.troubleBits[bit / 8] & (1 << (bit % 8))) != 0;
@@ -364,7 +364,7 @@ namespace SimulatedDevices
                 status = this.StatusValue();
             }
 
-            this.Notify(ControlService, Status, status);
+            this.Notify(ControlServiceUuid, StatusUuid, status);
         }
     }
 }
