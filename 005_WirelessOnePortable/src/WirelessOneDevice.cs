@@ -87,7 +87,7 @@ namespace WirelessOnePortable
             }
 
             Setpoint.Characteristic = Subscribe(SetpointUuid, Setpoint.Update);
-            Status.Characteristic = Subscribe(StatusUuid, Status.Update);
+            Subscribe(StatusUuid, Status.Update);
             UnitConfig.Characteristic = Subscribe(UnitsUuid, UnitConfig.Update);
             for (var i = 0; i < Presets.Length; i++)
             {
@@ -105,7 +105,6 @@ namespace WirelessOnePortable
 
             characteristics.Clear();
             Setpoint.Characteristic = null;
-            Status.Characteristic = null;
             UnitConfig.Characteristic = null;
             foreach (var preset in Presets)
             {

@@ -81,13 +81,16 @@ namespace WirelessOne.Tests.Device
         public async Task SetpointWriteMovesTheReportedPressure()
         {
             var compressorSeen = false;
-            device.Status.PropertyChanged += (s, e) => compressorSeen |= device.Status.IsCompressorOn;
             device.Setpoint.SetpointKpa = controller.CurrentPressureKpa + 300;
             device.Setpoint.ActivePreset = 0;
 
             await device.Setpoint.Write(false);
 
-            Wait.Until(() => device.Status.CurrentPressureKpa == device.Setpoint.SetpointKpa && !device.Status.IsCompressorOn);
+            Wait.Until(() =>
+            {
+                compressorSeen |= device.Status.IsCompressorOn;
+                return device.Status.CurrentPressureKpa == device.Setpoint.SetpointKpa && !device.Status.IsCompressorOn;
+            });
             Assert.True(compressorSeen);
         }
 
