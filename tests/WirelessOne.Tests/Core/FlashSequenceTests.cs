@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using FenvoVex.Asam.Xcp.ProtocolLayer;
+using FenvoVex.Data;
+using FenvoVex.Packages;
+using FenvoVex.Protocols.FlashSequences;
+using Xunit;
+
+namespace WirelessOne.Tests.Core
+{
+    public class FlashSequenceTests
+    {
+        private static Controller ControllerImage(byte[] data)
+        {
+            var controller = new Controller();
+            controller.Images.Add(new Image(new Memory(0x2300, data), 0x400, new SumChecksum(), null));
+            return controller;
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public async Task Flash_sequence_programs_every_segment_then_resets(bool withInterlock)
+        {
+            var ecu = new TestEcu();
+            var client = await ecu.Connect();
+            var data = Enumerable.Range(0, 0x300).Select(i => (byte)(i ^ 0x5A)).ToArray();
+            var interlock = withInterlock ? new Memory(0x8000, new byte[] { 1, 2, 3, 4 }) : null;
+            var sequence = new XcpFlashSequence(client, ControllerImage(data), CancellationToken.None, interlock);
+            var progress = new List<int>();
+            sequence.ProgressChanged += (sender, p) => progress.Add(p);
+
+            await sequence.Run();
+
+            Assert.Equal(data, ecu.Flash.Skip(0x2300).Take(0x300));
+            Assert.Equal(0xFF, ecu.Flash[0x2000]);
+            Assert.Equal(100, progress.Last());
+            Assert.Equal(0xCF, ecu.Commands.Last());
+            Assert.Equal(ProtocolState.Disconnected, client.State);
+            Assert.Equal(withInterlock, ecu.Commands.Contains(0xCC));
+            Assert.Equal(withInterlock ? new byte[] { 1, 2, 3, 4 } : new byte[4], ecu.Flash.Skip(0x8000).Take(4));
+        }
+
+        [Fact]
+        public async Task Flash_sequence_stops_and_disconnects_when_a_checksum_differs()
+        {
+            var ecu = new TestEcu();
+            var client = await ecu.Connect();
+            var controller = ControllerImage(new byte[0x100]);
+            controller.Images[0].Segments[0].Checksum += 1;
+            var sequence = new XcpFlashSequence(client, controller, CancellationToken.None);
+
+            await Assert.ThrowsAsync<Exception>(sequence.Run);
+
+            Assert.Equal(0xFE, ecu.Commands.Last());
+            Assert.DoesNotContain((byte)0xCF, ecu.Commands);
+            Assert.Equal(ProtocolState.Disconnected, client.State);
+        }
+    }
+}
