@@ -3,7 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
-using FenvoVex.Core;
 using FenvoVex.Logging;
 using FenvoVex.Platforms;
 using Android.Support.V7.App;
