@@ -40,6 +40,21 @@ namespace WirelessOne.Tests.Core
         }
 
         [Fact]
+        public async Task A_signal_downloads_in_the_byte_order_the_ecu_reports()
+        {
+            var ecu = new TestEcu(bigEndian: true);
+            var memory = new Memory(0x40, new byte[] { 0x12, 0x34, 0x56, 0x78 });
+            var client = await ecu.Connect(new MemoryMap { [0] = memory });
+            var signal = new MemoryMappedUInteger { Address = 0x40, Size = 4 };
+            signal.Update(memory);
+
+            await client.Download(signal);
+
+            Assert.Equal(0x12345678, signal.Value);
+            Assert.Equal(new byte[] { 0x12, 0x34, 0x56, 0x78 }, ecu.Flash.Skip(0x40).Take(4));
+        }
+
+        [Fact]
         public async Task Client_programs_flash_in_blocks_and_builds_its_checksum()
         {
             var ecu = new TestEcu();

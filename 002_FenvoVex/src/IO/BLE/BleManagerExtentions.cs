@@ -31,6 +31,23 @@ namespace FenvoVex.IO.BLE
 			return device != null;
 		}
 
+		/// <summary>
+		/// Tells whether Bluetooth can be used now.
+		/// </summary>
+		public static bool CheckPermissions(this IBleManager manager)
+		{
+			return manager.BluetoothEnabled;
+		}
+
+		/// <summary>
+		/// Calls action for each device known now; devices found meanwhile are not included.
+		/// </summary>
+		public static void ForEachDevice(this IBleManager manager, Action<IBleDevice> action)
+		{
+			foreach (var device in manager.Devices.Where(o => o != null).ToList())
+				action(device);
+		}
+
 		private static bool Contains(string name, string filter)
 		{
 			return name != null && name.IndexOf(filter, StringComparison.CurrentCultureIgnoreCase) >= 0;
