@@ -7,14 +7,14 @@ namespace FenvoVex.Asam.Xcp.ProtocolLayer
     /// </summary>
     public class Timeouts
     {
-        public int T1 { get; set; } = 1000;
+        public int T1 { get; } = 1000;
 
-        public int T2 { get; set; } = 5000;
+        public int T2 { get; } = 5000;
 
-        public int T3 { get; set; } = 1000;
+        public int T3 { get; } = 1000;
 
-        public int T4 { get; set; } = 10000;
+        public int T4 { get; } = 10000;
 
-        public int T5 { get; set; } = 2000;
+        public int T5 { get; } = 2000;
     }
 }
