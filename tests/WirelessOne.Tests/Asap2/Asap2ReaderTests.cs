@@ -59,7 +59,7 @@ namespace WirelessOne.Tests.Asap2 {
 				"ScaledIntegerSignal 20000100/2w",
 				"Table`2 20000200/1 20000201/1 20000202/1 20000203/1 20000204/1 20000205/2 20000207/2 20000209/2 2000020B/2",
 				"ScaledIntegerSignal 20000010/2v",
-				"ScaledIntegerSignal 20000012/1v"
+				"ScaledIntegerSignal C0000012/1v"
 			}, signals);
 		}
 
