@@ -134,15 +134,26 @@ namespace Android.Widget
 
         public void SetFilters(IInputFilter[] filters) => this.filters = filters ?? new IInputFilter[0];
 
-        /// <summary>Typed text replaces the whole text; each filter may change it, as Android does.</summary>
+        /// <summary>The old text is deleted, then the new one typed a character at a time; each filter may change or refuse each edit, as on Android.</summary>
         internal override string Filtered(string text)
+        {
+            var result = this.Edit(this.Text, string.Empty, 0, this.Text.Length);
+            foreach (var c in text)
+            {
+                result = this.Edit(result, c.ToString(), result.Length, result.Length);
+            }
+
+            return result;
+        }
+
+        private string Edit(string dest, string source, int dstart, int dend)
         {
             foreach (var filter in this.filters)
             {
-                text = filter.Filter(text, 0, text.Length, this.Text, 0, this.Text.Length) ?? text;
+                source = filter.Filter(source, 0, source.Length, dest, dstart, dend) ?? source;
             }
 
-            return text;
+            return dest.Substring(0, dstart) + source + dest.Substring(dend);
         }
     }
 

@@ -1,0 +1,116 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using FenvoVex.IO.BLE;
+using FenvoVex.Platforms;
+using Xunit;
+
+namespace WirelessOne.Tests.Ble
+{
+    public class BleDeviceTests
+    {
+        private static readonly Guid ServiceUuid = new Guid(TestPeripheral.Service.ToString());
+        private static readonly Guid ValueUuid = new Guid(TestPeripheral.Value.ToString());
+
+        private static IBleDevice Find(TestPeripheral peripheral) =>
+            TestPlatform.Plug(peripheral) == null ? null : Platform.Manager.Ble.Devices.Single(d => d.Identifier == peripheral.Address);
+
+        private static async Task<IBleCharacteristic> ConnectAndDiscover(IBleDevice device)
+        {
+            await device.Connect();
+            await device.DiscoverServices();
+            return device.Services.Single(s => s.Uuid == ServiceUuid).Characteristics.Single(c => c.Uuid == ValueUuid);
+        }
+
+        [Fact]
+        public async Task ConnectBondsConnectsAndDiscoversServices()
+        {
+            var peripheral = new TestPeripheral("AA:BB:CC:00:02:01");
+            var device = Find(peripheral);
+            int stateChanges = 0;
+            device.StateChanged += d => stateChanges++;
+            Assert.False(device.IsBonded);
+
+            await device.Connect();
+            Assert.True(device.IsBonded);
+            Assert.True(device.IsConnected);
+            Assert.True(peripheral.IsConnected);
+            Assert.False(device.ServicesDiscovered);
+
+            await device.DiscoverServices();
+            Assert.True(device.ServicesDiscovered);
+            Assert.Equal(2, device.Services.Single(s => s.Uuid == ServiceUuid).Characteristics.Count());
+            Assert.Equal(2, stateChanges);
+
+            await device.Disconnect();
+            Assert.False(device.IsConnected);
+            Assert.True(TestPlatform.Until(() => !peripheral.IsConnected));
+            TestPlatform.Unplug(peripheral);
+        }
+
+        [Fact]
+        public async Task ReadsWritesAndReceivesNotifications()
+        {
+            var peripheral = new TestPeripheral("AA:BB:CC:00:02:02");
+            var device = Find(peripheral);
+            var characteristic = await ConnectAndDiscover(device);
+            byte[] notified = null;
+            characteristic.ValueChanged += (c, value) => notified = value;
+
+            Assert.Equal(new byte[] { 1, 2 }, await characteristic.Read());
+            Assert.Equal(0x0201, await characteristic.ReadCharacteristicInt(0, 2));
+
+            await characteristic.Write(new byte[] { 5, 6 });
+            Assert.Equal(new byte[] { 5, 6 }, peripheral.Stored);
+            Assert.Null(notified);
+
+            await characteristic.SetConfiguration(CharacteristicConfiguration.Notifications);
+            await characteristic.Write(new byte[] { 9 });
+            Assert.True(TestPlatform.Until(() => notified != null));
+            Assert.Equal(new byte[] { 9 }, notified);
+            Assert.Equal(new byte[] { 9 }, characteristic.Value);
+
+            await device.Disconnect();
+            TestPlatform.Unplug(peripheral);
+        }
+
+        [Fact]
+        public async Task RequestsFailWithoutServicesOrOnAFailedStatus()
+        {
+            var peripheral = new TestPeripheral("AA:BB:CC:00:02:03");
+            var device = Find(peripheral);
+            await Assert.ThrowsAsync<InvalidOperationException>(() => device.DiscoverServices());
+            var characteristic = await ConnectAndDiscover(device);
+
+            peripheral.Failing = true;
+
+            await Assert.ThrowsAsync<InvalidOperationException>(() => characteristic.Read());
+            await Assert.ThrowsAsync<InvalidOperationException>(() => characteristic.Write(new byte[] { 1 }));
+            Assert.Equal(new byte[] { 1, 2 }, peripheral.Stored);
+            await device.Disconnect();
+            await Assert.ThrowsAsync<InvalidOperationException>(() => characteristic.Read());
+            TestPlatform.Unplug(peripheral);
+        }
+
+        [Fact]
+        public async Task ConnectFailsWhileTheDeviceIsAwayAndLinksDropOnReboot()
+        {
+            var peripheral = new TestPeripheral("AA:BB:CC:00:02:04");
+            var device = Find(peripheral);
+            await ConnectAndDiscover(device);
+
+            peripheral.Reboot();
+            Assert.True(TestPlatform.Until(() => !device.IsConnected));
+
+            peripheral.Visible = false;
+            await Assert.ThrowsAsync<InvalidOperationException>(() => device.Connect());
+            Assert.False(device.IsConnected);
+
+            peripheral.Visible = true;
+            await ConnectAndDiscover(device);
+            Assert.True(device.IsConnected);
+            await device.Disconnect();
+            TestPlatform.Unplug(peripheral);
+        }
+    }
+}

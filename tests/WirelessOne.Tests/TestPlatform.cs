@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Android.App;
+using Android.Bluetooth;
+using Android.Content.Res;
+using Android.Runtime;
+using FenvoVex.IO.BLE;
+using FenvoVex.Platforms;
+
+namespace WirelessOne.Tests
+{
+    /// <summary>
+    /// Sets up the Android stand-in once per process as the app's start does (application context, UI thread,
+    /// the platform and the device controller), and plugs simulated peripherals in and out.
+    /// </summary>
+    public static class TestPlatform
+    {
+        private static readonly object Gate = new object();
+        private static bool started;
+
+        public static void Start()
+        {
+            lock (Gate)
+            {
+                if (started)
+                {
+                    return;
+                }
+
+                started = true;
+                Environment.SetEnvironmentVariable("ANDROID_SHARED_PREFS", Path.Combine(Path.GetTempPath(), $"wirelessone-tests-{Environment.ProcessId}.xml"));
+                Resources.Register(typeof(ValraDor.Resource));
+                if (Application.Context == null)
+                {
+                    new Application(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+                }
+
+                // As WirelessOneApplication.OnCreate does, when nothing has set the platform yet.
+                if (Platform.Manager == null)
+                {
+                    Platform.Manager = new PlatformManager();
+                    DeviceController.Instance = new DeviceController();
+                }
+            }
+        }
+
+        /// <summary>Plugs a peripheral in and lets the app's BLE manager find it with a short scan.</summary>
+        public static T Plug<T>(T peripheral)
+            where T : SimulatedPeripheral
+        {
+            Start();
+            BluetoothSimulation.Plug(peripheral);
+            var ble = Platform.Manager.Ble;
+            ble.StartScan();
+            Until(() => ble.Devices.Any(d => d.Identifier == peripheral.Address));
+            ble.StopScan();
+            return peripheral;
+        }
+
+        public static void Unplug(SimulatedPeripheral peripheral) => BluetoothSimulation.Unplug(peripheral);
+
+        /// <summary>Waits until the condition holds; false if it did not within the time.</summary>
+        public static bool Until(Func<bool> condition, int timeoutMs = 5000)
+        {
+            var deadline = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+            while (!condition())
+            {
+                if (DateTime.UtcNow > deadline)
+                {
+                    return false;
+                }
+
+                Thread.Sleep(10);
+            }
+
+            return true;
+        }
+    }
+}
