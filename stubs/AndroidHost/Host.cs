@@ -19,6 +19,7 @@ namespace AndroidHost
     using Android.OS;
     using Android.Runtime;
     using Android.Support.Design.Widget;
+    using Android.Support.V4.View;
     using Android.Support.V4.Widget;
     using Android.Support.V7.Preferences;
     using Android.Views;
@@ -26,9 +27,9 @@ namespace AndroidHost
     using SimulatedDevices;
 
     /// <summary>
-    /// The app's host: <c>new Host(controllers, options)</c> starts the app; <see cref="Run"/> takes one typed
-    /// touch and returns the screen. Options: --second plugs in a second controller, --forget starts without
-    /// a saved device and settings.
+    /// The app's host: <c>new Host(options)</c> or <c>new Host(controllers, options)</c> starts the app; <see cref="Run"/>
+    /// takes one typed touch and returns the screen. Options: --second plugs in a second controller, --forget starts
+    /// without a saved device, settings and pairings.
     /// </summary>
     public sealed class Host : IAppHost, IDisposable
     {
@@ -39,21 +40,30 @@ namespace AndroidHost
         private readonly HashSet<Type> startedServices = new HashSet<Type>();
         private readonly Dictionary<IServiceConnection, Type> bindings = new Dictionary<IServiceConnection, Type>();
         private readonly List<string> intents = new List<string>();
+        private readonly string bondsFile;
         private int toastsPrinted = Toast.Shown.Count;
 
+        /// <summary>The start: the phone's pairings are kept beside the shared preferences between runs.</summary>
         public Host(params string[] options)
-            : this(Controllers(options), options)
+            : this(DefaultControllers(options), Path.ChangeExtension(SharedPreferences.Default.FilePath, ".bonds"), options)
         {
         }
 
         public Host(IList<SimulatedController> controllers, params string[] options)
+            : this(controllers, null, options)
         {
+        }
+
+        private Host(IList<SimulatedController> controllers, string bondsFile, string[] options)
+        {
+            this.bondsFile = bondsFile;
             lock (Plugged)
             {
                 foreach (var old in Plugged.Except(controllers).ToList())
                 {
                     BluetoothSimulation.Unplug(old);
                     Plugged.Remove(old);
+                    old.Dispose();
                 }
 
                 foreach (var controller in controllers.Except(Plugged))
@@ -65,6 +75,11 @@ namespace AndroidHost
 
             this.Controllers = controllers;
             BluetoothSimulation.Enabled = false;
+            if (File.Exists(bondsFile ?? string.Empty) && !options.Contains("--forget"))
+            {
+                File.ReadAllLines(bondsFile).ToList().ForEach(address => BluetoothSimulation.SetBonded(address, true));
+            }
+
             Resources.Register(typeof(WirelessOneDroid.Resource));
             var manifest = XDocument.Load(Path.Combine(Resources.BaseDirectory, "Properties", "AndroidManifest.xml")).Root;
             XNamespace android = "http://schemas.android.com/apk/res/android";
@@ -94,6 +109,16 @@ namespace AndroidHost
 
         /// <summary>The app's activity on top (tests read the app's own state through it).</summary>
         public Activity Activity => Looper.MainLooper.Send(() => this.Top);
+
+        /// <summary>Plugs in one more controller, as one coming into range.</summary>
+        public void Plug(SimulatedController controller)
+        {
+            lock (Plugged)
+            {
+                BluetoothSimulation.Plug(controller);
+                Plugged.Add(controller);
+            }
+        }
 
         /// <summary>Takes one typed touch and returns the screen after it.</summary>
         public string Run(string touch)
@@ -266,6 +291,11 @@ namespace AndroidHost
             }
 
             Snackbar.Showing.ToList().ForEach(s => s.Dismiss());
+            if (this.bondsFile != null)
+            {
+                File.WriteAllLines(this.bondsFile, BluetoothAdapter.DefaultAdapter.BondedDevices.Select(d => d.Address));
+            }
+
             Application.Host = null;
         }
 
@@ -323,7 +353,7 @@ namespace AndroidHost
             return this.DestroyServiceIfUnused(service.Component);
         }
 
-        private static IList<SimulatedController> Controllers(string[] options)
+        private static IList<SimulatedController> DefaultControllers(string[] options)
         {
             var controllers = new List<SimulatedController> { new SimulatedController("C0:FF:EE:00:00:01") };
             if (options.Contains("--second"))
@@ -495,7 +525,7 @@ namespace AndroidHost
             if (name != null || !string.IsNullOrEmpty(text) || row != null)
             {
                 screen.Append(new string(' ', 2 * depth)).Append(row).Append(view.GetType().Name).Append(' ').Append(name ?? "-");
-                screen.Append(text == null ? string.Empty : $" \"{text}\"").AppendLine(view.Enabled ? string.Empty : " [disabled]");
+                screen.Append(text == null ? string.Empty : $" \"{text}\"").Append((view as SwipeRefreshLayout)?.Refreshing == true ? " [refreshing]" : string.Empty).AppendLine(view.Enabled ? string.Empty : " [disabled]");
                 depth++;
             }
 
