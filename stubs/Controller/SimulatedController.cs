@@ -17,7 +17,7 @@ namespace SimulatedDevices
     /// it), three named presets, the unit, trouble-code bits with their details, usage counters and
     /// version strings, answers the query interface and notifies its changes.
     /// </summary>
-    public class SimulatedController : SimulatedPeripheral, IDisposable
+    public partial class SimulatedController : SimulatedPeripheral, IDisposable
     {
         /// <summary>Number of trouble codes; code n (1..6) has its test-failed flag at bit 2(n-1) and its pending flag at the next bit.</summary>
         public const int TroubleCodeCount = 6;
@@ -138,7 +138,7 @@ namespace SimulatedDevices
                 if (characteristic.Equals(SetpointUuid)) return this.SetpointValue();
                 if (characteristic.Equals(StatusUuid)) return this.StatusValue();
                 if (characteristic.Equals(UnitsUuid)) return new[] { this.Units };
-                if (characteristic.Equals(BootloaderStatusUuid)) return new byte[] { 0 };
+                if (characteristic.Equals(BootloaderStatusUuid)) return new[] { this.Mode };
 
                 var preset = Array.IndexOf(PresetValueUuids, characteristic);
                 if (preset >= 0) return U16(this.presetKpa[preset]);
@@ -191,7 +191,7 @@ namespace SimulatedDevices
                 return this.Change(characteristic, () => this.presetNames[preset] = Encoding.ASCII.GetString(value).TrimEnd('\0'), () => Padded(this.presetNames[preset], 20));
             }
 
-            return false;
+            return this.OnBootloaderWrite(characteristic, value);
         }
 
         /// <summary>Sets or clears a trouble code's flags, records its details and notifies the diagnostic status.</summary>

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Threading.Tasks;
+using FenvoVex.Asam.Xcp.ProtocolLayer.Commands;
+using FenvoVex.IO.BLE;
+using FenvoVex.Packages;
+using iAirPortable;
+using SimulatedDevices;
+using Xunit;
+
+namespace WirelessOne.Tests.Firmware
+{
+    /// <summary>
+    /// The app's XcpInterface flashing the package's MCP image into the simulated MCP bootloader, over a bootloader
+    /// data characteristic wired straight to it.
+    /// </summary>
+    public class XcpInterfaceTests
+    {
+        private const uint Slope = 3666479889, Offset = 802743789;
+
+        private readonly SimulatedMemory flash = new SimulatedMemory().Add(SimulatedController.McpVersionAddress, 0x1000).Add(SimulatedController.McpInterlockAddress, 0x400, 0);
+        private readonly BootloaderLink link;
+        private readonly List<string> status = new List<string>();
+        private readonly Controller mcp = Package().Controllers[1u];
+
+        public XcpInterfaceTests()
+        {
+            this.link = new BootloaderLink(new XcpSlave(this.flash, seed => unchecked(seed * Slope + Offset)));
+        }
+
+        private static Package Package()
+        {
+            using (var file = File.OpenRead(Path.Combine(AppContext.BaseDirectory, "../../../../../004_WirelessOneDroid/Assets/WirelessONE Package.pkg")))
+            using (var xml = new GZipStream(file, CompressionMode.Decompress))
+            {
+                return FenvoVex.Packages.Package.LoadPackageFromStream(xml);
+            }
+        }
+
+        private async Task Flash(uint slope)
+        {
+            var xcp = new XcpInterface();
+            await xcp.Open(this.link);
+            await xcp.Flash(this.mcp, new FenvoVex.Data.Memory(SimulatedController.McpInterlockAddress, new byte[] { 1, 2, 3 }), slope, Offset, p => { }, this.status.Add);
+        }
+
+        [Fact]
+        public async Task A_lost_reply_in_program_block_mode_is_retried_and_the_image_is_flashed()
+        {
+            var lost = 0;
+            this.link.Lose = command => command[0] == 0xCA && lost++ == 0;
+
+            await this.Flash(Slope);
+
+            var segment = this.mcp.Images[0].Segments[1];
+            Assert.Equal(segment.Data, this.flash.Read(segment.Address, segment.Length));
+            Assert.Equal("1.4.0", System.Text.Encoding.ASCII.GetString(this.flash.Read(SimulatedController.McpVersionAddress, 5)));
+            Assert.Equal(new byte[] { 1, 2, 3 }, this.flash.Read(SimulatedController.McpInterlockAddress, 3));
+        }
+
+        [Fact]
+        public async Task A_wrong_key_is_refused_and_nothing_is_flashed()
+        {
+            var error = await Assert.ThrowsAsync<ErrorResponseException>(() => this.Flash(Slope + 1));
+
+            Assert.Equal(XcpSlave.ErrorAccessLocked, error.ErrorCode);
+            Assert.All(this.flash.Read(SimulatedController.McpVersionAddress, 0x1000), b => Assert.Equal(0xFF, b));
+        }
+
+        [Fact]
+        public async Task A_checksum_mismatch_stops_the_flash_with_its_message()
+        {
+            this.mcp.Images[0].Segments[0].Checksum ^= 1;
+
+            await Assert.ThrowsAsync<Exception>(() => this.Flash(Slope));
+
+            Assert.Contains("Programming failed. Checksum Invalid.", this.status);
+            Assert.Equal("Disconnected", this.status.Last());
+            Assert.DoesNotContain(this.status, s => s.StartsWith("Segment successfully"));
+        }
+
+        /// <summary>The bootloader data characteristic: each write goes to the slave, its reply comes back as a notification unless lost.</summary>
+        private class BootloaderLink : IBleCharacteristic
+        {
+            private readonly XcpSlave slave;
+
+            public BootloaderLink(XcpSlave slave)
+            {
+                this.slave = slave;
+            }
+
+            public event Action<IBleCharacteristic, byte[]> ValueChanged;
+
+            public Func<byte[], bool> Lose { get; set; } = command => false;
+
+            public CharacteristicProperties Properties => CharacteristicProperties.Write | CharacteristicProperties.Notify;
+
+            public Guid Uuid => Guid.Empty;
+
+            public byte[] Value { get; private set; }
+
+            public Task SetConfiguration(CharacteristicConfiguration configuration) => Task.CompletedTask;
+
+            public Task<byte[]> Read() => Task.FromResult(this.Value);
+
+            public Task Write(byte[] value, bool response = true)
+            {
+                var reply = this.slave.Answer(value);
+                if (reply != null && !this.Lose(value))
+                {
+                    this.Value = reply;
+                    this.ValueChanged?.Invoke(this, reply);
+                }
+
+                return Task.CompletedTask;
+            }
+        }
+    }
+}
