@@ -57,6 +57,7 @@ namespace AndroidHost
         private Host(IList<SimulatedController> controllers, string bondsFile, string[] options)
         {
             this.bondsFile = bondsFile;
+            (Application.Host as Host)?.Dispose();
             lock (Plugged)
             {
                 foreach (var old in Plugged.Except(controllers).ToList())
@@ -110,16 +111,6 @@ namespace AndroidHost
         /// <summary>The app's activity on top (tests read the app's own state through it).</summary>
         public Activity Activity => Looper.MainLooper.Send(() => this.Top);
 
-        /// <summary>Plugs in one more controller, as one coming into range.</summary>
-        public void Plug(SimulatedController controller)
-        {
-            lock (Plugged)
-            {
-                BluetoothSimulation.Plug(controller);
-                Plugged.Add(controller);
-            }
-        }
-
         /// <summary>Takes one typed touch and returns the screen after it.</summary>
         public string Run(string touch)
         {
@@ -152,7 +143,7 @@ namespace AndroidHost
                         ((TextView)this.Find(argument)).Type(rest ?? string.Empty);
                         break;
                     case "menu":
-                        var navigation = Looper.MainLooper.Send(() => this.Views(this.Top?.ContentView).OfType<NavigationView>().First());
+                        var navigation = (NavigationView)this.Top.FindViewById(Resources.GetId("id", "nav_view"));
                         Looper.MainLooper.Send(() => ((DrawerLayout)navigation.Parent).OpenDrawer(GravityCompat.Start));
                         if (argument != null)
                         {

@@ -37,12 +37,16 @@ namespace WirelessOne.Tests
                     new Application(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
                 }
 
-                // As WirelessOneApplication.OnCreate does, when nothing has set the platform yet.
-                if (Platform.Manager == null)
+                // As WirelessOneApplication.OnCreate does (on the UI thread, where the controller's loop
+                // then continues), when nothing has set the platform yet.
+                Android.OS.Looper.MainLooper.Send(() =>
                 {
-                    Platform.Manager = new PlatformManager();
-                    DeviceController.Instance = new DeviceController();
-                }
+                    if (Platform.Manager == null)
+                    {
+                        Platform.Manager = new PlatformManager();
+                        DeviceController.Instance = new DeviceController();
+                    }
+                });
             }
         }
 

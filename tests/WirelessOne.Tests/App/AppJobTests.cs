@@ -16,33 +16,32 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void StartShowsSplashWithBluetoothEnabledThenDeviceList()
         {
-            var host = Start(new SimulatedController(Address));
+            using var host = Start(new SimulatedController(Address));
             var splash = host.Screen();
 
             Assert.Contains("bluetooth on", splash);
             Assert.Contains("activity SplashActivity", splash);
             Until(host, "fragment DeviceListFragment");
-            host.Dispose();
         }
 
         [Fact]
         public void DeviceListShowsFoundDevicesPullsToRefreshAndIsRebuilt()
         {
-            var host = Start(new SimulatedController(Address));
+            var controller = new SimulatedController(Address);
+            using var host = Start(controller);
             Until(host, "deviceStatus \"Tap to connect\"");
 
             Assert.Contains("[refreshing]", host.Run("tap deviceListSwipeRefresh"));
-            host.Plug(new SimulatedController("C0:FF:EE:00:00:02"));
-            Assert.DoesNotContain("#1 ", host.Run("wait 1"));
-            Until(host, "#1 ", 12);
-            host.Dispose();
+            controller.Name = "WirelessONE Garage";
+            Assert.DoesNotContain("Garage", host.Run("screen"));
+            Until(host, "deviceName \"WirelessONE Garage\"", 12);
         }
 
         [Fact]
         public void ConnectAsksForPairingSavesTheDeviceAndSecondTapForgetsIt()
         {
             var controller = new SimulatedController(Address);
-            var host = Start(controller);
+            using var host = Start(controller);
             Until(host, "Tap to connect");
 
             Assert.Contains("dialog \"Enable Pairing\"", host.Run("item deviceListView 0"));
@@ -52,60 +51,57 @@ namespace WirelessOne.Tests.App
             host.Run("item deviceListView 0");
             Until(host, "Tap to connect");
             Assert.False(controller.IsConnected);
-            host.Dispose();
         }
 
         [Fact]
         public void SavedDeviceReconnectsOnNextStartAndLinkDropsWhenLastScreenStops()
         {
             var controller = new SimulatedController(Address);
-            var host = Connected(controller);
-            Assert.Equal("quit", host.Run("quit"));
-            Assert.False(controller.IsConnected);
+            using (var first = Connected(controller))
+            {
+                Assert.Equal("quit", first.Run("quit"));
+                Assert.False(controller.IsConnected);
+            }
 
-            host = Start(controller, false);
+            using var host = Start(controller, false);
             Until(host, "reportStatus \"Connected to WirelessONE\"");
             Assert.True(controller.IsConnected);
-            host.Dispose();
         }
 
         [Fact]
         public void PressureControlSendsATypedValueAndShowsThePressureWhileTheCompressorRuns()
         {
             var controller = new SimulatedController(Address) { RateKpaPerSecond = 20 };
-            var host = Connected(controller);
+            using var host = Connected(controller);
 
             host.Run("type pressureValue 20");
             Until(host, "reportStatus \"Current Pressure: ");
             Assert.Equal(138, controller.SetpointKpa);
-            host.Dispose();
         }
 
         [Fact]
         public void PresetFirstTapHighlightsAndSecondTapApplies()
         {
             var controller = new SimulatedController(Address);
-            var host = Connected(controller);
+            using var host = Connected(controller);
 
             Assert.Contains("presetName2 \"Tap again to apply\"", host.Run("tap preset2Layout"));
             host.Run("tap preset2Layout");
             Assert.True(Wait(() => controller.ActivePreset == 2));
             Assert.Equal(controller.GetPresetKpa(2), controller.SetpointKpa);
-            host.Dispose();
         }
 
         [Fact]
         public void SettingsWriteTheUnitsToTheControllerAndKeepTheScreenOn()
         {
             var controller = new SimulatedController(Address);
-            var host = Connected(controller);
+            using var host = Connected(controller);
 
             Assert.Contains("preference pcuListPreference \"Pressure units\" = PSI", host.Run("menu nav_settings"));
             host.Run("pref pcuListPreference bar");
             Assert.True(Wait(() => controller.Units == 1));
             Assert.Contains("activity MainActivity [keep screen on]", host.Run("pref preventScreenLockPreference true"));
             Assert.Contains("pressureValueUnitTag \"bar\"", host.Run("menu nav_pressure_control"));
-            host.Dispose();
         }
 
         [Fact]
@@ -113,7 +109,7 @@ namespace WirelessOne.Tests.App
         {
             var controller = new SimulatedController(Address);
             controller.SetTroubleCode(2, true, false);
-            var host = Connected(controller);
+            using var host = Connected(controller);
 
             Assert.Contains("\"Compressor run time exceeded C0102\"", host.Run("menu nav_troubleshoot"));
             host.Run("item TestFailedLayout 0");
@@ -123,13 +119,12 @@ namespace WirelessOne.Tests.App
             Assert.True(Wait(() => !controller.IsTroubleCodeSet(2, false)));
             host.Run("tap usageDataButton");
             Until(host, "dialog \"Usage Data\" \"Battery Count: 1");
-            host.Dispose();
         }
 
         [Fact]
         public void AboutShowsVersionsAndTheDeviceDetails()
         {
-            var host = Connected(new SimulatedController(Address));
+            using var host = Connected(new SimulatedController(Address));
 
             var about = host.Run("menu nav_about");
             Assert.Contains("appVersionLabel \"App version: 1.0\"", about);
@@ -137,23 +132,21 @@ namespace WirelessOne.Tests.App
             var details = host.Run("tap detailButton");
             Assert.Contains("MCP Bootloader P/N: MCP-BL-100", details);
             Assert.Contains("Device Build: SIM-000001", details);
-            host.Dispose();
         }
 
         [Fact]
         public void UpdatePromptShowsWhenTheControllerFirmwareIsOlder()
         {
-            var host = Connected(new SimulatedController(Address) { SoftwareRevision = "1.3.0" });
+            using var host = Connected(new SimulatedController(Address) { SoftwareRevision = "1.3.0" });
 
             Until(host, "dialog \"Update Firmware\" \"A important firmware update is available. Please update as soon as possible.\" [positive Update] [neutral Dismiss]");
-            host.Dispose();
         }
 
         [Fact]
         public void NavigationByDrawerToolbarBackAndInstructions()
         {
             var controller = new SimulatedController(Address);
-            var host = Connected(controller);
+            using var host = Connected(controller);
 
             Assert.Contains("menu nav_about \"About\"", host.Run("menu"));
             Assert.DoesNotContain("menu nav_about", host.Run("back"));
@@ -166,7 +159,6 @@ namespace WirelessOne.Tests.App
             Assert.Contains("intent android.intent.action.VIEW https://www.vendor.example/products/compressor-systems/controller/", host.Run("menu nav_instructions"));
             Assert.Contains("no activity", host.Run("back"));
             Assert.True(Wait(() => !controller.IsConnected));
-            host.Dispose();
         }
 
         private const string Address = "C0:FF:EE:00:00:01";
@@ -198,7 +190,7 @@ namespace WirelessOne.Tests.App
                 screen = host.Run("wait 0.2");
             }
 
-            Assert.Contains(text, screen);
+            Assert.True(screen.Contains(text), $"Not on the screen: {text}\n{screen}");
             return screen;
         }
 
