@@ -36,6 +36,7 @@ namespace AndroidHost
         private static readonly Assembly App = typeof(WirelessOneDroid.Resource).Assembly;
         private static readonly List<SimulatedController> Plugged = new List<SimulatedController>();
         private readonly List<Activity> activities = new List<Activity>();
+        private readonly HashSet<Activity> launched = new HashSet<Activity>();
         private readonly Dictionary<Type, Service> services = new Dictionary<Type, Service>();
         private readonly HashSet<Type> startedServices = new HashSet<Type>();
         private readonly Dictionary<IServiceConnection, Type> bindings = new Dictionary<IServiceConnection, Type>();
@@ -87,6 +88,7 @@ namespace AndroidHost
             if (options.Contains("--forget"))
             {
                 SharedPreferences.Default.Edit().PutString("SavedDeviceIdentifier", null).PutBoolean("preventScreenLockPreference", false).Commit();
+                controllers.ToList().ForEach(c => BluetoothSimulation.SetBonded(c.Address, false));
             }
 
             Application.Host = this;
@@ -138,6 +140,7 @@ namespace AndroidHost
                         break;
                     case "hold":
                         this.Find(argument).Hold();
+                        Thread.Sleep(1100);
                         break;
                     case "type":
                         ((TextView)this.Find(argument)).Type(rest ?? string.Empty);
@@ -292,6 +295,11 @@ namespace AndroidHost
 
         public void StartActivity(Activity from, Intent intent, int requestCode)
         {
+            if (from != null && !this.launched.Contains(from))
+            {
+                return;
+            }
+
             if (intent.Component != null)
             {
                 Looper.MainLooper.Post(() => this.Launch(intent));
@@ -384,6 +392,7 @@ namespace AndroidHost
             activity.Intent = intent;
             below?.PerformPause();
             this.activities.Add(activity);
+            this.launched.Add(activity);
             activity.PerformCreate(null);
             activity.PerformStart();
             activity.PerformResume();

@@ -19,8 +19,8 @@ namespace WirelessOne.Tests.App
             using var host = Start(new SimulatedController(Address));
             var splash = host.Screen();
 
-            Assert.Contains("bluetooth on", splash);
-            Assert.Contains("activity SplashActivity", splash);
+            Shows("bluetooth on", splash);
+            Shows("activity SplashActivity", splash);
             Until(host, "fragment DeviceListFragment");
         }
 
@@ -31,7 +31,7 @@ namespace WirelessOne.Tests.App
             using var host = Start(controller);
             Until(host, "deviceStatus \"Tap to connect\"");
 
-            Assert.Contains("[refreshing]", host.Run("tap deviceListSwipeRefresh"));
+            Shows("[refreshing]", host.Run("tap deviceListSwipeRefresh"));
             controller.Name = "WirelessONE Garage";
             Assert.DoesNotContain("Garage", host.Run("screen"));
             Until(host, "deviceName \"WirelessONE Garage\"", 12);
@@ -44,10 +44,10 @@ namespace WirelessOne.Tests.App
             using var host = Start(controller);
             Until(host, "Tap to connect");
 
-            Assert.Contains("dialog \"Enable Pairing\"", host.Run("item deviceListView 0"));
+            Shows("dialog \"Enable Pairing\"", host.Run("item deviceListView 0"));
             host.Run("dialog positive");
             Until(host, "reportStatus \"Connected to WirelessONE\"");
-            Assert.Contains("deviceStatus \"Connected\"", host.Run("hold toolbar"));
+            Shows("deviceStatus \"Connected\"", host.Run("hold toolbar"));
             host.Run("item deviceListView 0");
             Until(host, "Tap to connect");
             Assert.False(controller.IsConnected);
@@ -85,7 +85,7 @@ namespace WirelessOne.Tests.App
             var controller = new SimulatedController(Address);
             using var host = Connected(controller);
 
-            Assert.Contains("presetName2 \"Tap again to apply\"", host.Run("tap preset2Layout"));
+            Shows("presetName2 \"Tap again to apply\"", host.Run("tap preset2Layout"));
             host.Run("tap preset2Layout");
             Assert.True(Wait(() => controller.ActivePreset == 2));
             Assert.Equal(controller.GetPresetKpa(2), controller.SetpointKpa);
@@ -97,11 +97,11 @@ namespace WirelessOne.Tests.App
             var controller = new SimulatedController(Address);
             using var host = Connected(controller);
 
-            Assert.Contains("preference pcuListPreference \"Pressure units\" = PSI", host.Run("menu nav_settings"));
+            Shows("preference pcuListPreference \"Pressure units\" = PSI", host.Run("menu nav_settings"));
             host.Run("pref pcuListPreference bar");
             Assert.True(Wait(() => controller.Units == 1));
-            Assert.Contains("activity MainActivity [keep screen on]", host.Run("pref preventScreenLockPreference true"));
-            Assert.Contains("pressureValueUnitTag \"bar\"", host.Run("menu nav_pressure_control"));
+            Shows("activity MainActivity [keep screen on]", host.Run("pref preventScreenLockPreference true"));
+            Shows("pressureValueUnitTag \"bar\"", host.Run("menu nav_pressure_control"));
         }
 
         [Fact]
@@ -109,12 +109,15 @@ namespace WirelessOne.Tests.App
         {
             var controller = new SimulatedController(Address);
             controller.SetTroubleCode(2, true, false);
+            controller.SetTroubleCode(3, false, true);
             using var host = Connected(controller);
 
-            Assert.Contains("\"Compressor run time exceeded C0102\"", host.Run("menu nav_troubleshoot"));
+            var codes = host.Run("menu nav_troubleshoot");
+            Shows("\"Compressor run time exceeded C0102\"", codes);
+            Shows("\"Exhaust valve fault V0201\"", codes);
             host.Run("item TestFailedLayout 0");
             Until(host, "\"The compressor ran longer than allowed");
-            Assert.Contains("dialog \"Clear Errors\"", host.Run("tap ClearMenu"));
+            Shows("dialog \"Clear Errors\"", host.Run("tap ClearMenu"));
             host.Run("dialog positive");
             Assert.True(Wait(() => !controller.IsTroubleCodeSet(2, false)));
             host.Run("tap usageDataButton");
@@ -127,11 +130,11 @@ namespace WirelessOne.Tests.App
             using var host = Connected(new SimulatedController(Address));
 
             var about = host.Run("menu nav_about");
-            Assert.Contains("appVersionLabel \"App version: 1.0\"", about);
+            Shows("appVersionLabel \"App version: 1.0\"", about);
             Until(host, "softwareVersionLabel \"Software revision: 1.4.0\"").Contains("firmwareVersionLabel \"Firmware revision: 1.2.0\"");
             var details = host.Run("tap detailButton");
-            Assert.Contains("MCP Bootloader P/N: MCP-BL-100", details);
-            Assert.Contains("Device Build: SIM-000001", details);
+            Shows("MCP Bootloader P/N: MCP-BL-100", details);
+            Shows("Device Build: SIM-000001", details);
         }
 
         [Fact]
@@ -148,17 +151,114 @@ namespace WirelessOne.Tests.App
             var controller = new SimulatedController(Address);
             using var host = Connected(controller);
 
-            Assert.Contains("menu nav_about \"About\"", host.Run("menu"));
+            Shows("menu nav_about \"About\"", host.Run("menu"));
             Assert.DoesNotContain("menu nav_about", host.Run("back"));
-            Assert.Contains("fragment AboutFragment", host.Run("menu nav_about"));
-            Assert.Contains("fragment PressureControlFragment", host.Run("back"));
-            Assert.Contains("fragment DeviceListFragment", host.Run("hold toolbar"));
-            Assert.Contains("fragment PressureControlFragment", host.Run("tap toolbar"));
-            Assert.Contains("activity FirmwareUpdateActivity", host.Run("menu nav_firmware"));
-            Assert.Contains("activity MainActivity", host.Run("up"));
-            Assert.Contains("intent android.intent.action.VIEW https://www.vendor.example/products/compressor-systems/controller/", host.Run("menu nav_instructions"));
-            Assert.Contains("no activity", host.Run("back"));
+            Shows("fragment AboutFragment", host.Run("menu nav_about"));
+            Shows("fragment PressureControlFragment", host.Run("back"));
+            Shows("fragment DeviceListFragment", host.Run("hold toolbar"));
+            Shows("fragment PressureControlFragment", host.Run("tap toolbar"));
+            Shows("activity FirmwareUpdateActivity", host.Run("menu nav_firmware"));
+            Shows("activity MainActivity", host.Run("up"));
+            Shows("intent android.intent.action.VIEW https://www.vendor.example/products/compressor-systems/controller/", host.Run("menu nav_instructions"));
+            Shows("no activity", host.Run("back"));
             Assert.True(Wait(() => !controller.IsConnected));
+        }
+
+        [Fact]
+        public void SplashAppliesTheSavedKeepScreenOnSetting()
+        {
+            var controller = new SimulatedController(Address);
+            using (var first = Start(controller))
+            {
+                Until(first, "fragment DeviceListFragment");
+                first.Run("menu nav_settings");
+                first.Run("pref preventScreenLockPreference true");
+            }
+
+            using var host = Start(controller, false);
+            Shows("activity SplashActivity [keep screen on]", host.Screen());
+        }
+
+        [Fact]
+        public void AConnectionThatDoesNotGetReadyIsCancelledFromItsDialog()
+        {
+            var controller = new SimulatedController(Address) { Pairable = false };
+            using var host = Start(controller);
+            Until(host, "Tap to connect");
+
+            host.Run("item deviceListView 0");
+            host.Run("dialog positive");
+            Until(host, "dialog \"\" \"Connecting...\"");
+            Assert.DoesNotContain("Connecting...", host.Run("back"));
+            Assert.True(Wait(() => !controller.IsConnected));
+            Shows("fragment DeviceListFragment", host.Screen());
+        }
+
+        [Fact]
+        public void UpAndDownStepTheValueByTapAndHoldAndOutOfRangeValuesAreRefused()
+        {
+            var controller = new SimulatedController(Address);
+            using var host = Connected(controller);
+
+            Shows("pressureValue \"1\"", host.Run("tap upButton"));
+            Shows("pressureValue \"3\"", host.Run("hold upButton"));
+            Shows("pressureValue \"2\"", host.Run("tap downButton"));
+            Assert.True(Wait(() => controller.SetpointKpa == 14));
+            Shows("pressureValue \"15\"", host.Run("type pressureValue 150"));
+            var refused = host.Run("type pressureValue .");
+            Shows("toast \"Invalid pressure value.\"", refused);
+            Shows("pressureValue \"2\"", refused);
+        }
+
+        [Fact]
+        public void APresetStoresTheShownValueOnLongPressAndItsDialogEditsNameAndValue()
+        {
+            var controller = new SimulatedController(Address);
+            using var host = Connected(controller);
+            host.Run("type pressureValue 30");
+
+            Shows("dialog \"Adjust Preset\" \"Set the value of Preset 1 to 30?\"", host.Run("hold preset1Layout"));
+            host.Run("dialog positive");
+            Assert.True(Wait(() => controller.GetPresetKpa(1) == 207));
+            Shows("presetValueEditText \"100\"", host.Run("tap rightImageButton3"));
+            host.Run("type presetNameEditText Trailer");
+            host.Run("type presetValueEditText 45");
+            host.Run("dialog positive");
+            Assert.True(Wait(() => controller.GetPresetName(3) == "Trailer" && controller.GetPresetKpa(3) == 310));
+            host.Run("tap rightImageButton3");
+            Shows("presetValueEditText \"99\"", host.Run("type presetValueEditText 999"));
+            host.Run("type presetValueEditText .");
+            Shows("toast \"Invalid pressure value.\"", host.Run("dialog positive"));
+            Assert.Equal(310, controller.GetPresetKpa(3));
+        }
+
+        [Fact]
+        public void ACriticalUpdateDisconnectsWhenDismissed()
+        {
+            var controller = new SimulatedController(Address) { SoftwareRevision = "1.3.0" };
+            using var host = Connected(controller, main => main.VersionInfo.BcpPackageFirmwareVersion.Priority = UpdatePriority.Critical);
+
+            Until(host, "dialog \"Update Firmware\" \"A critical firmware update is required.");
+            host.Run("dialog neutral");
+            Assert.True(Wait(() => !controller.IsConnected));
+        }
+
+        [Fact]
+        public void AnOlderModuleFirmwareGetsTheRegularPrompt()
+        {
+            var controller = new SimulatedController(Address);
+            controller.QueryStrings[0xA1] = "1.3.0";
+            using var host = Connected(controller);
+
+            Until(host, "dialog \"Update Firmware\" \"A firmware update is available.\" [positive Update] [negative Dismiss]");
+        }
+
+        [Fact]
+        public void AnUnreadableFirmwareVersionIsReported()
+        {
+            using var host = Connected(new SimulatedController(Address) { SoftwareRevision = "unknown" });
+
+            Until(host, "dialog \"Update Firmware\" \"Unable to determine the firmware version.\"");
         }
 
         private const string Address = "C0:FF:EE:00:00:01";
@@ -171,10 +271,11 @@ namespace WirelessOne.Tests.App
         }
 
         /// <summary>Starts the app and connects the controller from the device list.</summary>
-        private static Host Connected(SimulatedController controller)
+        private static Host Connected(SimulatedController controller, Action<MainActivity> beforeConnecting = null)
         {
             var host = Start(controller);
             Until(host, "Tap to connect");
+            beforeConnecting?.Invoke((MainActivity)host.Activity);
             host.Run("item deviceListView 0");
             host.Run("dialog positive");
             Until(host, "reportStatus \"Connected to WirelessONE\"");
@@ -190,9 +291,11 @@ namespace WirelessOne.Tests.App
                 screen = host.Run("wait 0.2");
             }
 
-            Assert.True(screen.Contains(text), $"Not on the screen: {text}\n{screen}");
+            Shows(text, screen);
             return screen;
         }
+
+        private static void Shows(string text, string screen) => Assert.True(screen.Contains(text), $"Not on the screen: {text}\n{screen}");
 
         private static bool Wait(Func<bool> condition) => TestPlatform.Until(condition, 10000);
     }
