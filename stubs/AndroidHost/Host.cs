@@ -77,7 +77,12 @@ namespace AndroidHost
 
             this.Controllers = controllers;
             BluetoothSimulation.Enabled = false;
-            if (File.Exists(bondsFile ?? string.Empty) && !options.Contains("--forget"))
+            if (options.Contains("--forget"))
+            {
+                SharedPreferences.Default.Edit().PutString("SavedDeviceIdentifier", null).PutBoolean("preventScreenLockPreference", false).Commit();
+                controllers.ToList().ForEach(c => BluetoothSimulation.SetBonded(c.Address, false));
+            }
+            else if (File.Exists(bondsFile ?? string.Empty))
             {
                 File.ReadAllLines(bondsFile).ToList().ForEach(address => BluetoothSimulation.SetBonded(address, true));
             }
@@ -85,11 +90,6 @@ namespace AndroidHost
             Resources.Register(typeof(WirelessOneDroid.Resource));
             var manifest = XDocument.Load(Path.Combine(Resources.BaseDirectory, "Properties", "AndroidManifest.xml")).Root;
             XNamespace android = "http://schemas.android.com/apk/res/android";
-            if (options.Contains("--forget"))
-            {
-                SharedPreferences.Default.Edit().PutString("SavedDeviceIdentifier", null).PutBoolean("preventScreenLockPreference", false).Commit();
-                controllers.ToList().ForEach(c => BluetoothSimulation.SetBonded(c.Address, false));
-            }
 
             Application.Host = this;
             var applicationType = App.GetTypes().Single(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
