@@ -263,7 +263,10 @@ namespace AndroidHost
             return screen.ToString();
         });
 
-        /// <summary>Finishes every activity (the last stop drops the link) and waits for the controllers to be let go.</summary>
+        /// <summary>
+        /// Finishes every activity (the last stop drops the link) and waits for the controllers to be let go; the app's
+        /// process is then gone, and a blank application context stays.
+        /// </summary>
         public void Dispose()
         {
             if (this.Quit)
@@ -285,6 +288,7 @@ namespace AndroidHost
             }
 
             Snackbar.Showing.ToList().ForEach(s => s.Dismiss());
+            new Application();
             if (this.bondsFile != null)
             {
                 File.WriteAllLines(this.bondsFile, BluetoothAdapter.DefaultAdapter.BondedDevices.Select(d => d.Address));
