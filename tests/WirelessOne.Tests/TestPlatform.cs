@@ -5,6 +5,7 @@ using System.Threading;
 using Android.App;
 using Android.Bluetooth;
 using Android.Content.Res;
+using Android.OS;
 using Android.Runtime;
 using FenvoVex.IO.BLE;
 using FenvoVex.Platforms;
@@ -37,14 +38,25 @@ namespace WirelessOne.Tests
                     new Application(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
                 }
 
-                // As WirelessOneApplication.OnCreate does, when nothing has set the platform yet.
-                if (Platform.Manager == null)
+                // As WirelessOneApplication.OnCreate does on the UI thread, when nothing has set the platform yet.
+                OnUiThread(() =>
                 {
-                    Platform.Manager = new PlatformManager();
-                    DeviceController.Instance = new DeviceController();
-                }
+                    if (Platform.Manager == null)
+                    {
+                        Platform.Manager = new PlatformManager();
+                        DeviceController.Instance = new DeviceController();
+                    }
+                });
             }
         }
+
+        /// <summary>
+        /// Runs code on the UI thread, as the app's lifecycle calls run. Loops that never end (a DeviceController's
+        /// UpdateLoop is an async void) must start here: xunit waits for the async voids begun on a test's own thread.
+        /// </summary>
+        public static T OnUiThread<T>(Func<T> function) => Looper.MainLooper.Send(function);
+
+        public static void OnUiThread(Action action) => Looper.MainLooper.Send(action);
 
         /// <summary>Plugs a peripheral in and lets the app's BLE manager find it with a short scan.</summary>
         public static T Plug<T>(T peripheral)

@@ -1,6 +1,5 @@
 // Stand-in hook (not Android API): simulated BLE peripherals that a host plugs into the Bluetooth stand-in.
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
 using Java.Util;
@@ -103,7 +102,8 @@ namespace Android.Bluetooth
     {
         private static readonly List<SimulatedPeripheral> Plugged = new List<SimulatedPeripheral>();
         private static readonly HashSet<string> Bonds = new HashSet<string>();
-        private static readonly BlockingCollection<Action> Queue = StartThread();
+        private static readonly Queue<Action> Queue = new Queue<Action>();
+        private static Thread worker;
 
         /// <summary>Whether the adapter is on (a host may start with it off and turn it on when the user agrees).</summary>
         public static bool Enabled { get; set; } = true;
@@ -180,27 +180,75 @@ namespace Android.Bluetooth
             }
         }
 
-        /// <summary>Queues work on the Bluetooth thread, where peripherals answer and the app's callbacks run.</summary>
-        internal static void Run(Action action) => Queue.Add(action);
-
-        private static BlockingCollection<Action> StartThread()
+        /// <summary>
+        /// Queues work on the Bluetooth thread, where peripherals answer and the app's callbacks run in order. If one
+        /// blocks (say an awaiting continuation that waits), another thread takes over the queue, as Android's
+        /// binder threads do.
+        /// </summary>
+        internal static void Run(Action action)
         {
-            var queue = new BlockingCollection<Action>();
-            new Thread(() =>
+            lock (Queue)
             {
-                foreach (var action in queue.GetConsumingEnumerable())
+                Queue.Enqueue(action);
+                if (worker == null)
                 {
-                    try
-                    {
-                        action();
-                    }
-                    catch (Exception e)
-                    {
-                        Console.Error.WriteLine("Bluetooth thread: " + e);
-                    }
+                    StartWorker();
                 }
-            }) { Name = "Bluetooth", IsBackground = true }.Start();
-            return queue;
+            }
+        }
+
+        private static void StartWorker()
+        {
+            var thread = new Thread(Work) { Name = "Bluetooth", IsBackground = true };
+            worker = thread;
+            thread.Start();
+        }
+
+        private static void Work()
+        {
+            while (true)
+            {
+                Action action;
+                lock (Queue)
+                {
+                    if (worker != Thread.CurrentThread || Queue.Count == 0)
+                    {
+                        if (worker == Thread.CurrentThread)
+                        {
+                            worker = null;
+                        }
+
+                        return;
+                    }
+
+                    action = Queue.Dequeue();
+                }
+
+                var handover = new Timer(state => HandOver((Thread)state), Thread.CurrentThread, 200, Timeout.Infinite);
+                try
+                {
+                    action();
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine("Bluetooth thread: " + e);
+                }
+                finally
+                {
+                    handover.Dispose();
+                }
+            }
+        }
+
+        private static void HandOver(Thread blocked)
+        {
+            lock (Queue)
+            {
+                if (worker == blocked)
+                {
+                    StartWorker();
+                }
+            }
         }
     }
 }

@@ -17,7 +17,7 @@ namespace WirelessOne.Tests.Ble
         public void ListsFoundDevicesWithTheirState()
         {
             var peripheral = TestPlatform.Plug(new TestPeripheral("AA:BB:CC:00:03:01", "Listed device"));
-            var controller = new DeviceController();
+            var controller = TestPlatform.OnUiThread(() => new DeviceController());
             var activity = new AppCompatActivity();
             activity.SetContentView(new LinearLayout(activity) { Id = Container });
             activity.PerformCreate(null);
