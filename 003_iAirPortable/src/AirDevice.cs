@@ -416,12 +416,12 @@ namespace iAirPortable
 
                 Output.WriteLine("Flashing: Step 9");
 
-                // Maps flash progress 0–100 onto 45–85, e.g. i = 100 gives 85; 100 is reported
+                // Maps flash progress 0–100 onto 55–95, e.g. i = 100 gives 95; 100 is reported
                 // only after the final reconnect.
                 await XcpInterface.Flash(
                     package.Controllers[1u], interlock,
                     mcpLcgSlope, mcpLcgOffset,
-                    i => { progressChanged?.Invoke((int) ((i/100f)*40) + 45); }, statusChanged);
+                    i => { progressChanged?.Invoke((int) ((i/100f)*40) + 55); }, statusChanged);
 
 
 
