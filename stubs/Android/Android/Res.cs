@@ -56,8 +56,8 @@ namespace Android.Content.Res
             {
                 if (names == null)
                 {
-                    var classes = ResourceClasses.Count > 0 ? ResourceClasses : AppDomain.CurrentDomain.GetAssemblies()
-                        .SelectMany(a => a.GetTypes()).Where(t => t.Name == "Resource" && t.Namespace?.StartsWith("Android") == false).ToList();
+                    var classes = ResourceClasses.Count > 0 ? ResourceClasses : AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
+                        .SelectMany(a => a.GetExportedTypes()).Where(t => t.Name == "Resource" && t.Namespace?.StartsWith("Android") == false).ToList();
                     names = new Dictionary<int, (string, string)>();
                     foreach (var nested in classes.SelectMany(c => c.GetNestedTypes()).Where(t => t.Name != "Styleable"))
                     {
