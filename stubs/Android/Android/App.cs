@@ -98,8 +98,6 @@ namespace Android.App
 
         public LayoutInflater LayoutInflater => LayoutInflater.From(this);
 
-        public bool IsFinishing { get; private set; }
-
         /// <summary>Stand-in hook: the activity's view tree (null before SetContentView).</summary>
         public View ContentView => this.contentView;
 
@@ -131,7 +129,6 @@ namespace Android.App
 
         public void Finish()
         {
-            this.IsFinishing = true;
             Application.Host?.Finish(this);
         }
 

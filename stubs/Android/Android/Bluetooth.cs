@@ -397,8 +397,6 @@ namespace Android.Bluetooth
             return true;
         }
 
-        public BluetoothGattCharacteristic GetCharacteristic(UUID uuid) => this.characteristics.FirstOrDefault(c => c.Uuid.Equals(uuid));
-
         /// <summary>The client's own copy of the table.</summary>
         internal BluetoothGattService Copy()
         {

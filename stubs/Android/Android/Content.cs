@@ -13,7 +13,6 @@ namespace Android.Content
     public enum ActivityFlags
     {
         ClearTop = 67108864,
-        NewTask = 268435456,
     }
 
     [Flags]
@@ -82,8 +81,6 @@ namespace Android.Content
     public class Intent : Java.Lang.Object
     {
         public const string ActionView = "android.intent.action.VIEW";
-        public const string ActionMain = "android.intent.action.MAIN";
-        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
 
         public Intent(string action)
         {
@@ -155,8 +152,6 @@ namespace Android.Content
 
         string GetString(string key, string defValue);
 
-        bool Contains(string key);
-
         ISharedPreferencesEditor Edit();
     }
 
@@ -167,8 +162,6 @@ namespace Android.Content
         ISharedPreferencesEditor PutBoolean(string key, bool value);
 
         bool Commit();
-
-        void Apply();
     }
 
     /// <summary>
@@ -198,8 +191,6 @@ namespace Android.Content
         public bool GetBoolean(string key, bool defValue) => this.Get(key) is bool value ? value : defValue;
 
         public string GetString(string key, string defValue) => this.Get(key) as string ?? defValue;
-
-        public bool Contains(string key) => this.Get(key) != null;
 
         public ISharedPreferencesEditor Edit() => new Editor(this);
 
@@ -253,8 +244,6 @@ namespace Android.Content
                 this.preferences.Save(this.changes);
                 return true;
             }
-
-            public void Apply() => this.Commit();
         }
     }
 }

@@ -58,9 +58,6 @@ namespace Android.OS
             return source.Task.GetAwaiter().GetResult();
         }
 
-        /// <summary>Stand-in hook: starts an async function on this thread and waits until it ends.</summary>
-        public void SendAsync(Func<Task> function) => this.Send(function).GetAwaiter().GetResult();
-
         /// <summary>Stand-in hook: waits until everything queued so far has run.</summary>
         public void Idle() => this.Send(() => { });
 

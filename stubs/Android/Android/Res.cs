@@ -106,8 +106,6 @@ namespace Android.Content.Res
 
         public Drawable GetDrawable(int id) => new Drawable(GetName(id).Name);
 
-        public string GetResourceEntryName(int id) => GetName(id).Name;
-
         public class NotFoundException : Java.Lang.Exception
         {
             public NotFoundException(string message)

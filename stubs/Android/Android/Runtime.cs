@@ -18,8 +18,6 @@ namespace Android.Runtime
         }
 
         public Exception Exception { get; }
-
-        public bool Handled { get; set; }
     }
 
     /// <summary>Stand-in: exceptions that escape the UI thread are raised here (and printed), not fatal.</summary>

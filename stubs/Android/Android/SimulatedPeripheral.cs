@@ -165,7 +165,8 @@ namespace Android.Bluetooth
             }
         }
 
-        internal static void SetBonded(string address, bool bonded)
+        /// <summary>Records or forgets a bond (a host restoring the phone's pairings).</summary>
+        public static void SetBonded(string address, bool bonded)
         {
             lock (Bonds)
             {

@@ -46,8 +46,6 @@ namespace Android.Support.V4.App
 
         public bool IsAdded => this.FragmentManager != null;
 
-        public bool IsResumed => this.CurrentLevel == 3;
-
         public string Tag { get; internal set; }
 
         internal int ContainerId { get; set; }
@@ -456,10 +454,9 @@ namespace Android.Support.V7.App
     /// <summary>Stand-in: an activity with a support action bar (the toolbar).</summary>
     public class AppCompatActivity : FragmentActivity
     {
-        /// <summary>Stand-in hook: the toolbar set as the action bar.</summary>
-        public Android.Support.V7.Widget.Toolbar SupportToolbar { get; private set; }
-
-        public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar) => this.SupportToolbar = toolbar;
+        public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar)
+        {
+        }
     }
 
     public class ActionBarDrawerToggle : Java.Lang.Object, DrawerLayout.IDrawerListener
@@ -558,16 +555,13 @@ namespace Android.Support.Design.Widget
     public class Snackbar : Java.Lang.Object
     {
         public const int LengthIndefinite = -2;
-        public const int LengthShort = -1;
-        public const int LengthLong = 0;
 
         private static readonly List<Snackbar> ShowingSnackbars = new List<Snackbar>();
         private Action<View> action;
 
-        private Snackbar(string text, int duration)
+        private Snackbar(string text)
         {
             this.Text = text;
-            this.Duration = duration;
         }
 
         /// <summary>Stand-in hook: the snackbars shown, oldest first (an indefinite one stays until its action is pressed).</summary>
@@ -584,11 +578,9 @@ namespace Android.Support.Design.Widget
 
         public string Text { get; }
 
-        public int Duration { get; }
-
         public string ActionText { get; private set; }
 
-        public static Snackbar Make(View view, string text, int duration) => new Snackbar(text, duration);
+        public static Snackbar Make(View view, string text, int duration) => new Snackbar(text);
 
         public Snackbar SetAction(string text, Action<View> listener)
         {

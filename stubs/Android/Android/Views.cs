@@ -171,9 +171,6 @@ namespace Android.Views
 
         public ViewGroup Parent { get; internal set; }
 
-        /// <summary>Stand-in hook: shown when visible itself and inside visible parents.</summary>
-        public bool IsShown => this.Visibility == ViewStates.Visible && (this.Parent == null || this.Parent.IsShown);
-
         public T FindViewById<T>(int id)
             where T : View => (T)this.FindViewById(id);
 
@@ -198,16 +195,6 @@ namespace Android.Views
             return true;
         }
 
-        /// <summary>Stand-in hook: takes the focus away (the user moved on).</summary>
-        public void ClearFocus()
-        {
-            if (this.HasFocus)
-            {
-                this.HasFocus = false;
-                this.FocusChange?.Invoke(this, new FocusChangeEventArgs(false));
-            }
-        }
-
         public bool CallOnClick()
         {
             this.Click?.Invoke(this, EventArgs.Empty);
@@ -223,24 +210,18 @@ namespace Android.Views
                 return false;
             }
 
-            this.LongClick(this, new LongClickEventArgs(true));
+            this.LongClick(this, new LongClickEventArgs());
             return true;
         }
 
         public void SetOnTouchListener(IOnTouchListener listener) => this.touchListener = listener;
 
-        /// <summary>Stand-in hook: a finger touches the view; true if a touch listener took it.</summary>
-        public bool TouchDown() => this.Touch(MotionEventActions.Down);
-
-        /// <summary>Stand-in hook: the finger leaves the view.</summary>
-        public bool TouchUp() => this.Touch(MotionEventActions.Up);
-
         /// <summary>Stand-in hook: a tap, on the UI thread: the touch listener gets down and up, else the view is clicked.</summary>
         public void Tap() => Looper.MainLooper.Send(() =>
         {
-            if (this.TouchDown())
+            if (this.Touch(MotionEventActions.Down))
             {
-                this.TouchUp();
+                this.Touch(MotionEventActions.Up);
             }
             else
             {
@@ -251,9 +232,9 @@ namespace Android.Views
         /// <summary>Stand-in hook: a long press, on the UI thread: the touch listener gets down and, a second later, up; else a long click.</summary>
         public void Hold() => Looper.MainLooper.Send(() =>
         {
-            if (this.TouchDown())
+            if (this.Touch(MotionEventActions.Down))
             {
-                new Handler().PostDelayed(() => this.TouchUp(), 1000);
+                new Handler().PostDelayed(() => this.Touch(MotionEventActions.Up), 1000);
             }
             else
             {
@@ -261,18 +242,10 @@ namespace Android.Views
             }
         });
 
-        internal void RaiseLayoutChange() => this.LayoutChange?.Invoke(this, new LayoutChangeEventArgs());
-
         private bool Touch(MotionEventActions action) => this.enabled && this.touchListener != null && this.touchListener.OnTouch(this, new MotionEvent(action));
 
         public class LongClickEventArgs : EventArgs
         {
-            public LongClickEventArgs(bool handled)
-            {
-                this.Handled = handled;
-            }
-
-            public bool Handled { get; set; }
         }
 
         public class FocusChangeEventArgs : EventArgs
@@ -328,10 +301,6 @@ namespace Android.Views
         /// <summary>Stand-in hook: the children, for a host to print.</summary>
         public virtual IReadOnlyList<View> Children => this.children.ToList();
 
-        public int ChildCount => this.children.Count;
-
-        public View GetChildAt(int index) => this.children[index];
-
         public virtual void AddView(View child)
         {
             child.Parent?.RemoveView(child);
@@ -344,14 +313,6 @@ namespace Android.Views
             if (this.children.Remove(child))
             {
                 child.Parent = null;
-            }
-        }
-
-        public void RemoveAllViews()
-        {
-            foreach (var child in this.children.ToList())
-            {
-                this.RemoveView(child);
             }
         }
 

@@ -99,8 +99,7 @@ namespace Android.Widget
         {
             this.RequestFocus();
             this.Text = this.Filtered(text ?? string.Empty);
-            var args = new EditorActionEventArgs(action);
-            this.EditorAction?.Invoke(this, args);
+            this.EditorAction?.Invoke(this, new EditorActionEventArgs(action));
         });
 
         internal virtual string Filtered(string text) => text;
@@ -113,8 +112,6 @@ namespace Android.Widget
             }
 
             public ImeAction ActionId { get; }
-
-            public bool Handled { get; set; } = true;
         }
     }
 
