@@ -153,17 +153,17 @@ namespace Android.Views
 
         public bool HasFocus { get; private set; }
 
-        public int Left => 0;
+        public int Left { get; private set; }
 
-        public int Top => 0;
+        public int Top { get; private set; }
 
-        public int Right => 0;
+        public int Right { get; private set; }
 
-        public int Bottom => 0;
+        public int Bottom { get; private set; }
 
-        public int MeasuredWidth => 0;
+        public int MeasuredWidth => this.Right - this.Left;
 
-        public int MeasuredHeight => 0;
+        public int MeasuredHeight => this.Bottom - this.Top;
 
         public IBinder WindowToken => null;
 
@@ -263,6 +263,14 @@ namespace Android.Views
 
         internal void RaiseLayoutChange() => this.LayoutChange?.Invoke(this, new LayoutChangeEventArgs());
 
+        /// <summary>Stand-in hook: a layout pass places the view (its measured size is the same), raising LayoutChange with the old bounds.</summary>
+        public void SetFrame(int l, int t, int r, int b)
+        {
+            var args = new LayoutChangeEventArgs(l, t, r, b, this.Left, this.Top, this.Right, this.Bottom);
+            (this.Left, this.Top, this.Right, this.Bottom) = (l, t, r, b);
+            this.LayoutChange?.Invoke(this, args);
+        }
+
         private bool Touch(MotionEventActions action) => this.enabled && this.touchListener != null && this.touchListener.OnTouch(this, new MotionEvent(action));
 
         public class LongClickEventArgs : EventArgs
@@ -287,6 +295,16 @@ namespace Android.Views
 
         public class LayoutChangeEventArgs : EventArgs
         {
+            public LayoutChangeEventArgs()
+            {
+            }
+
+            public LayoutChangeEventArgs(int left, int top, int right, int bottom, int oldLeft, int oldTop, int oldRight, int oldBottom)
+            {
+                (this.Left, this.Top, this.Right, this.Bottom) = (left, top, right, bottom);
+                (this.OldLeft, this.OldTop, this.OldRight, this.OldBottom) = (oldLeft, oldTop, oldRight, oldBottom);
+            }
+
             public int Left { get; }
 
             public int Top { get; }

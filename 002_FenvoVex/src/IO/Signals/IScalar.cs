@@ -5,6 +5,7 @@ namespace FenvoVex.IO.Signals
 	/// </summary>
 	public interface IScalar : ISignal
 	{
+		string Name { get; }
 	}
 
 	/// <summary>
@@ -12,5 +13,9 @@ namespace FenvoVex.IO.Signals
 	/// </summary>
 	public interface IScalar<T> : IScalar
 	{
+		/// <summary>
+		/// Setting a new value marks the signal as not synced, so its owner writes it to the ECU.
+		/// </summary>
+		T Value { get; set; }
 	}
 }

@@ -43,6 +43,17 @@ namespace FenvoVex.IO.Signals
 
 		public bool IsVolatile => this.BaseSignal.IsVolatile;
 
+		public string Name => this.BaseSignal.Name;
+
+		/// <summary>
+		/// The physical value: the base signal's value times Scale plus Offset.
+		/// </summary>
+		public double Value
+		{
+			get { return this.BaseSignal.Value * this.scale + this.offset; }
+			set { this.BaseSignal.Value = (long)System.Math.Round((value - this.offset) / this.scale); }
+		}
+
 		/// <summary>
 		/// Minimum and maximum stay null until assigned.
 		/// </summary>

@@ -37,8 +37,9 @@ namespace ValraDor.IO.BLE
         private static XcpController instance;
         private IBleDevice device;
 
-        public XcpController(DeviceController controller)
+        public XcpController(DeviceController controller, Guid xcpCharacteristicUuid)
         {
+            this.XcpCharacteristicUuid = xcpCharacteristicUuid;
             this.ConnectionLoop = new UpdateLoop(this.Update, 5000);
 
             Client = new XcpProtocolClient(new MemoryMap());
@@ -90,7 +91,9 @@ namespace ValraDor.IO.BLE
 
         private XcpProtocolClient Client { get; }
 
-        private XcpBleTransport Transport { get; }
+        private XcpBleTransport Transport { get; set; }
+
+        private Guid XcpCharacteristicUuid { get; }
 
         private IBleDevice Device
         {
@@ -104,6 +107,9 @@ namespace ValraDor.IO.BLE
                 if (this.device != value)
                 {
                     this.device = value;
+                    this.Transport?.Dispose();
+                    this.Transport = value == null ? null : new XcpBleTransport(value.Services.SelectMany(o => o.Characteristics).First(o => o.Uuid == this.XcpCharacteristicUuid));
+                    this.Client.Transport = this.Transport;
                 }
             }
         }

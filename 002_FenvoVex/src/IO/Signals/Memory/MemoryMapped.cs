@@ -27,7 +27,7 @@ namespace FenvoVex.IO.Signals.Memory
 
 		public abstract void Update(IMemory memory);
 
-		public string Name { set { name = value; } }
+		public string Name { get { return name; } set { name = value; } }
 
 		public string Description { set { description = value; } }
 

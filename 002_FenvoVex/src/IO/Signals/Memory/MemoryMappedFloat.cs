@@ -57,7 +57,7 @@ namespace FenvoVex.IO.Signals.Memory
 			this.IsSynced = true;
 		}
 
-		public double Value { get { return this.value; } }
+		public double Value { get { return this.value; } set { if (!this.value.Equals(value)) { this.value = value; OnPropertyChanged(); this.IsSynced = false; } } }
 
 		#endregion
 	}

@@ -75,7 +75,7 @@ namespace FenvoVex.IO.Signals.Memory
 			this.IsSynced = true;
 		}
 
-		public Int64 Value { get { return this.value; } }
+		public Int64 Value { get { return this.value; } set { if (this.value != value) { this.value = value; OnPropertyChanged(); this.IsSynced = false; } } }
 
 		/// <summary>
 		/// Raises PropertyChanged under the name MinimumValue, and only when the limit changes.

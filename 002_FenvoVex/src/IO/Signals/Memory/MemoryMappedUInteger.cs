@@ -67,7 +67,7 @@ namespace FenvoVex.IO.Signals.Memory
 			this.IsSynced = true;
 		}
 
-		public Int64 Value { get { return this.value; } }
+		public Int64 Value { get { return this.value; } set { if (this.value != value) { this.value = (UInt32)value; OnPropertyChanged(); this.IsSynced = false; } } }
 
 		#endregion
 	}

@@ -27,6 +27,7 @@ namespace ValraDor.IO.BLE.DeviceSelection
             this.DeviceNameFilterStrings = deviceNameFilterStrings ?? new string[0];
             this.InvalidDeviceNameFilterStrings = invalidDeviceNameFilterStrings ?? new string[0];
 
+            this.Manager.DeviceListChanged += (sender, e) => this.CheckControllers();
             this.CheckControllers();
         }
 
@@ -35,15 +36,18 @@ namespace ValraDor.IO.BLE.DeviceSelection
             await Task.Run(() =>
             {
                 this.Manager.CheckPermissions();
-                this.Manager.ForEachDevice(p =>
+                lock (this.Controllers)
                 {
-                    var controllerModel = p;
-                    if (!this.Controllers.Values.Any(o => o.Identifier == controllerModel.Identifier))
+                    this.Manager.ForEachDevice(p =>
                     {
-                        this.Controllers.TryAdd(this.Count, controllerModel);
-                        this.NotifyDataSetChanged();
-                    }
-                });
+                        var controllerModel = p;
+                        if (!this.Controllers.Values.Any(o => o.Identifier == controllerModel.Identifier) && this.MatchesDeviceNameFilter(controllerModel) && this.PassesInvalidDeviceNameFilter(controllerModel))
+                        {
+                            this.Controllers.TryAdd(this.Count, controllerModel);
+                            this.NotifyDataSetChanged();
+                        }
+                    });
+                }
             });
         }
 
