@@ -60,13 +60,13 @@ namespace SimulatedDevices
                 return true;
             }
 
-            var reply = characteristic.Equals(BootloaderDataUuid) && this.Mode != 0 ? this.bootloader.Answer(value) : null;
+            var reply = characteristic.Equals(BootloaderDataUuid) ? (this.Mode != 0 ? this.bootloader.Answer(value) : this.ApplicationAnswer(value)) : null;
             if (reply != null)
             {
                 this.Notify(BootloaderServiceUuid, BootloaderDataUuid, reply);
             }
 
-            return characteristic.Equals(BootloaderDataUuid) && this.Mode != 0;
+            return characteristic.Equals(BootloaderDataUuid);
         }
 
         private void Boot(SimulatedMemory flash, Func<uint, uint> key, Action reset)

@@ -224,6 +224,7 @@ namespace SimulatedDevices
         public void Dispose()
         {
             this.timer.Dispose();
+            this.daqTimer?.Dispose();
         }
 
         private static UUID Sig(string id) => UUID.FromString($"0000{id}-0000-1000-8000-00805f9b34fb");

@@ -5,6 +5,7 @@ using System.Threading;
 using Android.App;
 using Android.Bluetooth;
 using Android.Content.Res;
+using Android.OS;
 using Android.Runtime;
 using FenvoVex.IO.BLE;
 using FenvoVex.Platforms;
@@ -37,11 +38,15 @@ namespace WirelessOne.Tests
                     new Application(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
                 }
 
-                // As WirelessOneApplication.OnCreate does, when nothing has set the platform yet.
+                // As WirelessOneApplication.OnCreate does on the UI thread, when nothing has set the platform yet
+                // (the controller's endless update loop must not start under a test's synchronization context).
                 if (Platform.Manager == null)
                 {
-                    Platform.Manager = new PlatformManager();
-                    DeviceController.Instance = new DeviceController();
+                    Looper.MainLooper.Send(() =>
+                    {
+                        Platform.Manager = new PlatformManager();
+                        DeviceController.Instance = new DeviceController();
+                    });
                 }
             }
         }

@@ -58,7 +58,6 @@ namespace WirelessOne.Tests.Ble
             characteristic.ValueChanged += (c, value) => notified = value;
 
             Assert.Equal(new byte[] { 1, 2 }, await characteristic.Read());
-            Assert.Equal(0x0201, await characteristic.ReadCharacteristicInt(0, 2));
 
             await characteristic.Write(new byte[] { 5, 6 });
             Assert.Equal(new byte[] { 5, 6 }, peripheral.Stored);

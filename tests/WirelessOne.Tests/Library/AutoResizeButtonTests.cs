@@ -17,7 +17,7 @@ namespace WirelessOne.Tests.Library
         {
             TestPlatform.Start();
             var button = new AutoResizeButton(Application.Context);
-            button.SetFrame(0, 0, 120, 40);
+            button.SetFrame(0, 0, 120, 100);
 
             button.Text = "Scan";
             var size = button.Paint.TextSize;

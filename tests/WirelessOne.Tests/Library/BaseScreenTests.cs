@@ -25,6 +25,7 @@ namespace WirelessOne.Tests.Library
 
             DeviceController.Instance.RequestedIdentifier = null;
             Assert.True(TestPlatform.Until(() => screen.Calls.Contains("disable")));
+            Assert.True(TestPlatform.Until(() => !peripheral.IsConnected));
             screen.Destroy();
             Assert.Equal("nullify", screen.Calls.Last());
             TestPlatform.Unplug(peripheral);

@@ -40,6 +40,7 @@ namespace ValraDor.IO.BLE
         public XcpController(DeviceController controller, Guid xcpCharacteristicUuid)
         {
             this.XcpCharacteristicUuid = xcpCharacteristicUuid;
+            this.Controller = controller;
             this.ConnectionLoop = new UpdateLoop(this.Update, 5000);
 
             Client = new XcpProtocolClient(new MemoryMap());
@@ -65,6 +66,7 @@ namespace ValraDor.IO.BLE
         public void Dispose()
         {
             ConnectionLoop.Dispose();
+            this.Controller.StateChanged -= DeviceController_StateChanged;
         }
 
         public static XcpController Instance
@@ -94,6 +96,8 @@ namespace ValraDor.IO.BLE
         private XcpBleTransport Transport { get; set; }
 
         private Guid XcpCharacteristicUuid { get; }
+
+        private DeviceController Controller { get; }
 
         private IBleDevice Device
         {

@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using FenvoVex.IO.BLE;
+using FenvoVex.IO.Signals;
+using FenvoVex.Logging;
+using iAirPortable;
+using SimulatedDevices;
+using ValraDor.IO.BLE;
+using Xunit;
+
+namespace WirelessOne.Tests.Library
+{
+    /// <summary>
+    /// XcpController following DeviceController.Instance to a simulated controller in application mode.
+    /// </summary>
+    public class XcpControllerTests
+    {
+        private static void Disconnect(SimulatedController device, XcpController xcp)
+        {
+            DeviceController.Instance.RequestedIdentifier = null;
+            Assert.True(TestPlatform.Until(() => !device.IsConnected));
+            xcp.Dispose();
+            TestPlatform.Unplug(device);
+            device.Dispose();
+        }
+
+        [Fact]
+        public void LoadsTheEmbeddedA2lSyncsSignalsWritesChangesAndReceivesDaqUpdates()
+        {
+            var device = TestPlatform.Plug(new SimulatedController("AA:BB:CC:00:08:21"));
+            var xcp = new XcpController(DeviceController.Instance, AirUuids.BootloaderDataUuid);
+            DeviceController.Instance.RequestedIdentifier = device.Address;
+
+            Assert.True(TestPlatform.Until(() => xcp.ControllerState == XcpController.State.Ready));
+            var signals = xcp.Signals.Cast<IScalar<double>>().ToDictionary(s => s.Name);
+            Assert.Equal(new[] { "Preset1", "Pressure", "Setpoint" }, signals.Keys.OrderBy(n => n));
+            Assert.Equal(device.GetPresetKpa(1), signals["Preset1"].Value);
+
+            signals["Setpoint"].Value = 300;
+            Assert.True(TestPlatform.Until(() => device.SetpointKpa == 300));
+            Assert.True(TestPlatform.Until(() => signals["Setpoint"].IsSynced));
+            Assert.True(TestPlatform.Until(() => signals["Pressure"].Value >= 100));
+
+            Disconnect(device, xcp);
+        }
+
+        [Fact]
+        public void DeviceWithoutA2lReportsIt()
+        {
+            var errors = new Logger();
+            Output.ActiveLogs.Add(errors);
+            var device = TestPlatform.Plug(new SimulatedController("AA:BB:CC:00:08:22") { A2l = null });
+            var xcp = new XcpController(DeviceController.Instance, AirUuids.BootloaderDataUuid);
+            DeviceController.Instance.RequestedIdentifier = device.Address;
+
+            Assert.True(TestPlatform.Until(() => errors.Messages.Contains("Embedded firmware has no A2L file.")));
+            Assert.Equal(XcpController.State.LoadingSignals, xcp.ControllerState);
+            Assert.Empty(xcp.Signals);
+
+            Disconnect(device, xcp);
+            Output.ActiveLogs.Remove(errors);
+        }
+
+        private class Logger : IOutputLogger
+        {
+            private readonly List<string> messages = new List<string>();
+
+            public List<string> Messages
+            {
+                get
+                {
+                    lock (this.messages)
+                    {
+                        return this.messages.ToList();
+                    }
+                }
+            }
+
+            public void WriteLine(OutputChannel channel, string line)
+            {
+            }
+
+            public void WriteException(OutputChannel channel, string message, Exception e)
+            {
+                lock (this.messages)
+                {
+                    this.messages.Add(e.Message);
+                }
+            }
+        }
+    }
+}
