@@ -5,7 +5,6 @@ using System.Threading;
 using Android.App;
 using Android.Bluetooth;
 using Android.Content.Res;
-using Android.OS;
 using Android.Runtime;
 using FenvoVex.IO.BLE;
 using FenvoVex.Platforms;
@@ -38,16 +37,16 @@ namespace WirelessOne.Tests
                     new Application(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
                 }
 
-                // As WirelessOneApplication.OnCreate does on the UI thread, when nothing has set the platform yet
-                // (the controller's endless update loop must not start under a test's synchronization context).
-                if (Platform.Manager == null)
+                // As WirelessOneApplication.OnCreate does (on the UI thread, where the controller's loop
+                // then continues), when nothing has set the platform yet.
+                Android.OS.Looper.MainLooper.Send(() =>
                 {
-                    Looper.MainLooper.Send(() =>
+                    if (Platform.Manager == null)
                     {
                         Platform.Manager = new PlatformManager();
                         DeviceController.Instance = new DeviceController();
-                    });
-                }
+                    }
+                });
             }
         }
 
