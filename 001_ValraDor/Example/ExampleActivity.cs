@@ -5,7 +5,6 @@ namespace ValraDor.Example
     using System.Linq;
     using Android.App;
     using Android.OS;
-    using Android.Support.V7.App;
     using Android.Views;
     using Android.Widget;
     using FenvoVex.IO.BLE;
@@ -18,7 +17,7 @@ namespace ValraDor.Example
     /// XcpController loads from it with their values; a value typed for the tapped signal is written to the device.
     /// </summary>
     [Activity(Label = "ValraDor example", MainLauncher = true)]
-    public class ExampleActivity : AppCompatActivity
+    public class ExampleActivity : BleEnablingActivity
     {
         private readonly BleDeviceSelector selector = new BleDeviceSelector(new[] { "WirelessONE" }, new string[0]);
         private readonly List<IScalar<double>> signals = new List<IScalar<double>>();
@@ -51,7 +50,7 @@ namespace ValraDor.Example
             };
             this.FindViewById<Button>(Resource.Id.selectButton).Click += async (sender, e) =>
             {
-                var device = await this.selector.ShowDeviceList(this);
+                var device = await this.EnableBluetooth() ? await this.selector.ShowDeviceList(this) : null;
                 if (device != null)
                 {
                     DeviceController.Instance.RequestedIdentifier = device.Identifier;

@@ -66,6 +66,9 @@ namespace Android.Content.Res
                             names[(int)field.GetValue(null)] = (nested.Name.ToLowerInvariant(), field.Name);
                         }
                     }
+
+                    // The framework's list id (@android:id/list), as a ListFragment's layout names it.
+                    names[Android.Widget.ListView.ListId] = ("id", "list");
                 }
 
                 return names;

@@ -38,7 +38,7 @@ namespace Android.Support.V4.App
 
         public Resources Resources => this.Activity?.Resources ?? Resources.System;
 
-        public Android.Views.View View { get; private set; }
+        public Android.Views.View View { get; internal set; }
 
         public FragmentManager FragmentManager { get; internal set; }
 
@@ -281,15 +281,14 @@ namespace Android.Support.V4.App
             if (level == 1)
             {
                 this.OnCreate(null);
-                var dialog = this.OnCreateDialog(null);
-                var view = this.OnCreateView(LayoutInflater.From(this.Activity), null, null);
+                var dialog = this.Dialog = this.OnCreateDialog(null);
+                var view = this.View = this.OnCreateView(LayoutInflater.From(this.Activity), null, null);
                 if (view != null && dialog.ContentView == null)
                 {
                     dialog.SetContentView(view);
                 }
 
                 dialog.DismissEvent += (sender, e) => this.FragmentManager?.Remove(this);
-                this.Dialog = dialog;
             }
             else
             {
