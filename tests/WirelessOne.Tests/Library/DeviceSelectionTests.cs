@@ -37,10 +37,11 @@ namespace WirelessOne.Tests.Library
 
             // Comes into range while the dialog shows: its own scan finds it.
             var picking = Looper.MainLooper.Send(() => selector.ShowDeviceList(activity));
+            ListView list = null;
+            Assert.True(TestPlatform.Until(() => (list = DialogList(activity)) != null));
             var wanted = new TestPeripheral("AA:BB:CC:00:08:01", "WirelessONE selected");
             BluetoothSimulation.Plug(wanted);
-            ListView list = null;
-            Assert.True(TestPlatform.Until(() => (list = DialogList(activity)) != null && Row(list, wanted.Name) >= 0));
+            Assert.True(TestPlatform.Until(() => Row(list, wanted.Name) >= 0));
             Assert.Equal(-1, Row(list, excluded.Name));
 
             list.ClickItem(Row(list, wanted.Name));
