@@ -21,8 +21,9 @@ namespace ValraDor.Example
     {
         private readonly BleDeviceSelector selector = new BleDeviceSelector(new[] { "WirelessONE" }, new string[0]);
         private readonly List<IScalar<double>> signals = new List<IScalar<double>>();
+        private readonly Handler handler = new Handler(Looper.MainLooper);
         private XcpController xcp;
-        private Handler refresh;
+        private Java.Lang.Runnable refresh;
         private TextView stateTextView;
         private TextView selectedTextView;
         private ListView signalList;
@@ -58,13 +59,13 @@ namespace ValraDor.Example
             };
 
             this.xcp = new XcpController(DeviceController.Instance, AirUuids.BootloaderDataUuid);
-            this.refresh = new Handler(Looper.MainLooper);
+            this.refresh = new Java.Lang.Runnable(this.Refresh);
             this.Refresh();
         }
 
         protected override void OnDestroy()
         {
-            this.refresh.Dispose();
+            this.handler.RemoveCallbacks(this.refresh);
             DeviceController.Instance.RequestedIdentifier = null;
             this.xcp.Dispose();
             base.OnDestroy();
@@ -77,7 +78,7 @@ namespace ValraDor.Example
             this.signals.Clear();
             this.signals.AddRange(this.xcp.Signals.OfType<IScalar<double>>().OrderBy(o => o.Name));
             ((BaseAdapter)this.signalList.Adapter).NotifyDataSetChanged();
-            this.refresh.PostDelayed(this.Refresh, 500);
+            this.handler.PostDelayed(this.refresh, 500);
         }
 
         private class SignalAdapter : BaseAdapter<IScalar<double>>

@@ -21,11 +21,13 @@ namespace SimulatedDevices
         public const uint PressureAddress = 0x110;
         public const uint A2lAddress = 0x18000;
 
+        private static readonly string EmbeddedA2l = new StreamReader(typeof(SimulatedController).Assembly.GetManifestResourceStream("WirelessONE.a2l")).ReadToEnd();
+
         private XcpSlave application;
         private Timer daqTimer;
 
         /// <summary>The A2L the firmware embeds (the WirelessONE.a2l beside this file); null for a firmware without one.</summary>
-        public string A2l { get; set; } = new StreamReader(typeof(SimulatedController).Assembly.GetManifestResourceStream("WirelessONE.a2l")).ReadToEnd();
+        public string A2l { get; set; } = EmbeddedA2l;
 
         private XcpSlave Application
         {
