@@ -59,6 +59,9 @@ namespace Android.Content.Res
                     var classes = ResourceClasses.Count > 0 ? ResourceClasses : AppDomain.CurrentDomain.GetAssemblies()
                         .SelectMany(a => a.GetTypes()).Where(t => t.Name == "Resource" && t.Namespace?.StartsWith("Android") == false).ToList();
                     names = new Dictionary<int, (string, string)>();
+
+                    // The framework's list id (@android:id/list), as a ListFragment's layout names it; it comes first.
+                    names[Android.Widget.ListView.ListId] = ("id", "list");
                     foreach (var nested in classes.SelectMany(c => c.GetNestedTypes()).Where(t => t.Name != "Styleable"))
                     {
                         foreach (var field in nested.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(int)))
@@ -66,9 +69,6 @@ namespace Android.Content.Res
                             names[(int)field.GetValue(null)] = (nested.Name.ToLowerInvariant(), field.Name);
                         }
                     }
-
-                    // The framework's list id (@android:id/list), as a ListFragment's layout names it.
-                    names[Android.Widget.ListView.ListId] = ("id", "list");
                 }
 
                 return names;
