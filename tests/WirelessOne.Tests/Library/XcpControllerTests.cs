@@ -1,9 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
+using Android.OS;
 using FenvoVex.IO.BLE;
 using FenvoVex.IO.Signals;
-using FenvoVex.Logging;
 using iAirPortable;
 using SimulatedDevices;
 using ValraDor.IO.BLE;
@@ -29,7 +29,7 @@ namespace WirelessOne.Tests.Library
         public void LoadsTheEmbeddedA2lSyncsSignalsWritesChangesAndReceivesDaqUpdates()
         {
             var device = TestPlatform.Plug(new SimulatedController("AA:BB:CC:00:08:21"));
-            var xcp = new XcpController(DeviceController.Instance, AirUuids.BootloaderDataUuid);
+            var xcp = Looper.MainLooper.Send(() => new XcpController(DeviceController.Instance, AirUuids.BootloaderDataUuid));
             DeviceController.Instance.RequestedIdentifier = device.Address;
 
             Assert.True(TestPlatform.Until(() => xcp.ControllerState == XcpController.State.Ready));
@@ -46,48 +46,18 @@ namespace WirelessOne.Tests.Library
         }
 
         [Fact]
-        public void DeviceWithoutA2lReportsIt()
+        public async Task DeviceWithoutA2lReportsIt()
         {
-            var errors = new Logger();
-            Output.ActiveLogs.Add(errors);
             var device = TestPlatform.Plug(new SimulatedController("AA:BB:CC:00:08:22") { A2l = null });
-            var xcp = new XcpController(DeviceController.Instance, AirUuids.BootloaderDataUuid);
+            var xcp = Looper.MainLooper.Send(() => new XcpController(DeviceController.Instance, AirUuids.BootloaderDataUuid));
             DeviceController.Instance.RequestedIdentifier = device.Address;
 
-            Assert.True(TestPlatform.Until(() => errors.Messages.Contains("Embedded firmware has no A2L file.")));
-            Assert.Equal(XcpController.State.LoadingSignals, xcp.ControllerState);
+            Assert.True(TestPlatform.Until(() => xcp.ControllerState == XcpController.State.LoadingSignals));
+            var error = await Assert.ThrowsAsync<InvalidOperationException>(xcp.Update);
+            Assert.Equal("Embedded firmware has no A2L file.", error.Message);
             Assert.Empty(xcp.Signals);
 
             Disconnect(device, xcp);
-            Output.ActiveLogs.Remove(errors);
-        }
-
-        private class Logger : IOutputLogger
-        {
-            private readonly List<string> messages = new List<string>();
-
-            public List<string> Messages
-            {
-                get
-                {
-                    lock (this.messages)
-                    {
-                        return this.messages.ToList();
-                    }
-                }
-            }
-
-            public void WriteLine(OutputChannel channel, string line)
-            {
-            }
-
-            public void WriteException(OutputChannel channel, string message, Exception e)
-            {
-                lock (this.messages)
-                {
-                    this.messages.Add(e.Message);
-                }
-            }
         }
     }
 }
