@@ -56,9 +56,12 @@ namespace Android.Content.Res
             {
                 if (names == null)
                 {
-                    var classes = ResourceClasses.Count > 0 ? ResourceClasses : AppDomain.CurrentDomain.GetAssemblies()
-                        .SelectMany(a => a.GetTypes()).Where(t => t.Name == "Resource" && t.Namespace?.StartsWith("Android") == false).ToList();
+                    var classes = ResourceClasses.Count > 0 ? ResourceClasses : AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
+                        .SelectMany(a => a.GetExportedTypes()).Where(t => t.Name == "Resource" && t.Namespace?.StartsWith("Android") == false).ToList();
                     names = new Dictionary<int, (string, string)>();
+
+                    // The framework's list id (@android:id/list), as a ListFragment's layout names it; it comes first.
+                    names[Android.Widget.ListView.ListId] = ("id", "list");
                     foreach (var nested in classes.SelectMany(c => c.GetNestedTypes()).Where(t => t.Name != "Styleable"))
                     {
                         foreach (var field in nested.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(int)))
@@ -105,8 +108,6 @@ namespace Android.Content.Res
         public Color GetColor(int id) => Color.Parse(Value("color", GetName(id).Name));
 
         public Drawable GetDrawable(int id) => new Drawable(GetName(id).Name);
-
-        public string GetResourceEntryName(int id) => GetName(id).Name;
 
         public class NotFoundException : Java.Lang.Exception
         {

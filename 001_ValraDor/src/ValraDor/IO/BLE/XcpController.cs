@@ -37,8 +37,10 @@ namespace ValraDor.IO.BLE
         private static XcpController instance;
         private IBleDevice device;
 
-        public XcpController(DeviceController controller)
+        public XcpController(DeviceController controller, Guid xcpCharacteristicUuid)
         {
+            this.XcpCharacteristicUuid = xcpCharacteristicUuid;
+            this.Controller = controller;
             this.ConnectionLoop = new UpdateLoop(this.Update, 5000);
 
             Client = new XcpProtocolClient(new MemoryMap());
@@ -64,6 +66,7 @@ namespace ValraDor.IO.BLE
         public void Dispose()
         {
             ConnectionLoop.Dispose();
+            this.Controller.StateChanged -= DeviceController_StateChanged;
         }
 
         public static XcpController Instance
@@ -90,7 +93,11 @@ namespace ValraDor.IO.BLE
 
         private XcpProtocolClient Client { get; }
 
-        private XcpBleTransport Transport { get; }
+        private XcpBleTransport Transport { get; set; }
+
+        private Guid XcpCharacteristicUuid { get; }
+
+        private DeviceController Controller { get; }
 
         private IBleDevice Device
         {
@@ -104,6 +111,9 @@ namespace ValraDor.IO.BLE
                 if (this.device != value)
                 {
                     this.device = value;
+                    this.Transport?.Dispose();
+                    this.Transport = value == null ? null : new XcpBleTransport(value.Services.SelectMany(o => o.Characteristics).First(o => o.Uuid == this.XcpCharacteristicUuid));
+                    this.Client.Transport = this.Transport;
                 }
             }
         }
