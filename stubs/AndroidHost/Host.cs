@@ -68,6 +68,12 @@ namespace AndroidHost
                     old.Dispose();
                 }
 
+                if (options.Contains("--forget"))
+                {
+                    BluetoothSimulation.Reset();
+                    Plugged.Clear();
+                }
+
                 foreach (var controller in controllers.Except(Plugged))
                 {
                     BluetoothSimulation.Plug(controller);
@@ -80,7 +86,6 @@ namespace AndroidHost
             if (options.Contains("--forget"))
             {
                 SharedPreferences.Default.Edit().PutString("SavedDeviceIdentifier", null).PutBoolean("preventScreenLockPreference", false).Commit();
-                controllers.ToList().ForEach(c => BluetoothSimulation.SetBonded(c.Address, false));
             }
             else if (File.Exists(bondsFile ?? string.Empty))
             {

@@ -16,7 +16,7 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void StartShowsSplashWithBluetoothEnabledThenDeviceList()
         {
-            using var host = Start(new SimulatedController(Address));
+            using var host = Start(new SimulatedController(Address, Name));
             var splash = host.Screen();
 
             Shows("bluetooth on", splash);
@@ -27,7 +27,7 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void DeviceListShowsFoundDevicesPullsToRefreshAndIsRebuilt()
         {
-            var controller = new SimulatedController(Address);
+            var controller = new SimulatedController(Address, Name);
             using var host = Start(controller);
             Until(host, "deviceStatus \"Tap to connect\"");
 
@@ -40,15 +40,15 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void ConnectAsksForPairingSavesTheDeviceAndSecondTapForgetsIt()
         {
-            var controller = new SimulatedController(Address);
+            var controller = new SimulatedController(Address, Name);
             using var host = Start(controller);
             Until(host, "Tap to connect");
 
-            Shows("dialog \"Enable Pairing\"", host.Run("item deviceListView 0"));
+            Shows("dialog \"Enable Pairing\"", TapRow(host));
             host.Run("dialog positive");
-            Until(host, "reportStatus \"Connected to WirelessONE\"");
+            Until(host, "reportStatus \"Connected to WirelessONE");
             Shows("deviceStatus \"Connected\"", host.Run("hold toolbar"));
-            host.Run("item deviceListView 0");
+            TapRow(host);
             Until(host, "Tap to connect");
             Assert.False(controller.IsConnected);
         }
@@ -56,7 +56,7 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void SavedDeviceReconnectsOnNextStartAndLinkDropsWhenLastScreenStops()
         {
-            var controller = new SimulatedController(Address);
+            var controller = new SimulatedController(Address, Name);
             using (var first = Connected(controller))
             {
                 Assert.Equal("quit", first.Run("quit"));
@@ -64,14 +64,14 @@ namespace WirelessOne.Tests.App
             }
 
             using var host = Start(controller, false);
-            Until(host, "reportStatus \"Connected to WirelessONE\"");
+            Until(host, "reportStatus \"Connected to WirelessONE");
             Assert.True(controller.IsConnected);
         }
 
         [Fact]
         public void PressureControlSendsATypedValueAndShowsThePressureWhileTheCompressorRuns()
         {
-            var controller = new SimulatedController(Address) { RateKpaPerSecond = 20 };
+            var controller = new SimulatedController(Address, Name) { RateKpaPerSecond = 20 };
             using var host = Connected(controller);
 
             host.Run("type pressureValue 20");
@@ -82,7 +82,7 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void PresetFirstTapHighlightsAndSecondTapApplies()
         {
-            var controller = new SimulatedController(Address);
+            var controller = new SimulatedController(Address, Name);
             using var host = Connected(controller);
 
             Shows("presetName2 \"Tap again to apply\"", host.Run("tap preset2Layout"));
@@ -94,7 +94,7 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void SettingsWriteTheUnitsToTheControllerAndKeepTheScreenOn()
         {
-            var controller = new SimulatedController(Address);
+            var controller = new SimulatedController(Address, Name);
             using var host = Connected(controller);
 
             Shows("preference pcuListPreference \"Pressure units\" = PSI", host.Run("menu nav_settings"));
@@ -107,7 +107,7 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void TroubleshootListsCodesShowsDetailsClearsAndShowsUsage()
         {
-            var controller = new SimulatedController(Address);
+            var controller = new SimulatedController(Address, Name);
             controller.SetTroubleCode(2, true, false);
             controller.SetTroubleCode(3, false, true);
             using var host = Connected(controller);
@@ -127,7 +127,7 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void AboutShowsVersionsAndTheDeviceDetails()
         {
-            using var host = Connected(new SimulatedController(Address));
+            using var host = Connected(new SimulatedController(Address, Name));
 
             var about = host.Run("menu nav_about");
             Shows("appVersionLabel \"App version: 1.0\"", about);
@@ -140,7 +140,7 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void UpdatePromptShowsWhenTheControllerFirmwareIsOlder()
         {
-            using var host = Connected(new SimulatedController(Address) { SoftwareRevision = "1.3.0" });
+            using var host = Connected(new SimulatedController(Address, Name) { SoftwareRevision = "1.3.0" });
 
             Until(host, "dialog \"Update Firmware\" \"A important firmware update is available. Please update as soon as possible.\" [positive Update] [neutral Dismiss]");
         }
@@ -148,7 +148,7 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void NavigationByDrawerToolbarBackAndInstructions()
         {
-            var controller = new SimulatedController(Address);
+            var controller = new SimulatedController(Address, Name);
             using var host = Connected(controller);
 
             Shows("menu nav_about \"About\"", host.Run("menu"));
@@ -167,7 +167,7 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void SplashAppliesTheSavedKeepScreenOnSetting()
         {
-            var controller = new SimulatedController(Address);
+            var controller = new SimulatedController(Address, Name);
             using (var first = Start(controller))
             {
                 Until(first, "fragment DeviceListFragment");
@@ -182,11 +182,11 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void AConnectionThatDoesNotGetReadyIsCancelledFromItsDialog()
         {
-            var controller = new SimulatedController(Address) { Pairable = false };
+            var controller = new SimulatedController(Address, Name) { Pairable = false };
             using var host = Start(controller);
             Until(host, "Tap to connect");
 
-            host.Run("item deviceListView 0");
+            TapRow(host);
             host.Run("dialog positive");
             Until(host, "dialog \"\" \"Connecting...\"");
             Assert.DoesNotContain("Connecting...", host.Run("back"));
@@ -197,7 +197,7 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void UpAndDownStepTheValueByTapAndHoldAndOutOfRangeValuesAreRefused()
         {
-            var controller = new SimulatedController(Address);
+            var controller = new SimulatedController(Address, Name);
             using var host = Connected(controller);
 
             Shows("pressureValue \"1\"", host.Run("tap upButton"));
@@ -213,7 +213,7 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void APresetStoresTheShownValueOnLongPressAndItsDialogEditsNameAndValue()
         {
-            var controller = new SimulatedController(Address);
+            var controller = new SimulatedController(Address, Name);
             using var host = Connected(controller);
             host.Run("type pressureValue 30");
 
@@ -235,7 +235,7 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void ACriticalUpdateDisconnectsWhenDismissed()
         {
-            var controller = new SimulatedController(Address) { SoftwareRevision = "1.3.0" };
+            var controller = new SimulatedController(Address, Name) { SoftwareRevision = "1.3.0" };
             using var host = Connected(controller, main => main.VersionInfo.BcpPackageFirmwareVersion.Priority = UpdatePriority.Critical);
 
             Until(host, "dialog \"Update Firmware\" \"A critical firmware update is required.");
@@ -246,7 +246,7 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void AnOlderModuleFirmwareGetsTheRegularPrompt()
         {
-            var controller = new SimulatedController(Address);
+            var controller = new SimulatedController(Address, Name);
             controller.QueryStrings[0xA1] = "1.3.0";
             using var host = Connected(controller);
 
@@ -256,12 +256,15 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void AnUnreadableFirmwareVersionIsReported()
         {
-            using var host = Connected(new SimulatedController(Address) { SoftwareRevision = "unknown" });
+            using var host = Connected(new SimulatedController(Address, Name) { SoftwareRevision = "unknown" });
 
             Until(host, "dialog \"Update Firmware\" \"Unable to determine the firmware version.\"");
         }
 
         private const string Address = "C0:FF:EE:00:00:01";
+
+        /// <summary>The test's controller by name, apart from the devices other tests' scans left in the list.</summary>
+        private const string Name = "WirelessONE App";
 
         /// <summary>Starts the app on the controller; fresh: without a saved device, settings or pairings.</summary>
         private static Host Start(SimulatedController controller, bool fresh = true)
@@ -276,10 +279,19 @@ namespace WirelessOne.Tests.App
             var host = Start(controller);
             Until(host, "Tap to connect");
             beforeConnecting?.Invoke((MainActivity)host.Activity);
-            host.Run("item deviceListView 0");
+            TapRow(host);
             host.Run("dialog positive");
-            Until(host, "reportStatus \"Connected to WirelessONE\"");
+            Until(host, "reportStatus \"Connected to WirelessONE");
             return host;
+        }
+
+        /// <summary>Taps the device list's row of the test's controller.</summary>
+        private static string TapRow(Host host)
+        {
+            var screen = Until(host, $"deviceName \"{Name}\"");
+            var row = screen.Substring(0, screen.IndexOf($"deviceName \"{Name}\""));
+            row = row.Substring(row.LastIndexOf('#') + 1);
+            return host.Run("item deviceListView " + row.Substring(0, row.IndexOf(' ')));
         }
 
         /// <summary>Lets time pass until the screen shows the text, and returns that screen.</summary>
