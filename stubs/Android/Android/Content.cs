@@ -208,7 +208,15 @@ namespace Android.Content
             {
                 foreach (var change in changes)
                 {
-                    this.values[change.Key] = change.Value;
+                    // A null value removes the key, as Android does.
+                    if (change.Value == null)
+                    {
+                        this.values.Remove(change.Key);
+                    }
+                    else
+                    {
+                        this.values[change.Key] = change.Value;
+                    }
                 }
 
                 new XDocument(new XElement("map", this.values.Select(v => v.Value is bool b
