@@ -29,7 +29,7 @@ namespace AndroidHost
     /// <summary>
     /// The app's host: <c>new Host(options)</c> or <c>new Host(controllers, options)</c> starts the app; <see cref="Run"/>
     /// takes one typed touch and returns the screen. Options: --second plugs in a second controller, --forget starts
-    /// without a saved device, settings and pairings.
+    /// without a saved device, settings and pairings, --old-firmware gives the controller application version 1.3.0.
     /// </summary>
     public sealed class Host : IAppHost, IDisposable
     {
@@ -369,6 +369,11 @@ namespace AndroidHost
                 controllers.Add(new SimulatedController("C0:FF:EE:00:00:02") { SerialNumber = "SIM-000002" });
             }
 
+            if (options.Contains("--old-firmware"))
+            {
+                controllers[0].SoftwareRevision = controllers[0].QueryStrings[0xA1] = "1.3.0";
+            }
+
             return controllers;
         }
 
@@ -530,7 +535,7 @@ namespace AndroidHost
             {
             }
 
-            var text = (view as TextView)?.Text ?? (view as Android.Support.V7.Widget.Toolbar)?.Title ?? (view as TextInputLayout)?.Hint;
+            var text = (view as TextView)?.Text ?? (view as Android.Support.V7.Widget.Toolbar)?.Title ?? (view as TextInputLayout)?.Hint ?? (view as ProgressBar)?.Progress.ToString();
             if (name != null || !string.IsNullOrEmpty(text) || row != null)
             {
                 screen.Append(new string(' ', 2 * depth)).Append(row).Append(view.GetType().Name).Append(' ').Append(name ?? "-");

@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Threading.Tasks;
 using FenvoVex.Asam.Xcp.ProtocolLayer.Commands;
+using FenvoVex.Data;
 using FenvoVex.IO.BLE;
 using FenvoVex.Packages;
 using iAirPortable;
 using SimulatedDevices;
+using WirelessOneDroid.FirmwareUpdates;
 using Xunit;
 
 namespace WirelessOne.Tests.Firmware
@@ -24,27 +24,19 @@ namespace WirelessOne.Tests.Firmware
         private readonly SimulatedMemory flash = new SimulatedMemory().Add(SimulatedController.McpVersionAddress, 0x1000).Add(SimulatedController.McpInterlockAddress, 0x400, 0);
         private readonly BootloaderLink link;
         private readonly List<string> status = new List<string>();
-        private readonly Controller mcp = Package().Controllers[1u];
+        private readonly Controller mcp = FirmwareUpdateAssetManager.GetAssetPackage("WirelessONE Package.pkg", new FirmwareUpdateService()).Controllers[1u];
+        private readonly Memory interlock = FirmwareUpdateAssetManager.ReadAssetInterlockFile("KEA128 Interlock.hex", new FirmwareUpdateService());
 
         public XcpInterfaceTests()
         {
             this.link = new BootloaderLink(new XcpSlave(this.flash, seed => unchecked(seed * Slope + Offset)));
         }
 
-        private static Package Package()
-        {
-            using (var file = File.OpenRead(Path.Combine(AppContext.BaseDirectory, "../../../../../004_WirelessOneDroid/Assets/WirelessONE Package.pkg")))
-            using (var xml = new GZipStream(file, CompressionMode.Decompress))
-            {
-                return FenvoVex.Packages.Package.LoadPackageFromStream(xml);
-            }
-        }
-
         private async Task Flash(uint slope)
         {
             var xcp = new XcpInterface();
             await xcp.Open(this.link);
-            await xcp.Flash(this.mcp, new FenvoVex.Data.Memory(SimulatedController.McpInterlockAddress, new byte[] { 1, 2, 3 }), slope, Offset, p => { }, this.status.Add);
+            await xcp.Flash(this.mcp, this.interlock, slope, Offset, p => { }, this.status.Add);
         }
 
         [Fact]
@@ -58,7 +50,7 @@ namespace WirelessOne.Tests.Firmware
             var segment = this.mcp.Images[0].Segments[1];
             Assert.Equal(segment.Data, this.flash.Read(segment.Address, segment.Length));
             Assert.Equal("1.4.0", System.Text.Encoding.ASCII.GetString(this.flash.Read(SimulatedController.McpVersionAddress, 5)));
-            Assert.Equal(new byte[] { 1, 2, 3 }, this.flash.Read(SimulatedController.McpInterlockAddress, 3));
+            Assert.Equal(this.interlock.Data, this.flash.Read(SimulatedController.McpInterlockAddress, this.interlock.Length));
         }
 
         [Fact]
