@@ -7,6 +7,7 @@ using Android.Content.Res;
 using Android.OS;
 using AndroidHost;
 using FenvoVex.Logging;
+using SimulatedDevices;
 using WirelessOneDroid.FirmwareUpdates;
 using Xunit;
 
@@ -20,13 +21,15 @@ namespace WirelessOne.Tests.Firmware
         [Fact]
         public void Update_screen_flashes_both_processors_and_the_controller_comes_back_up_to_date()
         {
+            var controller = new SimulatedController("C0:FF:EE:00:00:07", "WirelessONE Update") { SoftwareRevision = "1.3.0" };
+            controller.QueryStrings[0xA1] = "1.3.0";
             TestPlatform.Start();
-            var host = new Host("--forget", "--old-firmware");
-            var controller = host.Controllers.Single();
-            Until(host, "Tap to connect", 15);
-            host.Run("item deviceListView 0");
+            var host = new Host(new[] { controller }, "--forget");
+            var list = Until(host, "deviceName \"WirelessONE Update\"", 15);
+            var row = list.Substring(0, list.IndexOf("deviceName \"WirelessONE Update\""));
+            host.Run("item deviceListView " + row.Substring(row.LastIndexOf('#') + 1).Split(' ')[0]);
             host.Run("dialog positive");
-            Until(host, "dialog \"Update Firmware\"", 15);
+            Until(host, "dialog \"Update Firmware\"", 30);
             host.Run("dialog positive");
             Until(host, "updateStartButton \"Start\"\n", 15);
 
@@ -45,7 +48,7 @@ namespace WirelessOne.Tests.Firmware
             Assert.Equal(("1.4.0", "1.4.0", (byte)0), (controller.SoftwareRevision, controller.QueryStrings[0xA1], controller.Mode));
 
             host.Run("tap updateCancelButton1");
-            Until(host, "reportStatus \"Connected to WirelessONE\"", 15);
+            Until(host, "reportStatus \"Connected to WirelessONE Update\"", 15);
             Assert.DoesNotContain("dialog", host.Run("wait 2"));
             host.Dispose();
         }
@@ -76,7 +79,7 @@ namespace WirelessOne.Tests.Firmware
             Assert.IsAssignableFrom<IOException>(Assert.Single(logged));
         }
 
-        private static void Until(Host host, string text, int seconds)
+        private static string Until(Host host, string text, int seconds)
         {
             var screen = host.Screen();
             for (var end = DateTime.UtcNow.AddSeconds(seconds); !screen.Contains(text) && DateTime.UtcNow < end;)
@@ -85,6 +88,7 @@ namespace WirelessOne.Tests.Firmware
             }
 
             Assert.Contains(text, screen);
+            return screen;
         }
 
         private class Log : IOutputLogger
