@@ -1,9 +1,12 @@
 using System;
+using System.Linq;
 using System.Threading;
 using AndroidHost;
 using FenvoVex.Packages;
 using SimulatedDevices;
 using WirelessOneDroid;
+using WirelessOneDroid.Fragments;
+using WirelessOnePortable;
 using Xunit;
 
 namespace WirelessOne.Tests.App
@@ -259,6 +262,17 @@ namespace WirelessOne.Tests.App
             using var host = Connected(new SimulatedController(Address, Name) { SoftwareRevision = "unknown" });
 
             Until(host, "dialog \"Update Firmware\" \"Unable to determine the firmware version.\"");
+        }
+
+        [Fact]
+        public void UsageTimesShowWholeHours()
+        {
+            using var host = Connected(new SimulatedController(Address, Name));
+            host.Run("menu nav_troubleshoot");
+            var fragment = ((MainActivity)host.Activity).SupportFragmentManager.Fragments.OfType<TroubleshootFragment>().Single();
+
+            WirelessOneDevice.Instance.UsageData.ManifoldOnTimeSeconds = 5400;
+            Shows("Manifold Time: 1:30:00", fragment.UsageDataString);
         }
 
         private const string Address = "C0:FF:EE:00:00:01";
