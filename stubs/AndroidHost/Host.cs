@@ -29,7 +29,7 @@ namespace AndroidHost
     /// <summary>
     /// The app's host: <c>new Host(options)</c> or <c>new Host(controllers, options)</c> starts the app; <see cref="Run"/>
     /// takes one typed touch and returns the screen. Options: --second plugs in a second controller, --forget starts
-    /// without a saved device, settings and pairings.
+    /// without a saved device, settings and pairings, --example starts ValraDor's example instead of the app.
     /// </summary>
     public sealed class Host : IAppHost, IDisposable
     {
@@ -92,17 +92,19 @@ namespace AndroidHost
                 File.ReadAllLines(bondsFile).ToList().ForEach(address => BluetoothSimulation.SetBonded(address, true));
             }
 
-            Resources.Register(typeof(WirelessOneDroid.Resource));
-            var manifest = XDocument.Load(Path.Combine(Resources.BaseDirectory, "Properties", "AndroidManifest.xml")).Root;
+            var example = options.Contains("--example");
+            var app = example ? typeof(ValraDor.Example.Resource).Assembly : App;
+            Resources.Register(example ? new[] { typeof(ValraDor.Resource), typeof(ValraDor.Example.Resource) } : new[] { typeof(WirelessOneDroid.Resource) });
+            var manifest = XDocument.Load(Path.Combine(Resources.BaseDirectory, example ? "Example" : string.Empty, "Properties", "AndroidManifest.xml")).Root;
             XNamespace android = "http://schemas.android.com/apk/res/android";
 
             Application.Host = this;
-            var applicationType = App.GetTypes().Single(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
+            var applicationType = app.GetTypes().Single(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
             var application = (Application)Activator.CreateInstance(applicationType, IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
             application.PackageManager.Name = (string)manifest.Attribute("package");
             application.PackageManager.VersionName = (string)manifest.Attribute(android + "versionName");
             Looper.MainLooper.Send(application.OnCreate);
-            var launcher = App.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+            var launcher = app.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             Looper.MainLooper.Send(() => this.Launch(new Intent(application, launcher)));
             this.Settle();
         }
