@@ -15,6 +15,7 @@ namespace AndroidHost
     using Android.App;
     using Android.Bluetooth;
     using Android.Content;
+    using Android.Content.PM;
     using Android.Content.Res;
     using Android.OS;
     using Android.Runtime;
@@ -30,7 +31,7 @@ namespace AndroidHost
     /// The app's host: <c>new Host(options)</c> or <c>new Host(controllers, options)</c> starts the app; <see cref="Run"/>
     /// takes one typed touch and returns the screen. Options: --second plugs in a second controller, --forget starts
     /// without a saved device, settings and pairings, --example starts ValraDor's example instead of the app,
-    /// --old-firmware gives the controller application version 1.3.0.
+    /// --old-firmware gives the controller application version 1.3.0, --trouble-codes starts it with code 2 test-failed and 3 pending.
     /// </summary>
     public sealed class Host : IAppHost, IDisposable
     {
@@ -45,7 +46,7 @@ namespace AndroidHost
         private readonly string bondsFile;
         private int toastsPrinted = Toast.Shown.Count;
 
-        /// <summary>The start: the phone's pairings are kept beside the shared preferences between runs.</summary>
+        /// <summary>The start: the phone's pairings and granted permissions are kept beside the shared preferences between runs.</summary>
         public Host(params string[] options)
             : this(DefaultControllers(options), Path.ChangeExtension(SharedPreferences.Default.FilePath, ".bonds"), options)
         {
@@ -90,7 +91,9 @@ namespace AndroidHost
             }
             else if (File.Exists(bondsFile ?? string.Empty))
             {
-                File.ReadAllLines(bondsFile).ToList().ForEach(address => BluetoothSimulation.SetBonded(address, true));
+                var lines = File.ReadAllLines(bondsFile).ToLookup(line => line.StartsWith("android.permission."));
+                lines[false].ToList().ForEach(address => BluetoothSimulation.SetBonded(address, true));
+                lines[true].ToList().ForEach(permission => Android.Support.V4.App.ActivityCompat.Answers[permission] = Permission.Granted);
             }
 
             var example = options.Contains("--example");
@@ -181,6 +184,9 @@ namespace AndroidHost
                     case "dialog":
                         var which = (DialogButtonType)Enum.Parse(typeof(DialogButtonType), argument, true);
                         ((AlertDialog)Dialog.Showing.Last()).Press(which);
+                        break;
+                    case "snackbar":
+                        Snackbar.Showing.Last().PressAction();
                         break;
                     case "back":
                         var dialog = Dialog.Showing.LastOrDefault();
@@ -299,7 +305,8 @@ namespace AndroidHost
             new Application();
             if (this.bondsFile != null)
             {
-                File.WriteAllLines(this.bondsFile, BluetoothAdapter.DefaultAdapter.BondedDevices.Select(d => d.Address));
+                var granted = Android.Support.V4.App.ActivityCompat.Answers.Where(a => a.Value == Permission.Granted).Select(a => a.Key);
+                File.WriteAllLines(this.bondsFile, BluetoothAdapter.DefaultAdapter.BondedDevices.Select(d => d.Address).Concat(granted));
             }
 
             Application.Host = null;
@@ -375,6 +382,12 @@ namespace AndroidHost
             if (options.Contains("--old-firmware"))
             {
                 controllers[0].SoftwareRevision = controllers[0].QueryStrings[0xA1] = "1.3.0";
+            }
+
+            if (options.Contains("--trouble-codes"))
+            {
+                controllers[0].SetTroubleCode(2, true, false);
+                controllers[0].SetTroubleCode(3, false, true);
             }
 
             return controllers;

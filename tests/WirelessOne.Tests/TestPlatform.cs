@@ -2,11 +2,14 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using Android;
 using Android.App;
 using Android.Bluetooth;
+using Android.Content.PM;
 using Android.Content.Res;
 using Android.OS;
 using Android.Runtime;
+using Android.Support.V4.App;
 using FenvoVex.IO.BLE;
 using FenvoVex.Platforms;
 
@@ -25,6 +28,8 @@ namespace WirelessOne.Tests
         {
             lock (Gate)
             {
+                // At each start, the location permission the device list asks for is granted as a user who allows it would.
+                Array.ForEach(new[] { Manifest.Permission.AccessCoarseLocation, Manifest.Permission.AccessFineLocation }, p => ActivityCompat.Answers[p] = Permission.Granted);
                 if (started)
                 {
                     return;

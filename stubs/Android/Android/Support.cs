@@ -54,8 +54,15 @@ namespace Android.Support.V4.App
 
         public string GetString(int resId) => this.Resources.GetString(resId);
 
+        /// <summary>Stand-in: the system's permission prompt shows as a dialog, one at a time; Allow grants the permissions, Deny denies them.</summary>
         public void RequestPermissions(string[] permissions, int requestCode)
         {
+            if (ActivityCompat.Prompt?.IsShowing != true)
+            {
+                EventHandler<DialogClickEventArgs> answer(Permission permission) => (sender, e) => Array.ForEach(permissions, p => ActivityCompat.Answers[p] = permission);
+                ActivityCompat.Prompt = new AlertDialog.Builder(this.Activity).SetTitle("Allow " + this.Activity.PackageName + "?").SetMessage(string.Join(", ", permissions))
+                    .SetPositiveButton("Allow", answer(Permission.Granted)).SetNegativeButton("Deny", answer(Permission.Denied)).Show();
+            }
         }
 
         public virtual void OnCreate(Bundle savedInstanceState)
@@ -345,8 +352,13 @@ namespace Android.Support.V4.App
 
     public static class ActivityCompat
     {
-        /// <summary>Stand-in: permissions are granted, so no rationale is needed.</summary>
-        public static bool ShouldShowRequestPermissionRationale(Android.App.Activity activity, string permission) => false;
+        /// <summary>Stand-in hook: the user's answers to the permission prompts (a host keeps the granted ones with the pairings).</summary>
+        public static readonly Dictionary<string, Permission> Answers = new Dictionary<string, Permission>();
+
+        internal static AlertDialog Prompt { get; set; }
+
+        /// <summary>Stand-in: the rationale is due once the user has denied the permission.</summary>
+        public static bool ShouldShowRequestPermissionRationale(Android.App.Activity activity, string permission) => Answers.TryGetValue(permission, out var answer) && answer == Permission.Denied;
     }
 
     public static class NavUtils
@@ -369,8 +381,9 @@ namespace Android.Support.V4.Content
 {
     public static class ContextCompat
     {
-        /// <summary>Stand-in: every permission is granted.</summary>
-        public static Permission CheckSelfPermission(Context context, string permission) => Permission.Granted;
+        /// <summary>Stand-in: granted once the user has allowed it.</summary>
+        public static Permission CheckSelfPermission(Context context, string permission) =>
+            Android.Support.V4.App.ActivityCompat.Answers.TryGetValue(permission, out var answer) ? answer : Permission.Denied;
 
         public static int GetColor(Context context, int id) => context.Resources.GetColor(id).Argb;
     }
@@ -563,7 +576,7 @@ namespace Android.Support.Design.Widget
             this.Text = text;
         }
 
-        /// <summary>Stand-in hook: the snackbars shown, oldest first (an indefinite one stays until its action is pressed).</summary>
+        /// <summary>Stand-in hook: the snackbar shown, one at a time (an indefinite one stays until its action is pressed or another shows).</summary>
         public static IReadOnlyList<Snackbar> Showing
         {
             get
@@ -592,6 +605,7 @@ namespace Android.Support.Design.Widget
         {
             lock (ShowingSnackbars)
             {
+                ShowingSnackbars.Clear();
                 ShowingSnackbars.Add(this);
             }
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading;
+using Android.Support.V4.App;
 using AndroidHost;
 using FenvoVex.Packages;
 using SimulatedDevices;
@@ -38,6 +39,19 @@ namespace WirelessOne.Tests.App
             controller.Name = "WirelessONE Garage";
             Assert.DoesNotContain("Garage", host.Run("screen"));
             Until(host, "deviceName \"WirelessONE Garage\"", 12);
+        }
+
+        [Fact]
+        public void ADeniedLocationPermissionIsExplainedBeforeItIsAskedAgain()
+        {
+            TestPlatform.Start();
+            ActivityCompat.Answers.Clear();
+            using var host = new Host(new[] { new SimulatedController(Address, Name) }, "--forget");
+            Until(host, "dialog \"Allow ");
+
+            host.Run("dialog negative");
+            Shows("snackbar \"Location access is required", host.Run("menu nav_devices"));
+            Shows("dialog \"Allow ", host.Run("snackbar"));
         }
 
         [Fact]
