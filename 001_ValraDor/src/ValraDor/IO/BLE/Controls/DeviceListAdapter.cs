@@ -39,8 +39,8 @@ namespace ValraDor.IO.BLE.Controls
 		public override Android.Views.View GetView (int position, Android.Views.View convertView, Android.Views.ViewGroup parent)
 		{
 			var view = layoutInflater.Inflate (Resource.Layout.DeviceItem, parent, false);
-			var deviceNameTextView = view.FindViewById<AutoResizeTextView> (Resource.Id.deviceName);
-			var deviceHintTextView = view.FindViewById<AutoResizeTextView> (Resource.Id.deviceStatus);
+			var deviceNameTextView = view.FindViewById<AutoResizeButton> (Resource.Id.deviceName);
+			var deviceHintTextView = view.FindViewById<AutoResizeButton> (Resource.Id.deviceStatus);
 
 			var device = GetBleDevice (position);
 			deviceNameTextView.Text = device.Name;
