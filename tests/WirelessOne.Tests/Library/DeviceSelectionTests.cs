@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Android.Bluetooth;
 using Android.OS;
@@ -6,6 +8,7 @@ using Android.Support.V4.App;
 using Android.Support.V7.App;
 using Android.Widget;
 using FenvoVex.IO.BLE;
+using FenvoVex.Platforms;
 using ValraDor;
 using ValraDor.IO.BLE;
 using ValraDor.IO.BLE.DeviceSelection;
@@ -16,16 +19,9 @@ namespace WirelessOne.Tests.Library
 {
     public class DeviceSelectionTests
     {
-        private static ListView DialogList(AppCompatActivity activity) => Looper.MainLooper.Send(() =>
-            ((activity.SupportFragmentManager.FindFragmentByTag("deviceListDialog") as DeviceListDialogFragment)?.ChildFragmentManager.Fragments.FirstOrDefault() as ListFragment)?.ListView);
-
-        private static int Row(ListView list, string name) => Looper.MainLooper.Send(() =>
-            list.Children.ToList().FindIndex(row => row.FindViewById<TextView>(Resource.Id.deviceIdentifierTextView).Text == name));
-
-        [Fact]
-        public async Task DialogScansListsMatchingNamesAndReturnsThePickOrNullWhenCancelled()
+        private static AppCompatActivity Started()
         {
-            var excluded = TestPlatform.Plug(new TestPeripheral("AA:BB:CC:00:08:02", "WirelessONE bootloader"));
+            TestPlatform.Start();
             var activity = new AppCompatActivity();
             Looper.MainLooper.Send(() =>
             {
@@ -33,30 +29,91 @@ namespace WirelessOne.Tests.Library
                 activity.PerformStart();
                 activity.PerformResume();
             });
+            return activity;
+        }
+
+        private static ListView DialogList(AppCompatActivity activity) => Looper.MainLooper.Send(() =>
+            ((activity.SupportFragmentManager.FindFragmentByTag("deviceListDialog") as DeviceListDialogFragment)?.ChildFragmentManager.Fragments.FirstOrDefault() as ListFragment)?.ListView);
+
+        private static int Row(ListView list, string name) => Looper.MainLooper.Send(() =>
+            list.Children.ToList().FindIndex(row => row.FindViewById<TextView>(Resource.Id.deviceIdentifierTextView).Text == name));
+
+        private static Task<IBleDevice> Shown(AppCompatActivity activity, BleDeviceSelector selector)
+        {
+            var showing = Looper.MainLooper.Send(() => selector.ShowDeviceList(activity));
+            Assert.True(TestPlatform.Until(() => DialogList(activity) != null));
+            return showing;
+        }
+
+        private static Android.App.Dialog Cancel(AppCompatActivity activity)
+        {
+            var dialog = Looper.MainLooper.Send(() => ((DeviceListDialogFragment)activity.SupportFragmentManager.FindFragmentByTag("deviceListDialog")).Dialog);
+            dialog.ContentView.FindViewById<Button>(Resource.Id.cancel_button).Tap();
+            return dialog;
+        }
+
+        [Fact]
+        public async Task DialogScansListsMatchingNamesAndReturnsThePickOrNullWhenCancelled()
+        {
+            var excluded = TestPlatform.Plug(new TestPeripheral("AA:BB:CC:00:08:02", "WirelessONE bootloader"));
+            var nameless = TestPlatform.Plug(new TestPeripheral("AA:BB:CC:00:08:03", null));
+            var activity = Started();
             var selector = new BleDeviceSelector(new[] { "wirelessone" }, new[] { "bootloader" });
 
             // Comes into range while the dialog shows: its own scan finds it.
-            var picking = Looper.MainLooper.Send(() => selector.ShowDeviceList(activity));
-            ListView list = null;
-            Assert.True(TestPlatform.Until(() => (list = DialogList(activity)) != null));
+            var picking = Shown(activity, selector);
+            var list = DialogList(activity);
             var wanted = new TestPeripheral("AA:BB:CC:00:08:01", "WirelessONE selected");
             BluetoothSimulation.Plug(wanted);
             Assert.True(TestPlatform.Until(() => Row(list, wanted.Name) >= 0));
             Assert.Equal(-1, Row(list, excluded.Name));
+            Assert.Equal(-1, Row(list, "Unknown"));
 
             list.ClickItem(Row(list, wanted.Name));
             Assert.Equal(wanted.Address, (await picking).Identifier);
             Assert.True(TestPlatform.Until(() => DialogList(activity) == null));
 
-            var cancelling = Looper.MainLooper.Send(() => selector.ShowDeviceList(activity));
-            Assert.True(TestPlatform.Until(() => DialogList(activity) != null));
-            var dialog = Looper.MainLooper.Send(() => ((DeviceListDialogFragment)activity.SupportFragmentManager.FindFragmentByTag("deviceListDialog")).Dialog);
-            dialog.ContentView.FindViewById<Button>(Resource.Id.cancel_button).Tap();
+            var cancelling = Shown(activity, selector);
+            var dialog = Cancel(activity);
             Assert.Null(await cancelling);
             Assert.False(dialog.IsShowing);
 
             TestPlatform.Unplug(wanted);
             TestPlatform.Unplug(excluded);
+            TestPlatform.Unplug(nameless);
+        }
+
+        [Fact]
+        public async Task NamelessDeviceIsListedAsUnknownPastAnExcludingFilter()
+        {
+            var nameless = TestPlatform.Plug(new TestPeripheral("AA:BB:CC:00:08:04", null));
+            var activity = Started();
+
+            var cancelling = Shown(activity, new BleDeviceSelector(new string[0], new[] { "bootloader" }));
+            Assert.True(TestPlatform.Until(() => Row(DialogList(activity), "Unknown") >= 0));
+            Cancel(activity);
+            Assert.Null(await cancelling);
+            TestPlatform.Unplug(nameless);
+        }
+
+        [Fact]
+        public async Task ACancelledDialogStopsItsScanAndTimerSoTheNextDialogKeepsScanning()
+        {
+            var activity = Started();
+            var selector = new BleDeviceSelector(new[] { "wirelessone" }, new string[0]);
+            var firstTimeout = DateTime.UtcNow.AddSeconds(10);
+
+            var first = Shown(activity, selector);
+            Cancel(activity);
+            Assert.Null(await first);
+            Assert.False(Platform.Manager.Ble.IsScanning);
+
+            Thread.Sleep(3000);
+            var second = Shown(activity, selector);
+            Thread.Sleep(firstTimeout.AddSeconds(1) - DateTime.UtcNow);
+            Assert.True(Platform.Manager.Ble.IsScanning);
+            Cancel(activity);
+            Assert.Null(await second);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Android.OS;
 using FenvoVex.IO.BLE;
@@ -7,6 +8,7 @@ using FenvoVex.IO.Signals;
 using iAirPortable;
 using SimulatedDevices;
 using ValraDor.IO.BLE;
+using Java.Util;
 using Xunit;
 
 namespace WirelessOne.Tests.Library
@@ -46,6 +48,21 @@ namespace WirelessOne.Tests.Library
         }
 
         [Fact]
+        public void KeepAliveGoesOutEveryFiveSecondsWhileDaqUpdatesTheSignals()
+        {
+            var device = TestPlatform.Plug(new StatusCountingController("AA:BB:CC:00:08:23") { RateKpaPerSecond = 20 });
+            var xcp = Looper.MainLooper.Send(() => new XcpController(DeviceController.Instance, AirUuids.BootloaderDataUuid));
+            DeviceController.Instance.RequestedIdentifier = device.Address;
+            Assert.True(TestPlatform.Until(() => xcp.ControllerState == XcpController.State.Ready));
+
+            xcp.Signals.Cast<IScalar<double>>().Single(s => s.Name == "Setpoint").Value = 300;
+            Thread.Sleep(8000);
+            Assert.Equal(1, device.StatusRequests);
+
+            Disconnect(device, xcp);
+        }
+
+        [Fact]
         public async Task DeviceWithoutA2lReportsIt()
         {
             var device = TestPlatform.Plug(new SimulatedController("AA:BB:CC:00:08:22") { A2l = null });
@@ -58,6 +75,29 @@ namespace WirelessOne.Tests.Library
             Assert.Empty(xcp.Signals);
 
             Disconnect(device, xcp);
+        }
+
+        /// <summary>Counts the GET_STATUS commands that reach it over XCP.</summary>
+        private class StatusCountingController : SimulatedController
+        {
+            private int statusRequests;
+
+            public StatusCountingController(string address)
+                : base(address)
+            {
+            }
+
+            public int StatusRequests => this.statusRequests;
+
+            public override bool OnWrite(UUID service, UUID characteristic, byte[] value)
+            {
+                if (characteristic.ToString() == AirUuids.BootloaderDataUuid.ToString() && value[0] == 0xFD)
+                {
+                    Interlocked.Increment(ref this.statusRequests);
+                }
+
+                return base.OnWrite(service, characteristic, value);
+            }
         }
     }
 }

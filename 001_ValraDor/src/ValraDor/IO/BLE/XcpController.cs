@@ -293,6 +293,7 @@ namespace ValraDor.IO.BLE
                 if (this.KeepAliveTimer.ElapsedMilliseconds > 5000)
                 {
                     await this.Client.GetStatus();
+                    this.KeepAliveTimer.Restart();
                 }
 
                 var unsyncedSignals = this.MemorySignals.Where(o => !o.Key.IsSynced);

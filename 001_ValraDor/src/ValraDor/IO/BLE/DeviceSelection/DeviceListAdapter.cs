@@ -103,12 +103,12 @@ namespace ValraDor.IO.BLE.DeviceSelection
 
         private bool MatchesDeviceNameFilter(IBleDevice device)
         {
-            return this.DeviceNameFilterStrings.Length == 0 || this.DeviceNameFilterStrings.Any(filter => device.Name.IndexOf(filter, StringComparison.CurrentCultureIgnoreCase) >= 0);
+            return this.DeviceNameFilterStrings.Length == 0 || this.DeviceNameFilterStrings.Any(filter => device.Name?.IndexOf(filter, StringComparison.CurrentCultureIgnoreCase) >= 0);
         }
 
         private bool PassesInvalidDeviceNameFilter(IBleDevice device)
         {
-            return this.InvalidDeviceNameFilterStrings.Length == 0 || this.InvalidDeviceNameFilterStrings.All(filter => device.Name.IndexOf(filter, StringComparison.CurrentCultureIgnoreCase) < 0);
+            return this.InvalidDeviceNameFilterStrings.Length == 0 || this.InvalidDeviceNameFilterStrings.All(filter => !(device.Name?.IndexOf(filter, StringComparison.CurrentCultureIgnoreCase) >= 0));
         }
     }
 }

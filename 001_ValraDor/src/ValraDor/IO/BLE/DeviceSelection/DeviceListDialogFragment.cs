@@ -89,6 +89,8 @@ namespace ValraDor.IO.BLE.DeviceSelection
 
         private void Dialog_DismissEvent(object sender, System.EventArgs e)
         {
+            this.ScanTimeoutTimer.Stop();
+            Platform.Manager.Ble.StopScan();
             this.listener.OnDialogCancelled();
         }
 
