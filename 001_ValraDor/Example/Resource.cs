@@ -19,6 +19,7 @@ namespace ValraDor.Example
 		public partial class Layout
 		{
 			public const int example_main = 2130903126;
+			public const int example_signals = 2130903127;
 		}
 	}
 }
