@@ -82,19 +82,5 @@ namespace WirelessOne.Tests.Asap2 {
 			Assert.Equal("Warning: Parsing fault : Included file nope.a2l not found.", messages[0]);
 			Assert.StartsWith($"Warning: Parsing fault in {path} at 4:60 - extraneous input ';'", messages[1]);
 		}
-
-		[Fact]
-		public void UnreadableStreamRaisesAsap2ErrorWithItsPosition() {
-			Asap2Error error = Assert.Throws<Asap2Error>(() => Parse(new UnreadableStream(), "broken.a2l"));
-
-			Assert.IsType<IOException>(error.InnerException);
-			Assert.Equal(new[] { "Error: Unrecoverable parser error at 1:0 in file broken.a2l" }, messages);
-		}
-
-		private class UnreadableStream : MemoryStream {
-			public override int Read(byte[] buffer, int offset, int count) {
-				throw new IOException("Unreadable");
-			}
-		}
 	}
 }

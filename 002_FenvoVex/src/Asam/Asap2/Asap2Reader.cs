@@ -23,13 +23,13 @@ namespace FenvoVex.Asam.Asap2 {
 
             AddInformationMessage(@"Parsing ASAP2 file");
 
-            ASAP2LexerInclude lexer = new ASAP2LexerInclude(null);
+            // The whole stream is read into the input stream here, before parsing starts.
+            AntlrInputStream inputStream = new AntlrInputStream(stream);
+            ASAP2LexerInclude lexer = new ASAP2LexerInclude(inputStream);
             // The path is given to the lexer so it can resolve included files and name the source
             // in messages.
             lexer.Path = path;
             try {
-                // The whole stream is read into the input stream here, before parsing starts.
-                lexer.SetInputStream(new AntlrInputStream(stream));
                 CommonTokenStream commonTokenStream = new CommonTokenStream(lexer);
                 ASAP2Parser parser = new ASAP2Parser(commonTokenStream);
 
