@@ -134,7 +134,7 @@ namespace WirelessOne.Tests.App
 
             var about = host.Run("menu nav_about");
             Shows("appVersionLabel \"App version: 1.0\"", about);
-            Until(host, "softwareVersionLabel \"Software revision: 1.4.0\"").Contains("firmwareVersionLabel \"Firmware revision: 1.2.0\"");
+            Shows("firmwareVersionLabel \"Firmware revision: 1.2.0\"", Until(host, "softwareVersionLabel \"Software revision: 1.4.0\""));
             var details = host.Run("tap detailButton");
             Shows("MCP Bootloader P/N: MCP-BL-100", details);
             Shows("Device Build: SIM-000001", details);
