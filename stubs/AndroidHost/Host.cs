@@ -1,6 +1,7 @@
 // Host stand-in (not Android): does Android's part for the WirelessONE app and no more. It creates the
 // [Application] and starts the MainLauncher activity, drives the activity lifecycle, answers the request to
-// enable Bluetooth with Result.Ok, runs services in process, logs intents that leave the app and plugs in the
+// enable Bluetooth with Result.Ok (or, with --decline-bluetooth, as a user who declines), runs services in
+// process, logs intents that leave the app and plugs in the
 // simulated controller. Typed touches act on what shows; Screen prints it.
 namespace AndroidHost
 {
@@ -31,6 +32,7 @@ namespace AndroidHost
     /// takes one typed touch and returns the screen. Options: --second plugs in a second controller, --forget starts
     /// without a saved device, settings and pairings, --example starts ValraDor's example instead of the app,
     /// --old-firmware gives the controller application version 1.3.0.
+    /// --decline-bluetooth declines the app's request to turn Bluetooth on.
     /// </summary>
     public sealed class Host : IAppHost, IDisposable
     {
@@ -43,6 +45,7 @@ namespace AndroidHost
         private readonly Dictionary<IServiceConnection, Type> bindings = new Dictionary<IServiceConnection, Type>();
         private readonly List<string> intents = new List<string>();
         private readonly string bondsFile;
+        private readonly bool declineBluetooth;
         private int toastsPrinted = Toast.Shown.Count;
 
         /// <summary>The start: the phone's pairings are kept beside the shared preferences between runs.</summary>
@@ -59,6 +62,7 @@ namespace AndroidHost
         private Host(IList<SimulatedController> controllers, string bondsFile, string[] options)
         {
             this.bondsFile = bondsFile;
+            this.declineBluetooth = options.Contains("--decline-bluetooth");
             (Application.Host as Host)?.Dispose();
             lock (Plugged)
             {
@@ -320,8 +324,8 @@ namespace AndroidHost
             {
                 Looper.MainLooper.Post(() =>
                 {
-                    BluetoothSimulation.Enabled = true;
-                    from.PerformActivityResult(requestCode, Result.Ok, null);
+                    BluetoothSimulation.Enabled = !this.declineBluetooth;
+                    from.PerformActivityResult(requestCode, this.declineBluetooth ? Result.Canceled : Result.Ok, null);
                 });
             }
             else

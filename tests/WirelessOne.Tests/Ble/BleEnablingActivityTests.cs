@@ -1,9 +1,5 @@
-using System.Collections.Generic;
-using Android.App;
-using Android.Bluetooth;
-using Android.Content;
-using Android.OS;
-using ValraDor.IO.BLE;
+using AndroidHost;
+using SimulatedDevices;
 using Xunit;
 
 namespace WirelessOne.Tests.Ble
@@ -11,72 +7,16 @@ namespace WirelessOne.Tests.Ble
     public class BleEnablingActivityTests
     {
         [Fact]
-        public void AsksToTurnBluetoothOnAndReportsTheAnswer()
+        public void SplashGoesOnToTheDeviceListWhenTheUserDeclinesToTurnBluetoothOn()
         {
             TestPlatform.Start();
-            var previousHost = Application.Host;
-            var user = new EnableAnswer();
-            Application.Host = user;
-            try
-            {
-                var activity = new EnablingActivity();
-                Assert.True(Enable(activity));
-                Assert.Empty(user.Requests);
+            using var host = new Host(new SimulatedController[0], "--forget", "--decline-bluetooth");
 
-                BluetoothSimulation.Enabled = false;
-                Assert.False(Enable(activity));
-
-                user.Agrees = true;
-                Assert.True(Enable(activity));
-                Assert.Equal(new[] { BluetoothAdapter.ActionRequestEnable, BluetoothAdapter.ActionRequestEnable }, user.Requests);
-            }
-            finally
-            {
-                Application.Host = previousHost;
-                BluetoothSimulation.Enabled = true;
-            }
-        }
-
-        private static bool Enable(BleEnablingActivity activity)
-        {
-            var answer = TestPlatform.OnUiThread(() => activity.EnableBluetooth());
-            Assert.True(answer.Wait(5000));
-            return answer.Result;
-        }
-
-        private class EnablingActivity : BleEnablingActivity
-        {
-        }
-
-        /// <summary>Answers the system's "turn Bluetooth on?" request as the user would.</summary>
-        private class EnableAnswer : IAppHost
-        {
-            public bool Agrees { get; set; }
-
-            public List<string> Requests { get; } = new List<string>();
-
-            public void StartActivity(Activity from, Intent intent, int requestCode)
-            {
-                this.Requests.Add(intent.Action);
-                BluetoothSimulation.Enabled = this.Agrees;
-                Looper.MainLooper.Post(() => from.PerformActivityResult(requestCode, this.Agrees ? Result.Ok : Result.Canceled, null));
-            }
-
-            public void Finish(Activity activity)
-            {
-            }
-
-            public void StartService(Intent service)
-            {
-            }
-
-            public bool BindService(Intent service, IServiceConnection connection, Bind flags) => false;
-
-            public void UnbindService(IServiceConnection connection)
-            {
-            }
-
-            public bool StopService(Intent service) => false;
+            var screen = host.Screen();
+            Assert.Contains("bluetooth off", screen);
+            Assert.Contains("activity SplashActivity", screen);
+            Assert.True(TestPlatform.Until(() => (screen = host.Run("wait 0.2")).Contains("fragment DeviceListFragment"), 15000));
+            Assert.Contains("bluetooth off", screen);
         }
     }
 }
