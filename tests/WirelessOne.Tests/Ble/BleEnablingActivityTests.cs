@@ -1,10 +1,12 @@
+using System;
+using Android.Bluetooth;
 using AndroidHost;
 using SimulatedDevices;
 using Xunit;
 
 namespace WirelessOne.Tests.Ble
 {
-    public class BleEnablingActivityTests
+    public class BleEnablingActivityTests : IDisposable
     {
         [Fact]
         public void SplashGoesOnToTheDeviceListWhenTheUserDeclinesToTurnBluetoothOn()
@@ -18,5 +20,8 @@ namespace WirelessOne.Tests.Ble
             Assert.True(TestPlatform.Until(() => (screen = host.Run("wait 0.2")).Contains("fragment DeviceListFragment"), 15000));
             Assert.Contains("bluetooth off", screen);
         }
+
+        /// <summary>The adapter back on for the other tests.</summary>
+        public void Dispose() => BluetoothSimulation.Enabled = true;
     }
 }
