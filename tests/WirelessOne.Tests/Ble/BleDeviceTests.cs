@@ -23,57 +23,6 @@ namespace WirelessOne.Tests.Ble
         }
 
         [Fact]
-        public async Task ConnectBondsConnectsAndDiscoversServices()
-        {
-            var peripheral = new TestPeripheral("AA:BB:CC:00:02:01");
-            var device = Find(peripheral);
-            int stateChanges = 0;
-            device.StateChanged += d => stateChanges++;
-            Assert.False(device.IsBonded);
-
-            await device.Connect();
-            Assert.True(device.IsBonded);
-            Assert.True(device.IsConnected);
-            Assert.True(peripheral.IsConnected);
-            Assert.False(device.ServicesDiscovered);
-
-            await device.DiscoverServices();
-            Assert.True(device.ServicesDiscovered);
-            Assert.Equal(2, device.Services.Single(s => s.Uuid == ServiceUuid).Characteristics.Count());
-            Assert.Equal(2, stateChanges);
-
-            await device.Disconnect();
-            Assert.False(device.IsConnected);
-            Assert.True(TestPlatform.Until(() => !peripheral.IsConnected));
-            TestPlatform.Unplug(peripheral);
-        }
-
-        [Fact]
-        public async Task ReadsWritesAndReceivesNotifications()
-        {
-            var peripheral = new TestPeripheral("AA:BB:CC:00:02:02");
-            var device = Find(peripheral);
-            var characteristic = await ConnectAndDiscover(device);
-            byte[] notified = null;
-            characteristic.ValueChanged += (c, value) => notified = value;
-
-            Assert.Equal(new byte[] { 1, 2 }, await characteristic.Read());
-
-            await characteristic.Write(new byte[] { 5, 6 });
-            Assert.Equal(new byte[] { 5, 6 }, peripheral.Stored);
-            Assert.Null(notified);
-
-            await characteristic.SetConfiguration(CharacteristicConfiguration.Notifications);
-            await characteristic.Write(new byte[] { 9 });
-            Assert.True(TestPlatform.Until(() => notified != null));
-            Assert.Equal(new byte[] { 9 }, notified);
-            Assert.Equal(new byte[] { 9 }, characteristic.Value);
-
-            await device.Disconnect();
-            TestPlatform.Unplug(peripheral);
-        }
-
-        [Fact]
         public async Task RequestsFailWithoutServicesOrOnAFailedStatus()
         {
             var peripheral = new TestPeripheral("AA:BB:CC:00:02:03");

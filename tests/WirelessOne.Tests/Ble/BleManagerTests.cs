@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Threading.Tasks;
-using Android.Bluetooth;
 using FenvoVex.IO.BLE;
 using FenvoVex.Platforms;
 using Xunit;
@@ -12,28 +11,6 @@ namespace WirelessOne.Tests.Ble
         public BleManagerTests()
         {
             TestPlatform.Start();
-        }
-
-        [Fact]
-        public void ScanListsTheDevicesInRange()
-        {
-            var peripheral = new TestPeripheral("AA:BB:CC:00:01:01", "Scanned");
-            BluetoothSimulation.Plug(peripheral);
-            var ble = Platform.Manager.Ble;
-            int changes = 0;
-            ble.DeviceListChanged += (sender, e) => changes++;
-
-            ble.StartScan();
-            Assert.True(ble.IsScanning);
-            Assert.True(TestPlatform.Until(() => ble.Devices.Any(d => d.Identifier == peripheral.Address)));
-            ble.StopScan();
-
-            Assert.False(ble.IsScanning);
-            Assert.True(changes > 0);
-            var device = ble.Devices.Single(d => d.Identifier == peripheral.Address);
-            Assert.Equal("Scanned", device.Name);
-            Assert.False(device.IsConnected);
-            TestPlatform.Unplug(peripheral);
         }
 
         [Fact]

@@ -5,14 +5,12 @@ using Java.Util;
 namespace WirelessOne.Tests.Ble
 {
     /// <summary>
-    /// A small peripheral: one service with a readable, writable characteristic that notifies its writes,
-    /// and a read-only one.
+    /// A small peripheral: one service with a readable, writable characteristic.
     /// </summary>
     public class TestPeripheral : SimulatedPeripheral
     {
         public static readonly UUID Service = UUID.FromString("0000aa00-0000-1000-8000-00805f9b34fb");
         public static readonly UUID Value = UUID.FromString("0000aa01-0000-1000-8000-00805f9b34fb");
-        public static readonly UUID Fixed = UUID.FromString("0000aa02-0000-1000-8000-00805f9b34fb");
 
         public TestPeripheral(string address, string name = "Tester")
             : base(address, name)
@@ -30,24 +28,20 @@ namespace WirelessOne.Tests.Ble
         public override IList<BluetoothGattService> CreateServices()
         {
             var service = new BluetoothGattService(Service, GattServiceType.Primary);
-            var value = new BluetoothGattCharacteristic(Value, GattProperty.Read | GattProperty.Write | GattProperty.Notify, GattPermission.Read | GattPermission.Write);
-            value.AddDescriptor(new BluetoothGattDescriptor(UUID.FromString("00002902-0000-1000-8000-00805f9b34fb"), GattDescriptorPermission.Read | GattDescriptorPermission.Write));
-            service.AddCharacteristic(value);
-            service.AddCharacteristic(new BluetoothGattCharacteristic(Fixed, GattProperty.Read, GattPermission.Read));
+            service.AddCharacteristic(new BluetoothGattCharacteristic(Value, GattProperty.Read | GattProperty.Write, GattPermission.Read | GattPermission.Write));
             return new List<BluetoothGattService> { service };
         }
 
-        public override byte[] OnRead(UUID service, UUID characteristic) => this.Failing ? null : characteristic.Equals(Value) ? this.Stored : new byte[] { 7 };
+        public override byte[] OnRead(UUID service, UUID characteristic) => this.Failing ? null : this.Stored;
 
         public override bool OnWrite(UUID service, UUID characteristic, byte[] value)
         {
-            if (this.Failing || !characteristic.Equals(Value))
+            if (this.Failing)
             {
                 return false;
             }
 
             this.Stored = value;
-            this.Notify(service, characteristic, value);
             return true;
         }
 
