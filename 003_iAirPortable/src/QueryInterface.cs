@@ -22,11 +22,6 @@ namespace iAirPortable
         public async Task<byte[]> RequestValue(byte id, int timeoutMs)
         {
             var characteristic = QueryCharacteristic;
-            if (characteristic == null)
-            {
-                throw new InvalidOperationException($"{nameof(QueryCharacteristic)} is null.");
-            }
-
             await requestMutex.WaitAsync();
             var reply = new TaskCompletionSource<byte[]>();
             Action<IBleCharacteristic, byte[]> onValue = (c, value) =>

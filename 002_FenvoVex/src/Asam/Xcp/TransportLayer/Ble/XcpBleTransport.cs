@@ -19,7 +19,6 @@ namespace FenvoVex.Asam.Xcp.TransportLayer.Ble
 
         public XcpBleTransport(IBleCharacteristic characteristic)
         {
-            if (characteristic == null) throw new ArgumentNullException(nameof(characteristic));
             this.characteristic = characteristic;
         }
 
