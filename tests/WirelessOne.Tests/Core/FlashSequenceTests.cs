@@ -7,16 +7,21 @@ using FenvoVex.Asam.Xcp.ProtocolLayer;
 using FenvoVex.Data;
 using FenvoVex.Packages;
 using FenvoVex.Protocols.FlashSequences;
+using SimulatedDevices;
 using Xunit;
 
 namespace WirelessOne.Tests.Core
 {
     public class FlashSequenceTests
     {
+        private readonly SimulatedMemory flash = new SimulatedMemory().Add(0, 0x10000, 0);
+
+        /// <summary>The image's segments carry the CRC-32 that the slave builds.</summary>
         private static Controller ControllerImage(byte[] data)
         {
             var controller = new Controller();
             controller.Images.Add(new Image(new Memory(0x2300, data), 0x400, new SumChecksum(), null));
+            controller.Images[0].Segments.ForEach(segment => segment.Checksum = XcpSlave.Crc32(segment.Data));
             return controller;
         }
 
@@ -25,7 +30,7 @@ namespace WirelessOne.Tests.Core
         [InlineData(true)]
         public async Task Flash_sequence_programs_every_segment_then_resets(bool withInterlock)
         {
-            var ecu = new TestEcu();
+            var ecu = new XcpSlaveLink(new XcpSlave(flash));
             var client = await ecu.Connect();
             var data = Enumerable.Range(0, 0x300).Select(i => (byte)(i ^ 0x5A)).ToArray();
             var interlock = withInterlock ? new Memory(0x8000, new byte[] { 1, 2, 3, 4 }) : null;
@@ -35,19 +40,19 @@ namespace WirelessOne.Tests.Core
 
             await sequence.Run();
 
-            Assert.Equal(data, ecu.Flash.Skip(0x2300).Take(0x300));
-            Assert.Equal(0xFF, ecu.Flash[0x2000]);
+            Assert.Equal(data, flash.Read(0x2300, 0x300));
+            Assert.Equal(0xFF, flash.Read(0x2000, 1)[0]);
             Assert.Equal(100, progress.Last());
             Assert.Equal(0xCF, ecu.Commands.Last());
             Assert.Equal(ProtocolState.Disconnected, client.State);
             Assert.Equal(withInterlock, ecu.Commands.Contains(0xCC));
-            Assert.Equal(withInterlock ? new byte[] { 1, 2, 3, 4 } : new byte[4], ecu.Flash.Skip(0x8000).Take(4));
+            Assert.Equal(withInterlock ? new byte[] { 1, 2, 3, 4 } : new byte[4], flash.Read(0x8000, 4));
         }
 
         [Fact]
         public async Task Flash_sequence_stops_and_disconnects_when_a_checksum_differs()
         {
-            var ecu = new TestEcu();
+            var ecu = new XcpSlaveLink(new XcpSlave(flash));
             var client = await ecu.Connect();
             var controller = ControllerImage(new byte[0x100]);
             controller.Images[0].Segments[0].Checksum += 1;

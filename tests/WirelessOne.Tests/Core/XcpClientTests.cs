@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -6,6 +7,7 @@ using FenvoVex.Asam.Xcp.ProtocolLayer;
 using FenvoVex.Asam.Xcp.ProtocolLayer.Commands;
 using FenvoVex.Data;
 using FenvoVex.IO.Signals.Memory;
+using SimulatedDevices;
 using Xunit;
 using ByteOrder = FenvoVex.BinaryData.ByteOrder;
 
@@ -13,12 +15,14 @@ namespace WirelessOne.Tests.Core
 {
     public class XcpClientTests
     {
+        private readonly SimulatedMemory flash = new SimulatedMemory().Add(0, 0x10000, 0);
+
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
         public async Task Client_downloads_and_uploads_in_the_byte_order_the_ecu_reports(bool bigEndian)
         {
-            var ecu = new TestEcu(bigEndian);
+            var ecu = new XcpSlaveLink(new XcpSlave(flash) { BigEndian = bigEndian });
             var client = await ecu.Connect();
             Assert.Equal(ProtocolState.Connected, client.State);
             Assert.Equal(bigEndian ? ByteOrder.BigEndian : ByteOrder.LittleEndian, client.ByteOrder.Order);
@@ -26,8 +30,8 @@ namespace WirelessOne.Tests.Core
             var data = Enumerable.Range(1, 30).Select(i => (byte)i).ToArray();
             await client.Download(0, 0x100, data, 0, 30);
             await client.Download(0, 0x200, data, 0, 10);
-            Assert.Equal(data, ecu.Flash.Skip(0x100).Take(30));
-            Assert.Equal(data.Take(10), ecu.Flash.Skip(0x200).Take(10));
+            Assert.Equal(data, flash.Read(0x100, 30));
+            Assert.Equal(data.Take(10), flash.Read(0x200, 10));
             Assert.Contains((byte)0xED, ecu.Commands);
             Assert.Contains((byte)0xF0, ecu.Commands);
 
@@ -42,7 +46,7 @@ namespace WirelessOne.Tests.Core
         [Fact]
         public async Task A_signal_downloads_in_the_byte_order_the_ecu_reports()
         {
-            var ecu = new TestEcu(bigEndian: true);
+            var ecu = new XcpSlaveLink(new XcpSlave(flash) { BigEndian = true });
             var memory = new Memory(0x40, new byte[] { 0x12, 0x34, 0x56, 0x78 });
             var client = await ecu.Connect(new MemoryMap { [0] = memory });
             var signal = new MemoryMappedUInteger { Address = 0x40, Size = 4 };
@@ -51,13 +55,13 @@ namespace WirelessOne.Tests.Core
             await client.Download(signal);
 
             Assert.Equal(0x12345678, signal.Value);
-            Assert.Equal(new byte[] { 0x12, 0x34, 0x56, 0x78 }, ecu.Flash.Skip(0x40).Take(4));
+            Assert.Equal(new byte[] { 0x12, 0x34, 0x56, 0x78 }, flash.Read(0x40, 4));
         }
 
         [Fact]
         public async Task Client_programs_flash_in_blocks_and_builds_its_checksum()
         {
-            var ecu = new TestEcu();
+            var ecu = new XcpSlaveLink(new XcpSlave(flash) { MaximumBlockSizeProgram = 2 });
             var client = await ecu.Connect();
             var data = Enumerable.Range(0, 100).Select(i => (byte)(i * 7)).ToArray();
             var progress = new List<int>();
@@ -66,19 +70,17 @@ namespace WirelessOne.Tests.Core
             await client.ProgramClear(0, 0x1000, 0x400);
             await client.Program(0, 0x1000, data, 0, data.Length, progress.Add, CancellationToken.None);
 
-            Assert.Equal(data, ecu.Flash.Skip(0x1000).Take(100));
-            Assert.Equal(0xFF, ecu.Flash[0x1000 + 100]);
+            Assert.Equal(data, flash.Read(0x1000, 100));
+            Assert.Equal(0xFF, flash.Read(0x1000 + 100, 1)[0]);
             Assert.Equal(new[] { 36, 72, 100 }, progress);
-            Assert.Equal(new SumChecksum().Calculate(data), await client.BuildChecksum(0, 0x1000, 100));
+            Assert.Equal(XcpSlave.Crc32(data), await client.BuildChecksum(0, 0x1000, 100));
         }
 
         [Fact]
         public async Task An_error_response_ends_the_session_and_carries_its_code()
         {
-            var ecu = new TestEcu();
-            var client = await ecu.Connect();
+            var client = await new XcpSlaveLink(new XcpSlave(flash, key => ~key)).Connect();
             var seed = await client.GetSeed(Resource.PGM);
-            await client.Unlock(~seed);
 
             var error = await Assert.ThrowsAsync<ErrorResponseException>(() => client.Unlock(seed));
             Assert.Equal(0x25, error.ErrorCode);
@@ -88,7 +90,8 @@ namespace WirelessOne.Tests.Core
         [Fact]
         public async Task Daq_list_is_set_up_in_the_ecu_and_its_packets_update_the_signals()
         {
-            var ecu = new TestEcu();
+            var slave = new XcpSlave(flash);
+            var ecu = new XcpSlaveLink(slave);
             var memory = new SparseMemory();
             var map = new MemoryMap { [0] = memory };
             var signals = new MemoryMapped[]
@@ -103,11 +106,14 @@ namespace WirelessOne.Tests.Core
             var client = await ecu.Connect(map);
             client.DaqPacketReceived += (sender, e) => list.ProcessDaqPacket(e.Packet, client.MemoryMap);
 
-            await list.Start(client, 0);
-            ecu.Notify(new byte[] { TestEcu.FirstPid + 1 }.Concat(ecu.Encode(0x3FC00000)).ToArray());
-            ecu.Notify(new byte[] { TestEcu.FirstPid, 0xFE, 0xFF }.Concat(ecu.Encode(70000)).ToArray());
+            flash.Write(0x10, new byte[] { 0xFE, 0xFF }, 0, 2);
+            flash.Write(0x20, BitConverter.GetBytes(70000), 0, 4);
+            flash.Write(0x30, BitConverter.GetBytes(1.5f), 0, 4);
 
-            Assert.Equal(new[] { (0x10u, 2), (0x20u, 4), (0x30u, 4) }, ecu.DaqEntries);
+            await list.Start(client, 0);
+            foreach (var packet in slave.DaqPackets())
+                ecu.Notify(packet);
+
             Assert.Equal(-2, ((MemoryMappedInteger)signals[0]).Value);
             Assert.Equal(70000, ((MemoryMappedUInteger)signals[1]).Value);
             Assert.Equal(1.5, ((MemoryMappedFloat)signals[2]).Value);

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using FenvoVex.Asam.Xcp.ProtocolLayer.Commands;
 using FenvoVex.Data;
-using FenvoVex.IO.BLE;
 using FenvoVex.Packages;
 using iAirPortable;
 using SimulatedDevices;
@@ -22,14 +21,14 @@ namespace WirelessOne.Tests.Firmware
         private const uint Slope = 3666479889, Offset = 802743789;
 
         private readonly SimulatedMemory flash = new SimulatedMemory().Add(SimulatedController.McpVersionAddress, 0x1000).Add(SimulatedController.McpInterlockAddress, 0x400, 0);
-        private readonly BootloaderLink link;
+        private readonly XcpSlaveLink link;
         private readonly List<string> status = new List<string>();
         private readonly Controller mcp = FirmwareUpdateAssetManager.GetAssetPackage("WirelessONE Package.pkg", new FirmwareUpdateService()).Controllers[1u];
         private readonly Memory interlock = FirmwareUpdateAssetManager.ReadAssetInterlockFile("KEA128 Interlock.hex", new FirmwareUpdateService());
 
         public XcpInterfaceTests()
         {
-            this.link = new BootloaderLink(new XcpSlave(this.flash, seed => unchecked(seed * Slope + Offset)));
+            this.link = new XcpSlaveLink(new XcpSlave(this.flash, seed => unchecked(seed * Slope + Offset)));
         }
 
         private async Task Flash(uint slope)
@@ -72,43 +71,6 @@ namespace WirelessOne.Tests.Firmware
             Assert.Contains("Programming failed. Checksum Invalid.", this.status);
             Assert.Equal("Disconnected", this.status.Last());
             Assert.DoesNotContain(this.status, s => s.StartsWith("Segment successfully"));
-        }
-
-        /// <summary>The bootloader data characteristic: each write goes to the slave, its reply comes back as a notification unless lost.</summary>
-        private class BootloaderLink : IBleCharacteristic
-        {
-            private readonly XcpSlave slave;
-
-            public BootloaderLink(XcpSlave slave)
-            {
-                this.slave = slave;
-            }
-
-            public event Action<IBleCharacteristic, byte[]> ValueChanged;
-
-            public Func<byte[], bool> Lose { get; set; } = command => false;
-
-            public CharacteristicProperties Properties => CharacteristicProperties.Write | CharacteristicProperties.Notify;
-
-            public Guid Uuid => Guid.Empty;
-
-            public byte[] Value { get; private set; }
-
-            public Task SetConfiguration(CharacteristicConfiguration configuration) => Task.CompletedTask;
-
-            public Task<byte[]> Read() => Task.FromResult(this.Value);
-
-            public Task Write(byte[] value, bool response = true)
-            {
-                var reply = this.slave.Answer(value);
-                if (reply != null && !this.Lose(value))
-                {
-                    this.Value = reply;
-                    this.ValueChanged?.Invoke(this, reply);
-                }
-
-                return Task.CompletedTask;
-            }
         }
     }
 }
