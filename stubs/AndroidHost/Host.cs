@@ -1,8 +1,8 @@
 // Host stand-in (not Android): does Android's part for the WirelessONE app and no more. It creates the
 // [Application] and starts the MainLauncher activity, drives the activity lifecycle, answers the request to
 // enable Bluetooth with Result.Ok (or, with --decline-bluetooth, as a user who declines), runs services in
-// process, logs intents that leave the app and plugs in the
-// simulated controller. Typed touches act on what shows; Screen prints it.
+// process, logs intents that leave the app and plugs in the simulated controller. Typed touches act on what
+// shows; Screen prints it.
 namespace AndroidHost
 {
     using System;
