@@ -46,8 +46,8 @@ namespace iAirPortable
             }
             finally
             {
-                characteristic.ValueChanged -= onValue;
                 requestMutex.Release();
+                characteristic.ValueChanged -= onValue;
             }
         }
     }
