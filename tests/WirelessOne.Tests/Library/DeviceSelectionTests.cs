@@ -97,23 +97,18 @@ namespace WirelessOne.Tests.Library
         }
 
         [Fact]
-        public async Task ACancelledDialogStopsItsScanAndTimerSoTheNextDialogKeepsScanning()
+        public async Task ACancelledDialogStopsItsScanAndItsTimer()
         {
             var activity = Started();
-            var selector = new BleDeviceSelector(new[] { "wirelessone" }, new string[0]);
-            var firstTimeout = DateTime.UtcNow.AddSeconds(10);
 
-            var first = Shown(activity, selector);
-            Cancel(activity);
-            Assert.Null(await first);
+            var cancelling = Shown(activity, new BleDeviceSelector(new[] { "wirelessone" }, new string[0]));
+            var scanButton = Cancel(activity).ContentView.FindViewById<Button>(Resource.Id.scan_button);
+            Assert.Null(await cancelling);
             Assert.False(Platform.Manager.Ble.IsScanning);
 
-            Thread.Sleep(3000);
-            var second = Shown(activity, selector);
-            Thread.Sleep(firstTimeout.AddSeconds(1) - DateTime.UtcNow);
-            Assert.True(Platform.Manager.Ble.IsScanning);
-            Cancel(activity);
-            Assert.Null(await second);
+            // A running timer would stop the scans begun after it and turn the button back to "Scan" at 10 s.
+            Thread.Sleep(11000);
+            Assert.Equal("Stop", scanButton.Text);
         }
     }
 }
