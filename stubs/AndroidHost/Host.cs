@@ -517,7 +517,7 @@ namespace AndroidHost
         /// <summary>The views shown under a root (a closed drawer's menu is not shown).</summary>
         private IEnumerable<View> Views(View view)
         {
-            if (view == null || view.Visibility != ViewStates.Visible || (view is NavigationView && !((DrawerLayout)view.Parent).DrawerOpen))
+            if (Hidden(view))
             {
                 yield break;
             }
@@ -532,6 +532,9 @@ namespace AndroidHost
             }
         }
 
+        /// <summary>Not shown: no view, not visible, or a closed drawer's menu.</summary>
+        private static bool Hidden(View view) => view == null || view.Visibility != ViewStates.Visible || (view is NavigationView && !((DrawerLayout)view.Parent).DrawerOpen);
+
         private IEnumerable<Android.Support.V4.App.Fragment> Fragments() =>
             (this.Top as Android.Support.V4.App.FragmentActivity)?.SupportFragmentManager.Fragments.SelectMany(Family) ?? new Android.Support.V4.App.Fragment[0];
 
@@ -541,7 +544,7 @@ namespace AndroidHost
         /// <summary>One line a view shown with an id or a text: type, id name, text, [disabled]; list rows numbered.</summary>
         private void Print(StringBuilder screen, View view, int depth, string row = null)
         {
-            if (view == null || view.Visibility != ViewStates.Visible || (view is NavigationView && !((DrawerLayout)view.Parent).DrawerOpen))
+            if (Hidden(view))
             {
                 return;
             }

@@ -77,15 +77,8 @@ namespace SimulatedDevices
                 preset = U16(memory.Read(Preset1Address, 2));
             }
 
-            if (setpoint != this.SetpointKpa)
-            {
-                this.Change(SetpointUuid, () => this.SetpointKpa = setpoint, this.SetpointValue);
-            }
-
-            if (preset != this.presetKpa[0])
-            {
-                this.Change(PresetValueUuids[0], () => this.presetKpa[0] = preset, () => U16(this.presetKpa[0]));
-            }
+            this.Change(SetpointUuid, () => this.SetpointKpa = setpoint, this.SetpointValue);
+            this.Change(PresetValueUuids[0], () => this.presetKpa[0] = preset, () => U16(this.presetKpa[0]));
 
             return reply;
         }

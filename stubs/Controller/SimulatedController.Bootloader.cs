@@ -60,13 +60,18 @@ namespace SimulatedDevices
                 return true;
             }
 
-            var reply = characteristic.Equals(BootloaderDataUuid) ? (this.Mode != 0 ? this.bootloader.Answer(value) : this.ApplicationAnswer(value)) : null;
+            if (!characteristic.Equals(BootloaderDataUuid))
+            {
+                return false;
+            }
+
+            var reply = this.Mode != 0 ? this.bootloader.Answer(value) : this.ApplicationAnswer(value);
             if (reply != null)
             {
                 this.Notify(BootloaderServiceUuid, BootloaderDataUuid, reply);
             }
 
-            return characteristic.Equals(BootloaderDataUuid);
+            return true;
         }
 
         private void Boot(SimulatedMemory flash, Func<uint, uint> key, Action reset)

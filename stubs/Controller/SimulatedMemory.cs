@@ -15,13 +15,9 @@ namespace SimulatedDevices
         /// <summary>Adds a region of <paramref name="size"/> bytes at <paramref name="address"/>, filled with <paramref name="fill"/> (erased flash reads 0xFF).</summary>
         public SimulatedMemory Add(uint address, int size, byte fill = 0xFF)
         {
-            var bytes = new byte[size];
-            this.regions.Add(new KeyValuePair<uint, byte[]>(address, bytes));
-            this.Fill(address, size, fill);
+            this.regions.Add(new KeyValuePair<uint, byte[]>(address, Enumerable.Repeat(fill, size).ToArray()));
             return this;
         }
-
-        public bool Contains(uint address, int size) => this.regions.Any(r => Inside(r, address, size));
 
         public byte[] Read(uint address, int size)
         {
