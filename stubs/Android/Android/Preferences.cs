@@ -59,13 +59,18 @@ namespace Android.Support.V7.Preferences
         /// <summary>Stand-in hook: the value shown (the stored one, else the default).</summary>
         public virtual string Value
         {
-            get => SharedPreferences.Default.Get(this.Key)?.ToString().ToLowerInvariant() == "true" ? "true" : SharedPreferences.Default.Get(this.Key)?.ToString() ?? this.defaultValue?.ToString();
+            get
+            {
+                var stored = SharedPreferences.Default.Get(this.Key)?.ToString();
+                return stored?.ToLowerInvariant() == "true" ? "true" : stored ?? this.defaultValue?.ToString();
+            }
+
             set => SharedPreferences.Default.Edit().PutString(this.Key, value).Commit();
         }
 
         public void SetDefaultValue(Java.Lang.Object value) => this.defaultValue = value;
 
-        /// <summary>Stand-in hook: the user chooses a value, on the UI thread; the listeners may refuse it.</summary>
+        /// <summary>Stand-in hook: the user chooses a value, on the UI thread.</summary>
         public void Choose(string value) => Looper.MainLooper.Send(() =>
         {
             if (!this.Enabled)
@@ -73,12 +78,8 @@ namespace Android.Support.V7.Preferences
                 return;
             }
 
-            var args = new PreferenceChangeEventArgs(this, this.Wrap(value));
-            this.PreferenceChange?.Invoke(this, args);
-            if (args.Handled)
-            {
-                this.Store(value);
-            }
+            this.PreferenceChange?.Invoke(this, new PreferenceChangeEventArgs(this, this.Wrap(value)));
+            this.Store(value);
         });
 
         protected virtual Java.Lang.Object Wrap(string value) => new Java.Lang.String(value);
@@ -96,8 +97,6 @@ namespace Android.Support.V7.Preferences
             public Preference Preference { get; }
 
             public Java.Lang.Object NewValue { get; }
-
-            public bool Handled { get; set; } = true;
         }
     }
 

@@ -46,8 +46,7 @@ namespace Android.Content.Res
         /// <summary>The id of a named resource ("id", "x"); -1 if none.</summary>
         public static int GetId(string type, string name)
         {
-            var found = Names().Where(n => n.Value.Type == type && n.Value.Name == name).Select(n => n.Key);
-            return found.Any() ? found.First() : -1;
+            return Names().Where(n => n.Value.Type == type && n.Value.Name == name).Select(n => n.Key).DefaultIfEmpty(-1).First();
         }
 
         private static Dictionary<int, (string Type, string Name)> Names()

@@ -345,7 +345,7 @@ namespace Android.Support.V4.App
             if (list != null)
             {
                 list.Adapter = this.listAdapter;
-                list.ItemClicked = (l, v, position) => this.OnListItemClick(l, v, position, position);
+                list.ItemClick += (sender, e) => this.OnListItemClick(list, e.View, e.Position, e.Id);
             }
         }
     }
@@ -496,24 +496,6 @@ namespace Android.Support.V7.App
                 : base(context)
             {
             }
-
-            public new Builder SetTitle(string title) => (Builder)base.SetTitle(title);
-
-            public new Builder SetMessage(string message) => (Builder)base.SetMessage(message);
-
-            public new Builder SetView(Android.Views.View view) => (Builder)base.SetView(view);
-
-            public new Builder SetCancelable(bool cancelable) => (Builder)base.SetCancelable(cancelable);
-
-            public new Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => (Builder)base.SetPositiveButton(text, handler);
-
-            public new Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => (Builder)base.SetPositiveButton(textId, handler);
-
-            public new Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => (Builder)base.SetNegativeButton(text, handler);
-
-            public new Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => (Builder)base.SetNegativeButton(textId, handler);
-
-            public new Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) => (Builder)base.SetNeutralButton(text, handler);
 
             public new AlertDialog Create() => this.Build(new AlertDialog(this.Context));
         }

@@ -119,11 +119,6 @@ namespace Android.Views
             this.enabled = a?.Get("enabled") != "false";
         }
 
-        public View(Context context, IAttributeSet attrs, int defStyleAttr)
-            : this(context, attrs)
-        {
-        }
-
         public event EventHandler Click;
 
         public event EventHandler<LongClickEventArgs> LongClick;
@@ -303,11 +298,6 @@ namespace Android.Views
         }
 
         public ViewGroup(Context context, IAttributeSet attrs)
-            : base(context, attrs)
-        {
-        }
-
-        public ViewGroup(Context context, IAttributeSet attrs, int defStyleAttr)
             : base(context, attrs)
         {
         }

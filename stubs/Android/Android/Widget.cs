@@ -36,11 +36,6 @@ namespace Android.Widget
             this.Hint = (attrs as AttributeSet)?.Text("hint");
         }
 
-        public TextView(Context context, IAttributeSet attrs, int defStyleAttr)
-            : this(context, attrs)
-        {
-        }
-
         public event EventHandler<TextChangedEventArgs> TextChanged;
 
         public event EventHandler<EditorActionEventArgs> EditorAction;
@@ -172,17 +167,6 @@ namespace Android.Widget
         }
     }
 
-    public class CheckBox : Button
-    {
-        public CheckBox(Context context, IAttributeSet attrs)
-            : base(context, attrs)
-        {
-            this.Checked = (attrs as AttributeSet)?.Get("checked") == "true";
-        }
-
-        public bool Checked { get; set; }
-    }
-
     public class ImageView : View
     {
         public ImageView(Context context, IAttributeSet attrs)
@@ -235,22 +219,6 @@ namespace Android.Widget
     public class FrameLayout : ViewGroup
     {
         public FrameLayout(Context context, IAttributeSet attrs)
-            : base(context, attrs)
-        {
-        }
-    }
-
-    public class RelativeLayout : ViewGroup
-    {
-        public RelativeLayout(Context context, IAttributeSet attrs)
-            : base(context, attrs)
-        {
-        }
-    }
-
-    public class ScrollView : FrameLayout
-    {
-        public ScrollView(Context context, IAttributeSet attrs)
             : base(context, attrs)
         {
         }
@@ -359,10 +327,7 @@ namespace Android.Widget
         {
             var row = position < this.rows.Count ? this.rows[position] : null;
             this.ItemClick?.Invoke(this, new ItemClickEventArgs(this, row, position, this.adapter?.GetItemId(position) ?? position));
-            this.ItemClicked?.Invoke(this, row, position);
         });
-
-        internal Action<ListView, View, int> ItemClicked { get; set; }
 
         private void Changed() => Looper.MainLooper.Post(this.Rebuild);
 
