@@ -10,8 +10,10 @@ using Android.Content.Res;
 using Android.OS;
 using Android.Runtime;
 using Android.Support.V4.App;
+using AndroidHost;
 using FenvoVex.IO.BLE;
 using FenvoVex.Platforms;
+using Xunit;
 
 namespace WirelessOne.Tests
 {
@@ -94,5 +96,29 @@ namespace WirelessOne.Tests
 
             return true;
         }
+
+        /// <summary>Taps the device list's row of the named controller in the host.</summary>
+        public static string TapRow(Host host, string name)
+        {
+            var screen = Until(host, $"deviceName \"{name}\"");
+            var row = screen.Substring(0, screen.IndexOf($"deviceName \"{name}\""));
+            row = row.Substring(row.LastIndexOf('#') + 1);
+            return host.Run("item deviceListView " + row.Substring(0, row.IndexOf(' ')));
+        }
+
+        /// <summary>Lets time pass in the host until its screen shows the text, and returns that screen.</summary>
+        public static string Until(Host host, string text, int seconds = 15)
+        {
+            var screen = host.Screen();
+            for (var end = DateTime.UtcNow.AddSeconds(seconds); !screen.Contains(text) && DateTime.UtcNow < end;)
+            {
+                screen = host.Run("wait 0.2");
+            }
+
+            Shows(text, screen);
+            return screen;
+        }
+
+        public static void Shows(string text, string screen) => Assert.True(screen.Contains(text), $"Not on the screen: {text}\n{screen}");
     }
 }

@@ -9,6 +9,7 @@ using WirelessOneDroid;
 using WirelessOneDroid.Fragments;
 using WirelessOnePortable;
 using Xunit;
+using static WirelessOne.Tests.TestPlatform;
 
 namespace WirelessOne.Tests.App
 {
@@ -61,11 +62,11 @@ namespace WirelessOne.Tests.App
             using var host = Start(controller);
             Until(host, "Tap to connect");
 
-            Shows("dialog \"Enable Pairing\"", TapRow(host));
+            Shows("dialog \"Enable Pairing\"", TapRow(host, Name));
             host.Run("dialog positive");
             Until(host, "reportStatus \"Connected to WirelessONE");
             Shows("deviceStatus \"Connected\"", host.Run("hold toolbar"));
-            TapRow(host);
+            TapRow(host, Name);
             Until(host, "Tap to connect");
             Assert.False(controller.IsConnected);
         }
@@ -203,7 +204,7 @@ namespace WirelessOne.Tests.App
             using var host = Start(controller);
             Until(host, "Tap to connect");
 
-            TapRow(host);
+            TapRow(host, Name);
             host.Run("dialog positive");
             Until(host, "dialog \"\" \"Connecting...\"");
             Assert.DoesNotContain("Connecting...", host.Run("back"));
@@ -218,7 +219,8 @@ namespace WirelessOne.Tests.App
             using var host = Connected(controller);
 
             Shows("pressureValue \"1\"", host.Run("tap upButton"));
-            Shows("pressureValue \"3\"", host.Run("hold upButton"));
+            host.Run("hold upButton");
+            Until(host, "pressureValue \"3\"");
             Shows("pressureValue \"2\"", host.Run("tap downButton"));
             Assert.True(Wait(() => controller.SetpointKpa == 14));
             Shows("pressureValue \"15\"", host.Run("type pressureValue 150"));
@@ -307,35 +309,11 @@ namespace WirelessOne.Tests.App
             var host = Start(controller);
             Until(host, "Tap to connect");
             beforeConnecting?.Invoke((MainActivity)host.Activity);
-            TapRow(host);
+            TapRow(host, Name);
             host.Run("dialog positive");
             Until(host, "reportStatus \"Connected to WirelessONE");
             return host;
         }
-
-        /// <summary>Taps the device list's row of the test's controller.</summary>
-        private static string TapRow(Host host)
-        {
-            var screen = Until(host, $"deviceName \"{Name}\"");
-            var row = screen.Substring(0, screen.IndexOf($"deviceName \"{Name}\""));
-            row = row.Substring(row.LastIndexOf('#') + 1);
-            return host.Run("item deviceListView " + row.Substring(0, row.IndexOf(' ')));
-        }
-
-        /// <summary>Lets time pass until the screen shows the text, and returns that screen.</summary>
-        private static string Until(Host host, string text, int seconds = 15)
-        {
-            var screen = host.Screen();
-            for (var end = DateTime.UtcNow.AddSeconds(seconds); !screen.Contains(text) && DateTime.UtcNow < end;)
-            {
-                screen = host.Run("wait 0.2");
-            }
-
-            Shows(text, screen);
-            return screen;
-        }
-
-        private static void Shows(string text, string screen) => Assert.True(screen.Contains(text), $"Not on the screen: {text}\n{screen}");
 
         private static bool Wait(Func<bool> condition) => TestPlatform.Until(condition, 10000);
     }

@@ -12,8 +12,11 @@ namespace WirelessOne.Tests.Ble
         private static readonly Guid ServiceUuid = new Guid(TestPeripheral.Service.ToString());
         private static readonly Guid ValueUuid = new Guid(TestPeripheral.Value.ToString());
 
-        private static IBleDevice Find(TestPeripheral peripheral) =>
-            TestPlatform.Plug(peripheral) == null ? null : Platform.Manager.Ble.Devices.Single(d => d.Identifier == peripheral.Address);
+        private static IBleDevice Find(TestPeripheral peripheral)
+        {
+            TestPlatform.Plug(peripheral);
+            return Platform.Manager.Ble.Devices.Single(d => d.Identifier == peripheral.Address);
+        }
 
         private static async Task<IBleCharacteristic> ConnectAndDiscover(IBleDevice device)
         {

@@ -17,7 +17,7 @@ namespace WirelessOne.Tests.Ble
             var screen = host.Screen();
             Assert.Contains("bluetooth off", screen);
             Assert.Contains("activity SplashActivity", screen);
-            Assert.True(TestPlatform.Until(() => (screen = host.Run("wait 0.2")).Contains("fragment DeviceListFragment"), 15000));
+            screen = TestPlatform.Until(host, "fragment DeviceListFragment");
             Assert.Contains("bluetooth off", screen);
         }
 

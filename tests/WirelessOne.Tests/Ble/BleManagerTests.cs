@@ -8,11 +8,6 @@ namespace WirelessOne.Tests.Ble
 {
     public class BleManagerTests
     {
-        public BleManagerTests()
-        {
-            TestPlatform.Start();
-        }
-
         [Fact]
         public async Task BondedDevicesAreListedBeforeAnyScan()
         {

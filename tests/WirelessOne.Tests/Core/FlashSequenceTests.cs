@@ -57,9 +57,14 @@ namespace WirelessOne.Tests.Core
             var controller = ControllerImage(new byte[0x100]);
             controller.Images[0].Segments[0].Checksum += 1;
             var sequence = new XcpFlashSequence(client, controller, CancellationToken.None);
+            var status = new List<string>();
+            sequence.Output += (sender, message) => status.Add(message);
 
             await Assert.ThrowsAsync<Exception>(sequence.Run);
 
+            Assert.Contains("Programming failed. Checksum Invalid.", status);
+            Assert.Equal("Disconnected", status.Last());
+            Assert.DoesNotContain(status, s => s.StartsWith("Segment successfully"));
             Assert.Equal(0xFE, ecu.Commands.Last());
             Assert.DoesNotContain((byte)0xCF, ecu.Commands);
             Assert.Equal(ProtocolState.Disconnected, client.State);

@@ -1,5 +1,3 @@
-using System;
-using System.Diagnostics;
 using System.Threading.Tasks;
 using FenvoVex.Threading;
 using Xunit;
@@ -8,13 +6,6 @@ namespace WirelessOne.Tests.Core
 {
     public class UpdateLoopTests
     {
-        private static async Task WaitFor(Func<bool> condition)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!condition() && watch.ElapsedMilliseconds < 5000)
-                await Task.Delay(10);
-        }
-
         [Fact]
         public async Task Update_loop_runs_on_request_only_while_started()
         {
@@ -25,9 +16,9 @@ namespace WirelessOne.Tests.Core
             await Task.Delay(200);
             Assert.Equal(0, runs);
             loop.Start();
-            await WaitFor(() => runs == 1);
+            TestPlatform.Until(() => runs == 1);
             loop.RequestUpdate();
-            await WaitFor(() => runs == 2);
+            TestPlatform.Until(() => runs == 2);
             Assert.Equal(2, runs);
             loop.Stop();
             loop.RequestUpdate();

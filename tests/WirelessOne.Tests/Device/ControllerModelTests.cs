@@ -20,7 +20,6 @@ namespace WirelessOne.Tests.Device
     {
         public async Task InitializeAsync()
         {
-            TestPlatform.Start();
             Controller = new SimulatedController("AA:BB:CC:DD:EE:51");
             TestPlatform.Plug(Controller);
             Device = TestPlatform.OnUiThread(() => WirelessOneDevice.Instance);

@@ -10,6 +10,7 @@ using FenvoVex.Logging;
 using SimulatedDevices;
 using WirelessOneDroid.FirmwareUpdates;
 using Xunit;
+using static WirelessOne.Tests.TestPlatform;
 
 namespace WirelessOne.Tests.Firmware
 {
@@ -25,13 +26,11 @@ namespace WirelessOne.Tests.Firmware
             controller.QueryStrings[0xA1] = "1.3.0";
             TestPlatform.Start();
             var host = new Host(new[] { controller }, "--forget");
-            var list = Until(host, "deviceName \"WirelessONE Update\"", 15);
-            var row = list.Substring(0, list.IndexOf("deviceName \"WirelessONE Update\""));
-            host.Run("item deviceListView " + row.Substring(row.LastIndexOf('#') + 1).Split(' ')[0]);
+            TestPlatform.TapRow(host, "WirelessONE Update");
             host.Run("dialog positive");
             Until(host, "dialog \"Update Firmware\"", 30);
             host.Run("dialog positive");
-            Until(host, "updateStartButton \"Start\"\n", 15);
+            Until(host, "updateStartButton \"Start\"\n");
 
             host.Run("tap updateStartButton");
             var screens = new List<string>();
@@ -48,7 +47,7 @@ namespace WirelessOne.Tests.Firmware
             Assert.Equal(("1.4.0", "1.4.0", (byte)0), (controller.SoftwareRevision, controller.QueryStrings[0xA1], controller.Mode));
 
             host.Run("tap updateCancelButton1");
-            Until(host, "reportStatus \"Connected to WirelessONE Update\"", 15);
+            Until(host, "reportStatus \"Connected to WirelessONE Update\"");
             Assert.DoesNotContain("dialog", host.Run("wait 2"));
             host.Dispose();
         }
@@ -77,18 +76,6 @@ namespace WirelessOne.Tests.Firmware
             }
 
             Assert.IsAssignableFrom<IOException>(Assert.Single(logged));
-        }
-
-        private static string Until(Host host, string text, int seconds)
-        {
-            var screen = host.Screen();
-            for (var end = DateTime.UtcNow.AddSeconds(seconds); !screen.Contains(text) && DateTime.UtcNow < end;)
-            {
-                screen = host.Run("wait 0.2");
-            }
-
-            Assert.Contains(text, screen);
-            return screen;
         }
 
         private class Log : IOutputLogger

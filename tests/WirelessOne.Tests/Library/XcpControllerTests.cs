@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Android.OS;
 using FenvoVex.IO.BLE;
 using FenvoVex.IO.Signals;
 using iAirPortable;
@@ -18,6 +17,14 @@ namespace WirelessOne.Tests.Library
     /// </summary>
     public class XcpControllerTests
     {
+        /// <summary>An XcpController, made on the UI thread as the example makes it, following the device.</summary>
+        private static XcpController Follow(SimulatedController device)
+        {
+            var xcp = TestPlatform.OnUiThread(() => new XcpController(DeviceController.Instance, AirUuids.BootloaderDataUuid));
+            DeviceController.Instance.RequestedIdentifier = device.Address;
+            return xcp;
+        }
+
         private static void Disconnect(SimulatedController device, XcpController xcp)
         {
             DeviceController.Instance.RequestedIdentifier = null;
@@ -31,8 +38,7 @@ namespace WirelessOne.Tests.Library
         public void LoadsTheEmbeddedA2lSyncsSignalsWritesChangesAndReceivesDaqUpdates()
         {
             var device = TestPlatform.Plug(new SimulatedController("AA:BB:CC:00:08:21"));
-            var xcp = Looper.MainLooper.Send(() => new XcpController(DeviceController.Instance, AirUuids.BootloaderDataUuid));
-            DeviceController.Instance.RequestedIdentifier = device.Address;
+            var xcp = Follow(device);
 
             Assert.True(TestPlatform.Until(() => xcp.ControllerState == XcpController.State.Ready));
             var signals = xcp.Signals.Cast<IScalar<double>>().ToDictionary(s => s.Name);
@@ -51,8 +57,7 @@ namespace WirelessOne.Tests.Library
         public void KeepAliveGoesOutEveryFiveSecondsWhileDaqUpdatesTheSignals()
         {
             var device = TestPlatform.Plug(new StatusCountingController("AA:BB:CC:00:08:23") { RateKpaPerSecond = 20 });
-            var xcp = Looper.MainLooper.Send(() => new XcpController(DeviceController.Instance, AirUuids.BootloaderDataUuid));
-            DeviceController.Instance.RequestedIdentifier = device.Address;
+            var xcp = Follow(device);
             Assert.True(TestPlatform.Until(() => xcp.ControllerState == XcpController.State.Ready));
 
             xcp.Signals.Cast<IScalar<double>>().Single(s => s.Name == "Setpoint").Value = 300;
@@ -66,8 +71,7 @@ namespace WirelessOne.Tests.Library
         public async Task DeviceWithoutA2lReportsIt()
         {
             var device = TestPlatform.Plug(new SimulatedController("AA:BB:CC:00:08:22") { A2l = null });
-            var xcp = Looper.MainLooper.Send(() => new XcpController(DeviceController.Instance, AirUuids.BootloaderDataUuid));
-            DeviceController.Instance.RequestedIdentifier = device.Address;
+            var xcp = Follow(device);
 
             Assert.True(TestPlatform.Until(() => xcp.ControllerState == XcpController.State.LoadingSignals));
             var error = await Assert.ThrowsAsync<InvalidOperationException>(xcp.Update);
