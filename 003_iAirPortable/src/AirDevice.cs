@@ -317,13 +317,13 @@ namespace iAirPortable
                 uint mcpLcgOffset = 802743789;
 
                 //Check if revision is before the proper LCG update
-                if (BcpBootloaderVersion.Length >= 3 && BcpBootloaderVersion[0] < 1 || BcpBootloaderVersion[1] < 2)
+                if (BcpBootloaderVersion.Length >= 3 && (BcpBootloaderVersion[0] < 1 || BcpBootloaderVersion[0] == 1 && BcpBootloaderVersion[1] < 2))
                 {
                     bcpLcgSlope = 1;
                     bcpLcgOffset = 0;
                 }
 
-                if (McpBootloaderVersion.Length >= 3 && McpBootloaderVersion[0] < 1 || McpBootloaderVersion[1] < 2)
+                if (McpBootloaderVersion.Length >= 3 && (McpBootloaderVersion[0] < 1 || McpBootloaderVersion[0] == 1 && McpBootloaderVersion[1] < 2))
                 {
                     mcpLcgSlope = 1103515245;
                     mcpLcgOffset = 2217337987;

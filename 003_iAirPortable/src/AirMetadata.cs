@@ -167,11 +167,11 @@ namespace iAirPortable
 
         private static string QueryBytesToString(byte[] bytes)
         {
-            // Byte 0 of a query reply is skipped and decoding starts at byte 1. For {05, 'A', 'B',
-            // 00, 00}, the first zero is at index 3, so zeroIndex = 4 and 3 bytes are decoded,
-            // giving "AB" after trimming.
-            var zeroIndex = bytes.IndexOf((byte)0) + 1;
-            return Encoding.UTF8.GetString(bytes, 1, bytes.Length - zeroIndex == 0 ? 1 : zeroIndex - 1).TrimEnd('\0');
+            // Byte 0 of a query reply is skipped and decoding starts at byte 1, up to the first zero
+            // after it or the end. For {05, 'A', 'B', 00, 00}, the first zero is at index 3, so
+            // 2 bytes are decoded, giving "AB".
+            var zeroIndex = Array.IndexOf(bytes, (byte)0, 1);
+            return Encoding.UTF8.GetString(bytes, 1, (zeroIndex < 0 ? bytes.Length : zeroIndex) - 1);
         }
     }
 }

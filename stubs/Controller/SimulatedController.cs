@@ -67,7 +67,7 @@ namespace SimulatedDevices
         /// <summary>
         /// Strings the query interface answers: 0x90-0x92 MCP bootloader part number, version (also
         /// the McpVersion characteristic) and build; 0xA0-0xA2 the same for the MCP application;
-        /// 0xB0-0xB2 device part number, version and serial number. At most 17 characters each.
+        /// 0xB0-0xB2 device part number, version and serial number. At most 19 characters each, NUL-padded to 19.
         /// </summary>
         public IDictionary<byte, string> QueryStrings { get; } = new Dictionary<byte, string>
         {
@@ -308,7 +308,7 @@ namespace SimulatedDevices
 
                 if (this.QueryStrings.TryGetValue(id, out var text))
                 {
-                    return head.Concat(Encoding.ASCII.GetBytes(text)).Concat(new byte[2]).ToArray();
+                    return head.Concat(Padded(text, 19)).ToArray();
                 }
 
                 return id >= 1 && id <= TroubleCodeCount ? head.Concat(this.troubleDetails[id - 1]).ToArray() : null;

@@ -145,13 +145,16 @@ namespace WirelessOne.Tests.App
         [Fact]
         public void AboutShowsVersionsAndTheDeviceDetails()
         {
-            using var host = Connected(new SimulatedController(Address, Name));
+            // An 18-character part number leaves one NUL at the end of the 20-byte query reply.
+            var controller = new SimulatedController(Address, Name);
+            controller.QueryStrings[0x90] = "MCP-BL-100-REV-A01";
+            using var host = Connected(controller);
 
             var about = host.Run("menu nav_about");
             Shows("appVersionLabel \"App version: 1.0\"", about);
             Shows("firmwareVersionLabel \"Firmware revision: 1.2.0\"", Until(host, "softwareVersionLabel \"Software revision: 1.4.0\""));
             var details = host.Run("tap detailButton");
-            Shows("MCP Bootloader P/N: MCP-BL-100", details);
+            Shows("MCP Bootloader P/N: MCP-BL-100-REV-A01\n", details);
             Shows("Device Build: SIM-000001", details);
         }
 

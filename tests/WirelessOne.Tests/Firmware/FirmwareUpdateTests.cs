@@ -22,8 +22,10 @@ namespace WirelessOne.Tests.Firmware
         [Fact]
         public void Update_screen_flashes_both_processors_and_the_controller_comes_back_up_to_date()
         {
-            var controller = new SimulatedController("C0:FF:EE:00:00:07", "WirelessONE Update") { SoftwareRevision = "1.3.0" };
+            // Bootloaders newer than 1.2 take the current key pair.
+            var controller = new SimulatedController("C0:FF:EE:00:00:07", "WirelessONE Update") { SoftwareRevision = "1.3.0", FirmwareRevision = "2.0.0" };
             controller.QueryStrings[0xA1] = "1.3.0";
+            controller.QueryStrings[0x91] = "2.0.0";
             TestPlatform.Start();
             var host = new Host(new[] { controller }, "--forget");
             TestPlatform.TapRow(host, "WirelessONE Update");
