@@ -206,8 +206,8 @@ namespace SimulatedDevices
                 case 0xD0: // PROGRAM: byte 1 counts the whole block; the reply follows its last byte
                     this.blockRemaining = c[1];
                     goto case 0xCA;
-                case 0xCA: // PROGRAM_NEXT
-                    if (this.blockRemaining <= 0 && c[0] == 0xCA)
+                case 0xCA: // PROGRAM_NEXT: byte 1 counts what remains of the block
+                    if (c[1] != this.blockRemaining)
                     {
                         return Error(ErrorSequence);
                     }

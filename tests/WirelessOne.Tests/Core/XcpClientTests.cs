@@ -74,6 +74,9 @@ namespace WirelessOne.Tests.Core
             Assert.Equal(0xFF, flash.Read(0x1000 + 100, 1)[0]);
             Assert.Equal(new[] { 36, 72, 100 }, progress);
             Assert.Equal(XcpSlave.Crc32(data), await client.BuildChecksum(0, 0x1000, 100));
+
+            await client.Program(0, 0x1200, data, 30, 40, null, CancellationToken.None);
+            Assert.Equal(data.Skip(30).Take(40), flash.Read(0x1200, 40));
         }
 
         [Fact]

@@ -393,7 +393,7 @@ namespace FenvoVex.Asam.Xcp.ProtocolLayer
                     // A failed block re-sends the transfer address at the block start, because the
                     // device may have advanced it partway through. The third failure drops the
                     // link locally and throws.
-                    success = await ProgramBlock(data, blockOffset, blockSize);
+                    success = await ProgramBlock(data, offset + blockOffset, blockSize);
                     if (!success)
                     {
                         // Retry?
@@ -416,7 +416,8 @@ namespace FenvoVex.Asam.Xcp.ProtocolLayer
 
         /// <summary>
         /// All commands of the block are sent back to back, and only the last response is awaited.
-        /// The first command carries the whole block size, and later ones use the "next" variant.
+        /// The first command carries the whole block size, and later ones use the "next" variant with
+        /// the number of elements still to come in the block.
         /// </summary>
         private async Task<bool> ProgramBlock(Byte[] data, int offset, int size)
         {
@@ -429,7 +430,7 @@ namespace FenvoVex.Asam.Xcp.ProtocolLayer
                 if (commandOffset == 0)
                     command = new ProgramCommand(this, size, data, offset + commandOffset, commandSize);
                 else
-                    command = new ProgramNextCommand(this, commandSize, data, offset + commandOffset, commandSize);
+                    command = new ProgramNextCommand(this, size - commandOffset, data, offset + commandOffset, commandSize);
 
                 await command.Send();
 

@@ -5,10 +5,10 @@ namespace FenvoVex.Asam.Xcp.ProtocolLayer.Commands.Program
     class ProgramNextCommand : Command
     {
         /// <summary>
-        /// The base size is only 2. Setting NumDataElements resizes the packet, so it must come
-        /// before Write or the data would not fit.
+        /// The packet is sized to the data plus two header bytes. NumDataElements counts the
+        /// elements still to come in the block, this packet's included.
         /// </summary>
-        public ProgramNextCommand(XcpProtocolClient protocol, int numDataElements, byte[] data, int offset, int size) : base(protocol, Xcp.PID_PROGRAM_NEXT, 2)
+        public ProgramNextCommand(XcpProtocolClient protocol, int numDataElements, byte[] data, int offset, int size) : base(protocol, Xcp.PID_PROGRAM_NEXT, (size + 2))
         {
             NumDataElements = numDataElements;
             Write(data, offset, size);
@@ -19,12 +19,8 @@ namespace FenvoVex.Asam.Xcp.ProtocolLayer.Commands.Program
             set
             {
 
-                // The count plus the two header bytes must fit in one request, so the upper bound
-                // is MaximumCtoSize - 2.
-                if (value < 1 || value > Protocol.MaximumCtoSize - 2) throw new System.ArgumentOutOfRangeException(nameof(NumDataElements));
-
-                // With 6 elements the packet becomes 8 bytes.
-                Packet.Length = value + 2;
+                // The count must fit the single byte at index 1.
+                if (value < 1 || value > 255) throw new System.ArgumentOutOfRangeException(nameof(NumDataElements));
 
                 Packet[1] = (byte)value;
             }
