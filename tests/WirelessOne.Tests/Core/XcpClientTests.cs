@@ -5,11 +5,14 @@ using System.Threading;
 using System.Threading.Tasks;
 using FenvoVex.Asam.Xcp.ProtocolLayer;
 using FenvoVex.Asam.Xcp.ProtocolLayer.Commands;
+using FenvoVex.Asam.Xcp.ProtocolLayer.Commands.Standard;
+using FenvoVex.Asam.Xcp.TransportLayer.Ble;
 using FenvoVex.Data;
 using FenvoVex.IO.Signals.Memory;
 using SimulatedDevices;
 using Xunit;
 using ByteOrder = FenvoVex.BinaryData.ByteOrder;
+using XcpByteOrder = FenvoVex.Asam.Xcp.ByteOrder;
 
 namespace WirelessOne.Tests.Core
 {
@@ -77,6 +80,22 @@ namespace WirelessOne.Tests.Core
 
             await client.Program(0, 0x1200, data, 30, 40, null, CancellationToken.None);
             Assert.Equal(data.Skip(30).Take(40), flash.Read(0x1200, 40));
+        }
+
+        [Theory]
+        [InlineData(0x05, false, 0x12345u)]
+        [InlineData(0x01, true, 0x45u)]
+        [InlineData(0x07, true, 0x1234u)]
+        public void Checksum_reply_carries_its_value_in_four_bytes_in_the_ecu_byte_order(byte type, bool bigEndian, uint checksum)
+        {
+            var client = new XcpProtocolClient(new MemoryMap()) { ByteOrder = bigEndian ? XcpByteOrder.BigEndian : XcpByteOrder.LittleEndian };
+            var value = BitConverter.GetBytes(checksum);
+            if (bigEndian)
+                Array.Reverse(value);
+
+            var reply = new BuildChecksumResponse(client, new BlePacket(new byte[] { 0xFF, type, 0, 0 }.Concat(value).ToArray()));
+
+            Assert.Equal(checksum, reply.Checksum);
         }
 
         [Fact]

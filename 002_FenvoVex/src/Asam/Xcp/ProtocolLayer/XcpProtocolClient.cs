@@ -451,13 +451,22 @@ namespace FenvoVex.Asam.Xcp.ProtocolLayer
 
         public async Task<UInt32> BuildChecksum(Byte extension, UInt32 address, Int32 size)
         {
-            await SetAddress(extension, address);
+            await mtaContext.WaitAsync();
 
-            var checksumCommand = new BuildChecksumCommand(this, (UInt32)size);
-            await checksumCommand.SendReceive();
+            try
+            {
+                await SetAddress(extension, address);
 
-            var checksumResponse = checksumCommand.Response;
-            return checksumResponse.Checksum;
+                var checksumCommand = new BuildChecksumCommand(this, (UInt32)size);
+                await checksumCommand.SendReceive();
+
+                var checksumResponse = checksumCommand.Response;
+                return checksumResponse.Checksum;
+            }
+            finally
+            {
+                mtaContext.Release();
+            }
         }
 
         public Task ClearDaqList(Int32 daqListNumber)

@@ -30,20 +30,20 @@ namespace FenvoVex.Asam.Xcp.ProtocolLayer.Commands.Standard
         {
             get
             {
-                // The width of the value depends on the type: ADD types read only byte 4, CRC-16
-                // types read 2 bytes, and CRC-32 reads 4. An unknown type throws when read.
+                // Every type carries its value in the 4 bytes from byte 4, in the device's byte
+                // order; a narrower sum is zero-extended. An unknown type throws when read.
                 switch (ChecksumType)
                  {
                     case ChecksumType.XCP_ADD_11:
                     case ChecksumType.XCP_ADD_12:
                     case ChecksumType.XCP_ADD_14:
                     case ChecksumType.XCP_ADD_22:
+                    case ChecksumType.XCP_ADD_24:
                     case ChecksumType.XCP_ADD_44:
-                        return Packet[4];
                     case ChecksumType.XCP_CRC_16:
                     case ChecksumType.XCP_CRC_16_CITT:
-                        return Protocol.ByteOrder.DecodeUInt16(Packet, 4);
                     case ChecksumType.XCP_CRC_32:
+                    case ChecksumType.XCP_USER_DEFINED:
                         return Protocol.ByteOrder.DecodeUInt32(Packet, 4);
                      default:
                          throw new ArgumentOutOfRangeException("ChecksumType");
