@@ -6,8 +6,10 @@ using System.Threading.Tasks;
 using FenvoVex.Asam.Xcp.ProtocolLayer;
 using FenvoVex.Asam.Xcp.ProtocolLayer.Commands;
 using FenvoVex.Asam.Xcp.ProtocolLayer.Commands.Standard;
+using FenvoVex.Asam.Xcp.TransportLayer;
 using FenvoVex.Asam.Xcp.TransportLayer.Ble;
 using FenvoVex.Data;
+using FenvoVex.IO.BLE;
 using FenvoVex.IO.Signals.Memory;
 using SimulatedDevices;
 using Xunit;
@@ -96,6 +98,41 @@ namespace WirelessOne.Tests.Core
             var reply = new BuildChecksumResponse(client, new BlePacket(new byte[] { 0xFF, type, 0, 0 }.Concat(value).ToArray()));
 
             Assert.Equal(checksum, reply.Checksum);
+        }
+
+        [Fact]
+        public async Task A_lost_reply_is_retried_over_a_transport_of_another_packet_type()
+        {
+            var lost = 0;
+            var ecu = new XcpSlaveLink(new XcpSlave(flash)) { Lose = command => command[0] == 0xFD && lost++ == 0 };
+            var transport = new PlainTransport(ecu);
+            await transport.Open();
+            var client = new XcpProtocolClient(new MemoryMap()) { Transport = transport };
+            await client.Connect();
+
+            Assert.NotNull(await client.GetStatus());
+            Assert.Equal(new byte[] { 0xFF, 0xFD, 0xFD }, ecu.Commands);
+        }
+
+        /// <summary>The BLE transport, but with packets of its own type.</summary>
+        private class PlainTransport : XcpBleTransport, ITransport
+        {
+            public PlainTransport(IBleCharacteristic characteristic) : base(characteristic) { }
+
+            IPacket ITransport.CreatePacket() => new PlainPacket();
+        }
+
+        private class PlainPacket : IPacket
+        {
+            private byte[] data = new byte[0];
+
+            public byte this[int index] { get => data[index]; set => data[index] = value; }
+
+            public int Length { get => data.Length; set => Array.Resize(ref data, value); }
+
+            public void Read(int offset, byte[] buffer, int bufferOffset, int size) => Array.Copy(data, offset, buffer, bufferOffset, size);
+
+            public void Write(int offset, byte[] buffer, int bufferOffset, int size) => Array.Copy(buffer, bufferOffset, data, offset, size);
         }
 
         [Fact]

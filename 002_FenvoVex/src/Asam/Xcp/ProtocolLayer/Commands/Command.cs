@@ -44,9 +44,10 @@ namespace FenvoVex.Asam.Xcp.ProtocolLayer.Commands
                     var retVal = await Receive();
                     if (retVal)
                         return;
-                    // The log line assumes the packet is a BlePacket, so any other packet type
-                    // throws an InvalidCastException here.
-                    Output.WriteLine(String.Format("Retrying command {0}", BitConverter.ToString(((BlePacket)Packet).Data)));
+                    // The bytes are read through the packet itself, whatever the transport's type.
+                    var data = new Byte[Packet.Length];
+                    Packet.Read(0, data, 0, data.Length);
+                    Output.WriteLine(String.Format("Retrying command {0}", BitConverter.ToString(data)));
                 }
                 Protocol.Terminate();
                 throw new TimeoutException();
