@@ -50,6 +50,21 @@ namespace WirelessOne.Tests.Core
         }
 
         [Fact]
+        public async Task Flash_sequence_erases_every_block_that_a_segment_spans()
+        {
+            var client = await new XcpSlaveLink(new XcpSlave(flash)).Connect();
+            var data = Enumerable.Range(0, 0x300).Select(i => (byte)i).ToArray();
+            var segment = new Segment(new Memory(0x2300, data), new SumChecksum(), null) { Checksum = XcpSlave.Crc32(data) };
+            var controller = new Controller();
+            controller.Images.Add(new Image { EraseGranularity = 0x400, Segments = { segment } });
+
+            await new XcpFlashSequence(client, controller, CancellationToken.None).Run();
+
+            Assert.Equal(data, flash.Read(0x2300, 0x300));
+            Assert.Equal(new byte[] { 0xFF, 0xFF }, new[] { flash.Read(0x2000, 1)[0], flash.Read(0x27FF, 1)[0] });
+        }
+
+        [Fact]
         public async Task Flash_sequence_stops_and_disconnects_when_a_checksum_differs()
         {
             var ecu = new XcpSlaveLink(new XcpSlave(flash));
@@ -67,6 +82,22 @@ namespace WirelessOne.Tests.Core
             Assert.DoesNotContain(status, s => s.StartsWith("Segment successfully"));
             Assert.Equal(0xFE, ecu.Commands.Last());
             Assert.DoesNotContain((byte)0xCF, ecu.Commands);
+            Assert.Equal(ProtocolState.Disconnected, client.State);
+        }
+
+        [Fact]
+        public async Task Canceled_flash_sequence_still_disconnects()
+        {
+            var ecu = new XcpSlaveLink(new XcpSlave(flash));
+            var client = await ecu.Connect();
+            var sequence = new XcpFlashSequence(client, ControllerImage(new byte[0x100]), new CancellationToken(true));
+            var status = new List<string>();
+            sequence.Output += (sender, message) => status.Add(message);
+
+            await Assert.ThrowsAsync<OperationCanceledException>(sequence.Run);
+
+            Assert.Equal(new[] { "Flash sequence canceled.", "Disconnecting... ", "Disconnected" }, status);
+            Assert.Equal(0xFE, ecu.Commands.Last());
             Assert.Equal(ProtocolState.Disconnected, client.State);
         }
     }

@@ -74,37 +74,37 @@ namespace FenvoVex.Protocols.FlashSequences
             }
             catch (TimeoutException e)
             {
-                this.OnOutput("Flash unsuccessful. Target timed out." + e.Message);
+                this.Output?.Invoke(this, "Flash unsuccessful. Target timed out." + e.Message);
                 exceptionThrown = e;
             }
             catch (OperationCanceledException e)
             {
-                this.OnOutput("Flash sequence canceled.");
+                this.Output?.Invoke(this, "Flash sequence canceled.");
                 exceptionThrown = e;
             }
             catch (InvalidOperationException e)
             {
-                this.OnOutput(e.Message);
+                this.Output?.Invoke(this, e.Message);
                 exceptionThrown = e;
             }
             catch (VersionUpdateException e)
             {
                 // Not stored, so Run returns normally and stays connected.
-                this.OnOutput(e.Message + ". Version update not required, flash sequence canceled.");
+                this.Output?.Invoke(this, e.Message + ". Version update not required, flash sequence canceled.");
             }
             catch (Exception e)
             {
-                this.OnOutput("Flash sequence unsuccessful. Error unknown.");
+                this.Output?.Invoke(this, "Flash sequence unsuccessful. Error unknown.");
                 exceptionThrown = e;
             }
 
             if (exceptionThrown != null)
             {
-                this.OnOutput("Disconnecting... ");
+                this.Output?.Invoke(this, "Disconnecting... ");
                 // Disconnects only when the link is still up, then rethrows to the caller.
                 if (client.State == ProtocolState.Connected)
                     await client.Disconnect(true);
-                this.OnOutput("Disconnected");
+                this.Output?.Invoke(this, "Disconnected");
                 throw exceptionThrown;
             }
         }
@@ -159,9 +159,9 @@ namespace FenvoVex.Protocols.FlashSequences
 
                 
                 // Rounds the start down to a block boundary: 0x1234 with granularity 0x1000 gives
-                // 0x1000. Rounds the size up: 0x1800 gives 0x2000.
+                // 0x1000. Rounds the size from there up to the segment's end: 0x1E00 gives 0x3000.
                 var eraseStart = segment.Address / (uint)image.EraseGranularity * (uint)image.EraseGranularity;
-                var eraseSize = ((segment.Length + image.EraseGranularity - 1) / image.EraseGranularity) * image.EraseGranularity;
+                var eraseSize = (((int)(segment.Address - eraseStart) + segment.Length + image.EraseGranularity - 1) / image.EraseGranularity) * image.EraseGranularity;
                 this.OnOutput("Erasing address range 0x" + eraseStart.ToString("X") + " - 0x" + (eraseStart + eraseSize).ToString("X"));
                 await this.client.ProgramClear(0, eraseStart, eraseSize).ConfigureAwait(false);
                 this.OnOutput("Image successfully erased.");
@@ -222,8 +222,9 @@ namespace FenvoVex.Protocols.FlashSequences
 
         private void OnOutput(string message)
         {
-            // Every status message is a cancellation point and throws OperationCanceledException
-            // once the token is canceled.
+            // Every status message of the steps is a cancellation point and throws
+            // OperationCanceledException once the token is canceled; Run's closing messages are
+            // raised directly, so a cancel still reaches the disconnect.
             this.cancelToken.ThrowIfCancellationRequested();
             this.Output?.Invoke(this, message);
         }
