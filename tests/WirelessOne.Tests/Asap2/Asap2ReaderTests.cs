@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Xml.Serialization;
 using Xunit;
 
 namespace WirelessOne.Tests.Asap2 {
@@ -81,6 +82,20 @@ namespace WirelessOne.Tests.Asap2 {
 			Assert.Equal(2, messages.Count);
 			Assert.Equal("Warning: Parsing fault : Included file nope.a2l not found.", messages[0]);
 			Assert.StartsWith($"Warning: Parsing fault in {path} at 4:60 - extraneous input ';'", messages[1]);
+		}
+
+		[Fact]
+		public void ModelKeepsAddressesAndConversionTypesThroughXml() {
+			XmlSerializer serializer = new XmlSerializer(typeof(AxisPoints));
+			StringWriter writer = new StringWriter();
+			serializer.Serialize(writer, new AxisPoints { Address = 0x1000 });
+			Assert.Equal(0x1000, ((AxisPoints)serializer.Deserialize(new StringReader(writer.ToString()))).Address);
+
+			foreach (string conversionType in new[] { "IDENTICAL", "LINEAR" }) {
+				string xml = $"<ConversionMethod ConversionType=\"{conversionType}\" />";
+				ConversionMethod method = (ConversionMethod)new XmlSerializer(typeof(ConversionMethod)).Deserialize(new StringReader(xml));
+				Assert.Equal(conversionType, method.ConversionType.ToString());
+			} // foreach
 		}
 	}
 }

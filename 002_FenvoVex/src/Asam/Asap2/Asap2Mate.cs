@@ -175,10 +175,10 @@ namespace FenvoVex.Asam.Asap2 {
 		}
 
 		/// <summary>
-		/// These members are write-only, so the location can be set but no public getter reads it
-		/// back.
+		/// The location of the failure, for the caller to report.
 		/// </summary>
 		public string FileName {
+			get { return fileName; }
 			set { fileName = value; }
 		}
 
@@ -186,6 +186,7 @@ namespace FenvoVex.Asam.Asap2 {
         private int line;
 
 		public int Line {
+			get { return line; }
 			set { line = value; }
 		}
 
@@ -193,6 +194,7 @@ namespace FenvoVex.Asam.Asap2 {
         private int column;
 
 		public int Column {
+			get { return column; }
 			set { column = value; }
 		}
 	}

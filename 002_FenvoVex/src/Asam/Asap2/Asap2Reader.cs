@@ -48,7 +48,7 @@ namespace FenvoVex.Asam.Asap2 {
 
                 // Any exception is wrapped, with the original kept as the inner cause, after the
                 // error message has been sent.
-                throw new Asap2Error(ex, null, lexer.Line, lexer.Column);
+                throw new Asap2Error(ex, path, lexer.Line, lexer.Column);
             } // try
         }
     }

@@ -27,7 +27,6 @@ namespace FenvoVex.Asam.Asap2
         [XmlIgnore]
         public int Address { get; set; }
 
-        [XmlIgnore]
         [XmlAttribute("Address")]
         [EditorBrowsable(EditorBrowsableState.Never)]
         public string AddressString

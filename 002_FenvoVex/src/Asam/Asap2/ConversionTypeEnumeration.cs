@@ -30,5 +30,15 @@ namespace FenvoVex.Asam.Asap2
         /// formula
         /// </summary>
         FORM,
+
+        /// <summary>
+        /// identical: the physical value is the internal value
+        /// </summary>
+        IDENTICAL,
+
+        /// <summary>
+        /// linear function with coefficients
+        /// </summary>
+        LINEAR,
     }
 }
