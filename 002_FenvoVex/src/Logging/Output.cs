@@ -24,11 +24,13 @@ namespace FenvoVex.Logging
 
 		public static void WriteLine(OutputChannel channel, string line)
 		{
+			if (!enabled) return;
 			foreach (var log in ActiveLogs) log.WriteLine(channel, line);
 		}
 
 		public static void WriteLine(string line)
 		{
+			if (!enabled) return;
 			foreach (var log in ActiveLogs) log.WriteLine(OutputChannel.Information, line);
 	    }
 
@@ -38,6 +40,7 @@ namespace FenvoVex.Logging
 		/// </summary>
 		public static void WriteException(Exception e, OutputChannel channel = OutputChannel.Warning, string message = "")
 		{
+			if (!enabled) return;
 			foreach (var log in ActiveLogs) log.WriteException(channel, message, e);
 		}
 	}

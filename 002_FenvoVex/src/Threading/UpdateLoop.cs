@@ -71,6 +71,10 @@ namespace FenvoVex.Threading
             {
                 // Realistically, this shouldn't happen, but it doesn't hurt to be safe.
             }
+            catch (ObjectDisposedException)
+            {
+                // The loop has exited after Dispose and disposed the semaphore.
+            }
         }
 
         private async void RuntimeTask_UpdateLoop()
