@@ -11,6 +11,7 @@ namespace WirelessOne.Tests.Ble
     {
         private static readonly Guid ServiceUuid = new Guid(TestPeripheral.Service.ToString());
         private static readonly Guid ValueUuid = new Guid(TestPeripheral.Value.ToString());
+        private static readonly Guid IndicatingUuid = new Guid(TestPeripheral.IndicatingService.ToString());
 
         private static IBleDevice Find(TestPeripheral peripheral)
         {
@@ -60,6 +61,31 @@ namespace WirelessOne.Tests.Ble
             peripheral.Visible = true;
             await ConnectAndDiscover(device);
             Assert.True(device.IsConnected);
+            await device.Disconnect();
+            TestPlatform.Unplug(peripheral);
+        }
+
+        [Fact]
+        public async Task IndicationsArriveAndARediscoveryOutlivesAServiceLeavingAndComingBack()
+        {
+            var peripheral = new TestPeripheral("AA:BB:CC:00:02:05");
+            var device = Find(peripheral);
+            var characteristic = await ConnectAndDiscover(device);
+            var indicated = device.Services.Single(s => s.Uuid == IndicatingUuid).Characteristics.Single();
+            var received = new TaskCompletionSource<byte[]>();
+            indicated.ValueChanged += (c, value) => received.TrySetResult(value);
+
+            await indicated.SetConfiguration(CharacteristicConfiguration.Indicating);
+            peripheral.Indicate(new byte[] { 7 });
+            Assert.True(TestPlatform.Until(() => received.Task.IsCompleted));
+            Assert.Equal(new byte[] { 7 }, await received.Task);
+
+            peripheral.Indicating = false;
+            Assert.Same(characteristic, await ConnectAndDiscover(device));
+            Assert.Equal(new byte[] { 1, 2 }, await characteristic.Read());
+            peripheral.Indicating = true;
+            await ConnectAndDiscover(device);
+            Assert.Equal(new byte[] { 1, 2 }, await indicated.Read());
             await device.Disconnect();
             TestPlatform.Unplug(peripheral);
         }

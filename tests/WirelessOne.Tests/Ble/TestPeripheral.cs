@@ -5,12 +5,15 @@ using Java.Util;
 namespace WirelessOne.Tests.Ble
 {
     /// <summary>
-    /// A small peripheral: one service with a readable, writable characteristic.
+    /// A small peripheral: one service with a readable, writable characteristic, and while Indicating one
+    /// with a readable characteristic that indicates.
     /// </summary>
     public class TestPeripheral : SimulatedPeripheral
     {
         public static readonly UUID Service = UUID.FromString("0000aa00-0000-1000-8000-00805f9b34fb");
         public static readonly UUID Value = UUID.FromString("0000aa01-0000-1000-8000-00805f9b34fb");
+        public static readonly UUID IndicatingService = UUID.FromString("0000aa10-0000-1000-8000-00805f9b34fb");
+        public static readonly UUID Indicated = UUID.FromString("0000aa11-0000-1000-8000-00805f9b34fb");
 
         public TestPeripheral(string address, string name = "Tester")
             : base(address, name)
@@ -23,13 +26,19 @@ namespace WirelessOne.Tests.Ble
 
         public bool Failing { get; set; }
 
+        public bool Indicating { get; set; } = true;
+
         public override bool Advertising => this.Visible;
 
         public override IList<BluetoothGattService> CreateServices()
         {
             var service = new BluetoothGattService(Service, GattServiceType.Primary);
             service.AddCharacteristic(new BluetoothGattCharacteristic(Value, GattProperty.Read | GattProperty.Write, GattPermission.Read | GattPermission.Write));
-            return new List<BluetoothGattService> { service };
+            var indicating = new BluetoothGattService(IndicatingService, GattServiceType.Primary);
+            var indicated = new BluetoothGattCharacteristic(Indicated, GattProperty.Read | GattProperty.Indicate, GattPermission.Read);
+            indicated.AddDescriptor(new BluetoothGattDescriptor(UUID.FromString("00002902-0000-1000-8000-00805f9b34fb"), GattDescriptorPermission.Write));
+            indicating.AddCharacteristic(indicated);
+            return this.Indicating ? new List<BluetoothGattService> { service, indicating } : new List<BluetoothGattService> { service };
         }
 
         public override byte[] OnRead(UUID service, UUID characteristic) => this.Failing ? null : this.Stored;
@@ -46,5 +55,7 @@ namespace WirelessOne.Tests.Ble
         }
 
         public void Reboot() => this.DropConnections();
+
+        public void Indicate(byte[] value) => this.Notify(IndicatingService, Indicated, value);
     }
 }

@@ -55,10 +55,10 @@ namespace FenvoVex.IO.BLE
 
         public Task SetConfiguration(CharacteristicConfiguration configuration)
         {
-            // Indicating is refused when the characteristic lacks the Notify property, and the
+            // Indicating is refused when the characteristic lacks the Indicate property, and the
             // call then completes without writing anything.
             if (configuration.HasFlag(CharacteristicConfiguration.Indicating) &&
-                !BaseCharacteristic.Properties.HasFlag(GattProperty.Notify))
+                !BaseCharacteristic.Properties.HasFlag(GattProperty.Indicate))
             {
                 return Task.CompletedTask;
             }

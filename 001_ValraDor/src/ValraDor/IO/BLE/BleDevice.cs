@@ -700,12 +700,11 @@ namespace ValraDor.IO.BLE
                         Output.WriteLine($"{c.Uuid} {kvp.Value.Uuid}");
                         BleCharacteristic bleCharacteristic = (BleCharacteristic)c;
                         Output.WriteLine($"Base service null? {kvp.Value.BaseService == null}");
-                        // The characteristic is matched by the UUID of its previous base
-                        // characteristic, which moves the wrapper onto the new connection's
-                        // object.
-                        bleCharacteristic.BaseCharacteristic = kvp.Value.BaseService.Characteristics.FirstOrDefault(o => o.Uuid.Equals(bleCharacteristic.BaseCharacteristic.Uuid));
-                        // Characteristics with no match are left out of the map, so change
-                        // notifications for them are not routed.
+                        // The characteristic is matched by its UUID, which moves the wrapper onto
+                        // the new connection's object.
+                        bleCharacteristic.BaseCharacteristic = kvp.Value.BaseService?.Characteristics.FirstOrDefault(o => new Guid(o.Uuid.ToString()) == bleCharacteristic.Uuid);
+                        // Characteristics with no match, or of an absent service, are left out of
+                        // the map, so change notifications for them are not routed.
                         if (bleCharacteristic.BaseCharacteristic == null)
                         {
                             Output.WriteLine($"BleDevice failed to find a matching base characteristic for BleCharacteristic { bleCharacteristic.Uuid }");
