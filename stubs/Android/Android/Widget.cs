@@ -285,7 +285,10 @@ namespace Android.Widget
         }
     }
 
-    /// <summary>Stand-in: a list that builds a row through the adapter's GetView for each item, again when the data changes.</summary>
+    /// <summary>
+    /// Stand-in: a list that builds a row through the adapter's GetView for each item, again when the data changes; a change
+    /// reported off the UI thread throws, as on Android.
+    /// </summary>
     public class ListView : AdapterView
     {
         internal const int ListId = 16908298;
@@ -329,7 +332,15 @@ namespace Android.Widget
             this.ItemClick?.Invoke(this, new ItemClickEventArgs(this, row, position, this.adapter?.GetItemId(position) ?? position));
         });
 
-        private void Changed() => Looper.MainLooper.Post(this.Rebuild);
+        private void Changed()
+        {
+            if (!Looper.MainLooper.IsCurrentThread)
+            {
+                throw new InvalidOperationException("Only the original thread that created a view hierarchy can touch its views.");
+            }
+
+            Looper.MainLooper.Post(this.Rebuild);
+        }
 
         private void Rebuild()
         {

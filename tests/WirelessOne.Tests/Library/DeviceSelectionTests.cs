@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -84,6 +85,26 @@ namespace WirelessOne.Tests.Library
         }
 
         [Fact]
+        public async Task APickIsReportedOnceAndTheBlockingListWaitsOnlyOffTheUiThread()
+        {
+            var wanted = TestPlatform.Plug(new TestPeripheral("AA:BB:CC:00:08:05", "WirelessONE once"));
+            var activity = Started();
+            var listener = new Listener();
+            Looper.MainLooper.Send(() => new DeviceListDialogFragment(activity, listener, new[] { wanted.Name }, new string[0]).Show(activity.SupportFragmentManager, "deviceListDialog"));
+            Assert.True(TestPlatform.Until(() => DialogList(activity) != null && Row(DialogList(activity), wanted.Name) == 0));
+            DialogList(activity).ClickItem(0);
+            Assert.Equal(new[] { "selected " + wanted.Address }, listener.Calls);
+
+            var selector = new BleDeviceSelector(new[] { wanted.Name }, new string[0]);
+            Assert.Throws<InvalidOperationException>(() => Looper.MainLooper.Send(() => selector.ShowDeviceListSync(activity)));
+            var picking = Task.Run(() => selector.ShowDeviceListSync(activity));
+            Assert.True(TestPlatform.Until(() => DialogList(activity) != null && Row(DialogList(activity), wanted.Name) == 0));
+            DialogList(activity).ClickItem(0);
+            Assert.Equal(wanted.Address, (await picking).Identifier);
+            TestPlatform.Unplug(wanted);
+        }
+
+        [Fact]
         public async Task NamelessDeviceIsListedAsUnknownPastAnExcludingFilter()
         {
             var nameless = TestPlatform.Plug(new TestPeripheral("AA:BB:CC:00:08:04", null));
@@ -109,6 +130,15 @@ namespace WirelessOne.Tests.Library
             // A running timer would stop the scans begun after it and turn the button back to "Scan" at 10 s.
             Thread.Sleep(11000);
             Assert.Equal("Stop", scanButton.Text);
+        }
+
+        private class Listener : IDeviceListDialogListener
+        {
+            public List<string> Calls { get; } = new List<string>();
+
+            public void OnDialogCancelled() => this.Calls.Add("cancelled");
+
+            public void OnDeviceSelected(IBleDevice device) => this.Calls.Add("selected " + device.Identifier);
         }
     }
 }

@@ -71,6 +71,10 @@ namespace ValraDor.IO.BLE
             {
                 throw new InvalidOperationException("The Platform was not initialized.");
             }
+            else if (Android.OS.Looper.MainLooper.IsCurrentThread)
+            {
+                throw new InvalidOperationException("The device list cannot be waited for on the UI thread that runs it.");
+            }
 
             using (deviceListDialogSemaphoreSlim = new SemaphoreSlim(0, 1))
             {
@@ -79,8 +83,8 @@ namespace ValraDor.IO.BLE
                 new DeviceListDialogFragment(activity, this, DeviceNameFilterStrings, InvalidDeviceNameFilterStrings)
                     .Show(activity.SupportFragmentManager, "deviceListDialog");
 
-                // This blocks the calling thread until the listener releases. If that thread is
-                // the one the dialog's callbacks need, the release can never arrive.
+                // This blocks the calling thread until the listener releases. The UI thread is
+                // refused above, as the dialog's callbacks need it and the release would never arrive.
                 deviceListDialogSemaphoreSlim.Wait();
             }
 

@@ -41,11 +41,14 @@ namespace ValraDor.IO.BLE.DeviceSelection
                     this.Manager.ForEachDevice(p =>
                     {
                         var controllerModel = p;
-                        if (!this.Controllers.Values.Any(o => o.Identifier == controllerModel.Identifier) && this.MatchesDeviceNameFilter(controllerModel) && this.PassesInvalidDeviceNameFilter(controllerModel))
+                        this.Activity.RunOnUiThread(() =>
                         {
-                            this.Controllers.TryAdd(this.Count, controllerModel);
-                            this.NotifyDataSetChanged();
-                        }
+                            if (!this.Controllers.Values.Any(o => o.Identifier == controllerModel.Identifier) && this.MatchesDeviceNameFilter(controllerModel) && this.PassesInvalidDeviceNameFilter(controllerModel))
+                            {
+                                this.Controllers.TryAdd(this.Count, controllerModel);
+                                this.NotifyDataSetChanged();
+                            }
+                        });
                     });
                 }
             });

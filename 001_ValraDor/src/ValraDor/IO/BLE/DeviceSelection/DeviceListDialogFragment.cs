@@ -91,12 +91,14 @@ namespace ValraDor.IO.BLE.DeviceSelection
         {
             this.ScanTimeoutTimer.Stop();
             Platform.Manager.Ble.StopScan();
-            this.listener.OnDialogCancelled();
+            this.listener?.OnDialogCancelled();
         }
 
         private void CancelButton_Click(object sender, System.EventArgs e)
         {
+            // The listener is told once: the dismissal that follows does not report again.
             this.listener.OnDialogCancelled();
+            this.listener = null;
             this.Dismiss();
         }
 
@@ -142,6 +144,7 @@ namespace ValraDor.IO.BLE.DeviceSelection
             this.listener.OnDeviceSelected(args.Device);
             if (this.Dialog != null)
             {
+                this.listener = null;
                 this.Dismiss();
             }
         }
