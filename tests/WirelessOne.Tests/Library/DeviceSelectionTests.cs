@@ -7,6 +7,7 @@ using Android.Bluetooth;
 using Android.OS;
 using Android.Support.V4.App;
 using Android.Support.V7.App;
+using Android.Views;
 using Android.Widget;
 using FenvoVex.IO.BLE;
 using FenvoVex.Platforms;
@@ -102,6 +103,22 @@ namespace WirelessOne.Tests.Library
             DialogList(activity).ClickItem(0);
             Assert.Equal(wanted.Address, (await picking).Identifier);
             TestPlatform.Unplug(wanted);
+        }
+
+        [Fact]
+        public void TheAppsDeviceListLetsGoOfARowBuiltAgain()
+        {
+            var peripheral = TestPlatform.Plug(new TestPeripheral("AA:BB:CC:00:08:06", "Row keeper"));
+            var activity = Started();
+            var adapter = Looper.MainLooper.Send(() => new ValraDor.IO.BLE.Controls.DeviceListAdapter(new Fragment(), LayoutInflater.From(activity), peripheral.Name, DeviceController.Instance));
+
+            var first = Looper.MainLooper.Send(() => new WeakReference(adapter.GetView(0, null, null)));
+            Looper.MainLooper.Send(() => adapter.GetView(0, null, null));
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            Assert.False(first.IsAlive);
+            TestPlatform.Unplug(peripheral);
         }
 
         [Fact]

@@ -16,6 +16,7 @@ namespace ValraDor.IO.BLE.Controls
 	{
 		private readonly Android.Views.LayoutInflater layoutInflater;
 		private readonly Android.Support.V4.App.Fragment parentFragment;
+		private readonly System.Collections.Generic.Dictionary<int, System.Action<IBleDevice, DeviceController.State>> rowHandlers = new System.Collections.Generic.Dictionary<int, System.Action<IBleDevice, DeviceController.State>> ();
 
         public string FilterString { get; set; } = "";
 
@@ -60,8 +61,18 @@ namespace ValraDor.IO.BLE.Controls
 			deviceHintTextView.Text = hintText;
 
 			// The label is set through RunOnUiThread, and the update is skipped once the fragment
-			// has no activity.
-			Controller.StateChanged += (bleDevice, state) => {
+			// has no activity. Each position keeps one handler: the row built before for it drops
+			// its own, and a row of a fragment without an activity drops its at the next change.
+			if (rowHandlers.TryGetValue (position, out var oldHandler)) {
+				Controller.StateChanged -= oldHandler;
+			}
+
+			System.Action<IBleDevice, DeviceController.State> handler = null;
+			handler = (bleDevice, state) => {
+				if (parentFragment.Activity == null) {
+					Controller.StateChanged -= handler;
+				}
+
 				if (device.Identifier == Controller.RequestedIdentifier) {
 					hintText = Controller.ControllerState == DeviceController.State.Connected ? "Connected" : "Connecting";
 				}
@@ -73,6 +84,8 @@ namespace ValraDor.IO.BLE.Controls
 					deviceHintTextView.Text = hintText;
 				});
 			};
+			rowHandlers [position] = handler;
+			Controller.StateChanged += handler;
 
 			return view;
 		}
