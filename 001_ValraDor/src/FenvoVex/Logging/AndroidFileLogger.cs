@@ -28,8 +28,7 @@ namespace FenvoVex.Logging
 
         public void WriteLine(OutputChannel channel, string format, params object[] arguments)
         {
-            // The arguments are not applied, so the format string is written as is.
-            Writer.WriteLine(string.Format("{0},{1}\n", DateTime.Now, format));
+            Writer.Write(string.Format("{0},{1}\n", DateTime.Now, string.Format(format, arguments)));
         }
     }
 }
