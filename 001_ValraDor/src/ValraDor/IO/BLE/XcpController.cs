@@ -175,6 +175,12 @@ namespace ValraDor.IO.BLE
 
                 if (!this.MemorySignals.TryAdd(rawSignal.Item1, rawSignal.Item2))
                 {
+                    foreach (var memoryMapped in rawSignal.Item2)
+                    {
+                        memoryMapped.PropertyChanged -= this.Handler_PropertyChanged;
+                        this.Memory.RemoveRange(memoryMapped.Address, memoryMapped.Size);
+                    }
+
                     Output.WriteLine(OutputChannel.Information, "Signal naming conflict - Signal ignored.");
                 }
             }
