@@ -141,7 +141,7 @@ namespace WirelessOneDroid.Fragments
                 }
                 await this.Device.UnitConfig.Write();
             }
-            catch (Java.Lang.Exception ex)
+            catch (System.Exception ex)
             {
                 FenvoVex.Logging.Output.WriteException(ex);
             }

@@ -325,7 +325,16 @@ namespace WirelessOneDroid.Fragments
                                 // A manual setpoint clears the active preset. Zero means no
                                 // preset.
                                 this.Device.Setpoint.ActivePreset = 0;
-                                await this.Device.Setpoint.Write(false);
+                                // The lambda runs later on the UI thread, outside the catch below,
+                                // so a failed write is caught here.
+                                try
+                                {
+                                    await this.Device.Setpoint.Write(false);
+                                }
+                                catch (Exception ex)
+                                {
+                                    UnexpectedException.LogUnexpectedException(this, ex, "Unexpected Exception");
+                                }
                             }
                         }
                     }

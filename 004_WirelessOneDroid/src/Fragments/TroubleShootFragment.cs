@@ -191,8 +191,16 @@ namespace WirelessOneDroid.Fragments
 
         builder.SetPositiveButton("Yes", async (sender2, e2) =>
         {
-          // The list updates through each code's property notifications, not from here.
-          await Device.Diagnostics.ClearTroubleCodes();
+          // The list updates through each code's property notifications, not from here. The
+          // lambda runs when the button is pressed, outside the catch below, so it has its own.
+          try
+          {
+            await Device.Diagnostics.ClearTroubleCodes();
+          }
+          catch (Exception ex)
+          {
+            UnexpectedException.LogUnexpectedException(this, ex, "Unexpected Exception");
+          }
         });
 
         builder.Create().Show();

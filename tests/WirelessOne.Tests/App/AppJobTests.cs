@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using Android.Runtime;
 using Android.Support.V4.App;
 using AndroidHost;
 using FenvoVex.Packages;
@@ -291,6 +293,35 @@ namespace WirelessOne.Tests.App
             Shows("Manifold Time: 1:30:00", fragment.UsageDataString);
         }
 
+        [Fact]
+        public void AWriteTheControllerRefusesIsLoggedAndTheAppCarriesOn()
+        {
+            var controller = new RefusingController();
+            using var host = Connected(controller);
+            var escaped = new List<Exception>();
+            EventHandler<RaiseThrowableEventArgs> record = (sender, args) => escaped.Add(args.Exception);
+            AndroidEnvironment.UnhandledExceptionRaiser += record;
+            try
+            {
+                controller.Refusing = true;
+                host.Run("type pressureValue 20");
+                host.Run("wait 4");
+                host.Run("menu nav_settings");
+                host.Run("pref pcuListPreference bar");
+                host.Run("menu nav_troubleshoot");
+                host.Run("tap ClearMenu");
+                host.Run("dialog positive");
+                host.Run("wait 1");
+            }
+            finally
+            {
+                AndroidEnvironment.UnhandledExceptionRaiser -= record;
+            }
+
+            Assert.Empty(escaped);
+            Assert.Equal(0, controller.SetpointKpa);
+        }
+
         private const string Address = "C0:FF:EE:00:00:01";
 
         /// <summary>The test's controller by name, apart from the devices other tests' scans left in the list.</summary>
@@ -316,5 +347,18 @@ namespace WirelessOne.Tests.App
         }
 
         private static bool Wait(Func<bool> condition) => TestPlatform.Until(condition, 10000);
+
+        /// <summary>A controller that answers every write with a failure status while Refusing is set.</summary>
+        private sealed class RefusingController : SimulatedController
+        {
+            public RefusingController()
+                : base(AppJobTests.Address, AppJobTests.Name)
+            {
+            }
+
+            public bool Refusing { get; set; }
+
+            public override bool OnWrite(Java.Util.UUID service, Java.Util.UUID characteristic, byte[] value) => !this.Refusing && base.OnWrite(service, characteristic, value);
+        }
     }
 }
