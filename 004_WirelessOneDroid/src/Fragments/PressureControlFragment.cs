@@ -604,14 +604,15 @@ namespace WirelessOneDroid.Fragments
         }
         /// <summary>
         /// Stores the value currently shown in the main box into the given preset, converted to
-        /// kPa. It does nothing when the text does not parse. Unlike the other entry points, it
-        /// applies no min or max check.
+        /// kPa. Like the other entry points, it does nothing when the text does not parse or lies
+        /// outside the unit's min and max.
         /// </summary>
         public async Task PresetAlertDialogPositiveButton(object sender, DialogClickEventArgs e, int presetNumber)
         {
             try
             {
-                if (decimal.TryParse(this.pressureValue.Text, out var newValue))
+                if (decimal.TryParse(this.pressureValue.Text, out var newValue) &&
+                    newValue <= this.PressureControlMax && newValue >= this.PressureControlMin)
                 {
                     switch (presetNumber)
                     {
