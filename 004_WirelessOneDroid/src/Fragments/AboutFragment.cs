@@ -43,7 +43,7 @@ namespace WirelessOneDroid.Fragments
 
                                   $"Device P/N: {Device.Metadata?.DeviceMetadataPartNumber}\n" +
                                   $"Device Version: {Device.Metadata?.DeviceMetadataVersion}\n" +
-                                  $"Device Build: {Device.Metadata?.DeviceMetadataSerialNumber}\n";
+                                  $"Device S/N: {Device.Metadata?.DeviceMetadataSerialNumber}\n";
 
     public override void OnCreate(Bundle savedInstanceState)
     {

@@ -154,7 +154,7 @@ namespace WirelessOneDroid.Fragments
                 // NewValue is cast directly to bool, so a non-boolean value throws here.
                 SetLockSettingFlags((bool)e.NewValue);
                 this.preferences = PreferenceManager.SharedPreferences;
-                this.preferences.Edit().PutBoolean("preventScreenLockPreference", (bool)e.NewValue);
+                this.preferences.Edit().PutBoolean("preventScreenLockPreference", (bool)e.NewValue).Commit();
             }
             catch (Java.Lang.Exception ex)
             {

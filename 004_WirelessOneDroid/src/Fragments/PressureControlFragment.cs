@@ -259,6 +259,7 @@ namespace WirelessOneDroid.Fragments
         {
             this.pressureValue.Text = PressureControlFragment.SetPointToStringFromKpa(this.Device.Setpoint.SetpointKpa, this.Device.UnitConfig.UnitsConfiguration);
             this.pressureValueUnitTag.Text = this.Device.UnitConfig.UnitsConfiguration == PressureUnits.PSI ? PressureControlFragment.PsiString : BarString;
+            this.pressureValue.SetFilters(new IInputFilter[] { new InputFilterMax(this.PressureControlMax) });
             // Marks the device's active preset. A value of 0 marks none.
             this.SetActivePreset(this.Device.Setpoint.ActivePreset);
         }
@@ -362,7 +363,7 @@ namespace WirelessOneDroid.Fragments
                 // Decimal.Parse throws on text such as the "--" placeholder. The catch below logs
                 // it, and the step is skipped.
                 var newValue = Decimal.Parse(this.pressureValue.Text);
-                if (newValue < this.PressureControlMax)
+                if (newValue >= this.PressureControlMin && newValue < this.PressureControlMax)
                 {
                     var incValue = this.Device.UnitConfig.UnitsConfiguration == PressureUnits.PSI ? 1.0m : 0.1m;
                     // The new value is only displayed here. The device receives it when the edit
@@ -401,7 +402,7 @@ namespace WirelessOneDroid.Fragments
                 await this.Device.Setpoint.Write(false);
 
                 var newValue = Decimal.Parse(this.pressureValue.Text);
-                if (newValue > this.PressureControlMin)
+                if (newValue > this.PressureControlMin && newValue <= this.PressureControlMax)
                 {
                     var incValue = this.Device.UnitConfig.UnitsConfiguration == PressureUnits.PSI ? 1.0m : 0.1m;
                     this.pressureValue.Text = PressureControlFragment.SetPointToStringFromUnits(newValue - incValue, this.Device.UnitConfig.UnitsConfiguration);
@@ -679,6 +680,8 @@ namespace WirelessOneDroid.Fragments
                 else
                 {
                     this.SelectedPresetNumber = presetNumber;
+                    // Stop then Start restarts the window when another preset was selected.
+                    this.presetHighlightTimer.Stop();
                     this.presetHighlightTimer.Start();
                 }
             }
@@ -957,8 +960,8 @@ namespace WirelessOneDroid.Fragments
             this.rightImageButton3 = rootView.FindViewById<ImageButton>(Resource.Id.rightImageButton3);
 
             this.pressureValue.EditorAction += this.PressureEditTextEditorAction;
-            // The filter's limit is fixed here at the maximum computed when the views were
-            // created. A later change of device units does not update it.
+            // The filter's limit is the maximum in the units when the views were created.
+            // SyncSetpointGui sets it again in the device's current units.
             this.pressureValue.SetFilters(new IInputFilter[] { new InputFilterMax(this.PressureControlMax) });
             this.pressureValue.FocusChange += this.PressureMainEditTextFocusChange;
 

@@ -154,7 +154,7 @@ namespace WirelessOne.Tests.App
             Shows("firmwareVersionLabel \"Firmware revision: 1.2.0\"", Until(host, "softwareVersionLabel \"Software revision: 1.4.0\""));
             var details = host.Run("tap detailButton");
             Shows("MCP Bootloader P/N: MCP-BL-100", details);
-            Shows("Device Build: SIM-000001", details);
+            Shows("Device S/N: SIM-000001", details);
         }
 
         [Fact]
