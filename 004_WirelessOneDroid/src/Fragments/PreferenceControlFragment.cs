@@ -141,7 +141,7 @@ namespace WirelessOneDroid.Fragments
                 }
                 await this.Device.UnitConfig.Write();
             }
-            catch (Java.Lang.Exception ex)
+            catch (System.Exception ex)
             {
                 FenvoVex.Logging.Output.WriteException(ex);
             }
@@ -154,7 +154,7 @@ namespace WirelessOneDroid.Fragments
                 // NewValue is cast directly to bool, so a non-boolean value throws here.
                 SetLockSettingFlags((bool)e.NewValue);
                 this.preferences = PreferenceManager.SharedPreferences;
-                this.preferences.Edit().PutBoolean("preventScreenLockPreference", (bool)e.NewValue);
+                this.preferences.Edit().PutBoolean("preventScreenLockPreference", (bool)e.NewValue).Commit();
             }
             catch (Java.Lang.Exception ex)
             {
