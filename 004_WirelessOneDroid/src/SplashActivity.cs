@@ -1,5 +1,6 @@
 using Android.App;
 using Android.OS;
+using System.Threading;
 using System.Threading.Tasks;
 using Android.Content;
 using Android.Preferences;
@@ -48,15 +49,27 @@ namespace WirelessOneDroid
             }
         }
 
-        // Every resume starts its own 4000 ms wait before opening MainActivity. NoHistory keeps
-        // the splash out of the back stack after Finish.
+        private CancellationTokenSource resumed;
+
+        // Every resume starts its own 4000 ms wait before opening MainActivity; a pause cancels it.
+        // NoHistory keeps the splash out of the back stack after Finish.
         protected async override void OnResume()
         {
             base.OnResume();
+            CancellationTokenSource resumed = this.resumed = new CancellationTokenSource();
             
             await Task.Delay(4000);
-            this.StartActivity(new Intent(Android.App.Application.Context, typeof(MainActivity)));
-            this.Finish();
+            if (!resumed.IsCancellationRequested)
+            {
+                this.StartActivity(new Intent(Android.App.Application.Context, typeof(MainActivity)));
+                this.Finish();
+            }
+        }
+
+        protected override void OnPause()
+        {
+            base.OnPause();
+            this.resumed.Cancel();
         }
     }
 }

@@ -30,6 +30,15 @@ namespace WirelessOne.Tests.App
         }
 
         [Fact]
+        public void LeavingTheSplashDuringItsWaitOpensNothing()
+        {
+            using var host = Start(new SimulatedController(Address, Name));
+
+            Shows("no activity", host.Run("back"));
+            Shows("no activity", host.Run("wait 5"));
+        }
+
+        [Fact]
         public void DeviceListShowsFoundDevicesPullsToRefreshAndIsRebuilt()
         {
             var controller = new SimulatedController(Address, Name);
