@@ -380,8 +380,8 @@ namespace WirelessOneDroid
                 this.StartActivity(intent);
             });
 
-            // Default is not cancelable; every listed priority below turns it back on, and None
-            // returns before showing.
+            // Default is not cancelable; every listed priority below but Critical turns it back on,
+            // and None returns before showing.
             builder.SetCancelable(false);
             builder.SetTitle("Update Firmware");
             switch (priority)
@@ -389,9 +389,10 @@ namespace WirelessOneDroid
                 case UpdatePriority.Critical:
                     builder.SetMessage("A critical firmware update is required. The device must be updated. Dismissing" +
                         " will disconnect the device.");
-                    // For a critical update, dismissing also disconnects the device.
+                    // For a critical update, dismissing also disconnects the device; back or a touch
+                    // outside cannot close it without that.
                     builder.SetNeutralButton("Dismiss", async (sender, args) => await this.Device.SetDeviceIdentifier(null));
-                    builder.SetCancelable(true);
+                    builder.SetCancelable(false);
                     break;
 
                 case UpdatePriority.Important:

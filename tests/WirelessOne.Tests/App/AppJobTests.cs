@@ -267,6 +267,7 @@ namespace WirelessOne.Tests.App
             using var host = Connected(controller, main => main.VersionInfo.BcpPackageFirmwareVersion.Priority = UpdatePriority.Critical);
 
             Until(host, "dialog \"Update Firmware\" \"A critical firmware update is required.");
+            Shows("dialog \"Update Firmware\"", host.Run("back"));
             host.Run("dialog neutral");
             Assert.True(Wait(() => !controller.IsConnected));
         }
