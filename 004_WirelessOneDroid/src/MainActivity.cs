@@ -69,9 +69,11 @@ namespace WirelessOneDroid
 
         public bool NavigateToMenuItem(int menuItemId)
         {
-            // Leaving any screen cancels the pending refresh timer by disposing its handler.
+            // Leaving any screen cancels the pending refresh timer by removing its handler's
+            // callbacks; disposing the handler alone would leave them posted.
             if (this.handler != null)
             {
+                this.handler.RemoveCallbacksAndMessages(null);
                 this.handler.Dispose();
                 this.handler = null;
             }

@@ -99,6 +99,7 @@ namespace Android.OS
     {
         private readonly Looper looper;
         private readonly Dictionary<Java.Lang.IRunnable, int> generations = new Dictionary<Java.Lang.IRunnable, int>();
+        private int removals;
 
         public Handler()
             : this(Looper.MainLooper)
@@ -114,7 +115,14 @@ namespace Android.OS
 
         public bool PostDelayed(Action action, long delayMillis)
         {
-            Task.Delay(TimeSpan.FromMilliseconds(Math.Max(0, delayMillis))).ContinueWith(t => this.looper.Post(action));
+            int removals = this.removals;
+            Task.Delay(TimeSpan.FromMilliseconds(Math.Max(0, delayMillis))).ContinueWith(t => this.looper.Post(() =>
+            {
+                if (this.removals == removals)
+                {
+                    action();
+                }
+            }));
             return true;
         }
 
@@ -131,6 +139,9 @@ namespace Android.OS
                 },
                 delayMillis);
         }
+
+        /// <summary>Drops every pending post (the token is not kept: all of them, as for null).</summary>
+        public void RemoveCallbacksAndMessages(Java.Lang.Object token) => this.removals++;
 
         /// <summary>Drops the runnable's pending posts.</summary>
         public void RemoveCallbacks(Java.Lang.IRunnable runnable) => this.Generation(runnable, 1);

@@ -39,6 +39,19 @@ namespace WirelessOne.Tests.App
         }
 
         [Fact]
+        public void DeviceListOpenedAgainKeepsOneRefreshTimer()
+        {
+            using var host = Start(new SimulatedController(Address, Name));
+            Until(host, "fragment DeviceListFragment");
+            host.Run("wait 3");
+
+            host.Run("menu nav_devices");
+            var list = DeviceList(host);
+            host.Run("wait 8");
+            Assert.Same(list, DeviceList(host));
+        }
+
+        [Fact]
         public void DeviceListShowsFoundDevicesPullsToRefreshAndIsRebuilt()
         {
             var controller = new SimulatedController(Address, Name);
@@ -324,6 +337,9 @@ namespace WirelessOne.Tests.App
             Until(host, "reportStatus \"Connected to WirelessONE");
             return host;
         }
+
+        private static ValraDor.IO.BLE.Controls.DeviceListFragment DeviceList(Host host) =>
+            OnUiThread(() => ((MainActivity)host.Activity).SupportFragmentManager.Fragments.OfType<ValraDor.IO.BLE.Controls.DeviceListFragment>().Single());
 
         private static bool Wait(Func<bool> condition) => TestPlatform.Until(condition, 10000);
     }
