@@ -31,6 +31,7 @@ namespace WirelessOneDroid
     {
         private Android.Support.V7.Widget.Toolbar toolbar;
         private bool isOndevicesScreen;
+        private bool isResumed;
 
         private Android.OS.Handler handler;
 
@@ -305,6 +306,7 @@ namespace WirelessOneDroid
         protected override async void OnResume()
         {
             base.OnResume();
+            this.isResumed = true;
             CheckScreenLockSetting(this);
 
             ProgressDialog connectingDialog = new ProgressDialog(this);
@@ -335,6 +337,12 @@ namespace WirelessOneDroid
                 }
             }
 
+            // Paused while waiting: OnPause has already unsubscribed, and the next resume checks again.
+            if (!this.isResumed)
+            {
+                return;
+            }
+
             // Checks the current state once, then subscribes; removing first ensures only one
             // subscription after repeated resumes.
             this.SyncDevice(this.Device.DeviceReady);
@@ -345,6 +353,7 @@ namespace WirelessOneDroid
         protected override void OnPause()
         {
             base.OnPause();
+            this.isResumed = false;
             // Unsubscribed while paused so update dialogs are not shown over a hidden activity.
             this.Device.ReadyStateChanged -= this.SyncDevice;
         }
