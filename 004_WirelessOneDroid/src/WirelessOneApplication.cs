@@ -57,8 +57,9 @@ namespace WirelessOneDroid
         public async void OnActivityStarted(Activity activity)
         {
             // Only the first visible activity restores a device, so moving between screens does
-            // not reconnect again.
-            if (this.activityCount == 0)
+            // not reconnect again. It is counted before the restore is awaited, so a stop during
+            // that wait finds it.
+            if (this.activityCount++ == 0)
             {
                 ISharedPreferences preferences = PreferenceManager.GetDefaultSharedPreferences(this);
                 string savedDeviceAddress = preferences.GetString("SavedDeviceIdentifier", null);
@@ -83,8 +84,6 @@ namespace WirelessOneDroid
                     }
                 }
             }
-
-            this.activityCount++;
         }
 
         public async void OnActivityStopped(Activity activity)
