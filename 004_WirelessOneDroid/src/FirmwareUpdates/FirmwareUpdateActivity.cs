@@ -62,8 +62,9 @@ namespace WirelessOneDroid.FirmwareUpdates
     {
       base.OnStart();
 
-      // The service is both started and bound, so it stays alive after it is unbound.
-      if (Service == null)
+      // The service is both started and bound, so it stays alive after it is unbound. A binding
+      // still waiting for its connection is not made again.
+      if (FirmwareUpdateServiceConnection == null)
         InitService();
     }
 
@@ -75,6 +76,15 @@ namespace WirelessOneDroid.FirmwareUpdates
       // background.
       if (Service != null && Service.GetServiceState() != 1)
         ReleaseService();
+    }
+
+    protected override void OnDestroy()
+    {
+      base.OnDestroy();
+
+      // A binding kept through stop is let go here; the started service carries on.
+      if (FirmwareUpdateServiceConnection != null)
+        ApplicationContext.UnbindService(FirmwareUpdateServiceConnection);
     }
 
     private FirmwareUpdateServiceConnection FirmwareUpdateServiceConnection { get; set; }
