@@ -38,6 +38,7 @@ namespace WirelessOneDroid.FirmwareUpdates
       catch (Exception ex)
       {
         Output.WriteException(ex);
+        throw;
       }
 
       HexFile hexFile = HexFile.CreateFromLines(hexFileLines.ToArray());

@@ -181,8 +181,7 @@ namespace Com.Wirelessone.WirelessOneAndroid
                 }
                 finally
                 {
-                    // Only the request parcel is recycled here; the reply parcel is not returned
-                    // to the pool.
+                    reply.Recycle();
                     data.Recycle();
                 }
             }
@@ -287,7 +286,7 @@ namespace Com.Wirelessone.WirelessOneAndroid
                 }
                 finally
                 {
-                    // As in StartFlashing, only the request parcel is recycled.
+                    reply.Recycle();
                     data.Recycle();
                 }
             }
