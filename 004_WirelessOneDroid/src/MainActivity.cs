@@ -31,6 +31,7 @@ namespace WirelessOneDroid
     {
         private Android.Support.V7.Widget.Toolbar toolbar;
         private bool isOndevicesScreen;
+        private bool isResumed;
 
         private Android.OS.Handler handler;
 
@@ -69,9 +70,11 @@ namespace WirelessOneDroid
 
         public bool NavigateToMenuItem(int menuItemId)
         {
-            // Leaving any screen cancels the pending refresh timer by disposing its handler.
+            // Leaving any screen cancels the pending refresh timer by removing its handler's
+            // callbacks; disposing the handler alone would leave them posted.
             if (this.handler != null)
             {
+                this.handler.RemoveCallbacksAndMessages(null);
                 this.handler.Dispose();
                 this.handler = null;
             }
@@ -303,6 +306,7 @@ namespace WirelessOneDroid
         protected override async void OnResume()
         {
             base.OnResume();
+            this.isResumed = true;
             CheckScreenLockSetting(this);
 
             ProgressDialog connectingDialog = new ProgressDialog(this);
@@ -333,6 +337,12 @@ namespace WirelessOneDroid
                 }
             }
 
+            // Paused while waiting: OnPause has already unsubscribed, and the next resume checks again.
+            if (!this.isResumed)
+            {
+                return;
+            }
+
             // Checks the current state once, then subscribes; removing first ensures only one
             // subscription after repeated resumes.
             this.SyncDevice(this.Device.DeviceReady);
@@ -343,6 +353,7 @@ namespace WirelessOneDroid
         protected override void OnPause()
         {
             base.OnPause();
+            this.isResumed = false;
             // Unsubscribed while paused so update dialogs are not shown over a hidden activity.
             this.Device.ReadyStateChanged -= this.SyncDevice;
         }
@@ -380,8 +391,8 @@ namespace WirelessOneDroid
                 this.StartActivity(intent);
             });
 
-            // Default is not cancelable; every listed priority below turns it back on, and None
-            // returns before showing.
+            // Default is not cancelable; every listed priority below but Critical turns it back on,
+            // and None returns before showing.
             builder.SetCancelable(false);
             builder.SetTitle("Update Firmware");
             switch (priority)
@@ -389,9 +400,10 @@ namespace WirelessOneDroid
                 case UpdatePriority.Critical:
                     builder.SetMessage("A critical firmware update is required. The device must be updated. Dismissing" +
                         " will disconnect the device.");
-                    // For a critical update, dismissing also disconnects the device.
+                    // For a critical update, dismissing also disconnects the device; back or a touch
+                    // outside cannot close it without that.
                     builder.SetNeutralButton("Dismiss", async (sender, args) => await this.Device.SetDeviceIdentifier(null));
-                    builder.SetCancelable(true);
+                    builder.SetCancelable(false);
                     break;
 
                 case UpdatePriority.Important:

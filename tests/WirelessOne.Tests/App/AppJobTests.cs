@@ -32,6 +32,28 @@ namespace WirelessOne.Tests.App
         }
 
         [Fact]
+        public void LeavingTheSplashDuringItsWaitOpensNothing()
+        {
+            using var host = Start(new SimulatedController(Address, Name));
+
+            Shows("no activity", host.Run("back"));
+            Shows("no activity", host.Run("wait 5"));
+        }
+
+        [Fact]
+        public void DeviceListOpenedAgainKeepsOneRefreshTimer()
+        {
+            using var host = Start(new SimulatedController(Address, Name));
+            Until(host, "fragment DeviceListFragment");
+            host.Run("wait 3");
+
+            host.Run("menu nav_devices");
+            var list = DeviceList(host);
+            host.Run("wait 8");
+            Assert.Same(list, DeviceList(host));
+        }
+
+        [Fact]
         public void DeviceListShowsFoundDevicesPullsToRefreshAndIsRebuilt()
         {
             var controller = new SimulatedController(Address, Name);
@@ -263,6 +285,7 @@ namespace WirelessOne.Tests.App
             using var host = Connected(controller, main => main.VersionInfo.BcpPackageFirmwareVersion.Priority = UpdatePriority.Critical);
 
             Until(host, "dialog \"Update Firmware\" \"A critical firmware update is required.");
+            Shows("dialog \"Update Firmware\"", host.Run("back"));
             host.Run("dialog neutral");
             Assert.True(Wait(() => !controller.IsConnected));
         }
@@ -348,6 +371,9 @@ namespace WirelessOne.Tests.App
             Until(host, "reportStatus \"Connected to WirelessONE");
             return host;
         }
+
+        private static ValraDor.IO.BLE.Controls.DeviceListFragment DeviceList(Host host) =>
+            OnUiThread(() => ((MainActivity)host.Activity).SupportFragmentManager.Fragments.OfType<ValraDor.IO.BLE.Controls.DeviceListFragment>().Single());
 
         private static bool Wait(Func<bool> condition) => TestPlatform.Until(condition, 10000);
 
