@@ -1,7 +1,6 @@
 using FenvoVex.Asam.Xcp.ProtocolLayer.Commands.Standard;
 using FenvoVex.Logging;
 using FenvoVex.Asam.Xcp.TransportLayer;
-using FenvoVex.Asam.Xcp.TransportLayer.Ble;
 using System;
 using System.Threading.Tasks;
 using System.Diagnostics;
